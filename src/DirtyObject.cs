@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class DirtyObject : MonoBehaviour 
+{
+	/// <summary>
+	/// Starts dirty so Refresh runs on the first Update.
+	/// </summary>
+	protected bool mIsDirty = true;
+	public bool IsDirty
+	{
+		get { return mIsDirty; }
+		set { mIsDirty = value; }
+	}
+
+	public void Dirty()
+	{
+		IsDirty = true;
+	}
+
+	protected virtual void Refresh()
+	{
+	}
+
+	void Update() 
+	{
+		if(mIsDirty)
+		{
+			Refresh();
+			mIsDirty = false;
+		}
+	}
+}
