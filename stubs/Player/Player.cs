@@ -4,4 +4,9 @@ public static class Player
 	public static void Main(string[] args)
 	{
 	}
+
+	// A fresh process, for tests.
+	public static void Restart()
+	{
+	}
 }
