@@ -1,0 +1,203 @@
+// Stands in for the Unity engine: Animation (clips by name, wrap modes, states), Animator, and audio that prints `sound: NAME`.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	// blank clips last one second
+	public sealed class AnimationClip : Object
+	{
+		public AnimationClip() { length = 1f; frameRate = 30f; }
+		public float length { get; internal set; }
+		public float frameRate { get; set; }
+		public WrapMode wrapMode { get; set; }
+	}
+
+	public sealed class AnimationState : TrackedReference
+	{
+		internal AnimationClip m_Clip;
+		internal string m_Name;
+		internal AnimationState() { speed = 1f; weight = 1f; }
+		public AnimationClip clip { get { return m_Clip; } }
+		public string name { get { return m_Name; } set { m_Name = value; } }
+		public bool enabled { get; set; }
+		public float weight { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float time { get; set; }
+		public float speed { get; set; }
+		public int layer { get; set; }
+		public float length { get { return m_Clip != null ? m_Clip.length : 1f; } }
+		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+		public float normalizedSpeed { get { return speed / length; } set { speed = value * length; } }
+		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
+	}
+
+	public sealed class Animation : Behaviour, IEnumerable
+	{
+		List<AnimationState> m_States = new List<AnimationState>();
+		public Animation() { playAutomatically = true; }
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public bool animatePhysics { get; set; }
+		public bool isPlaying { get { return m_States.Exists(s => s.enabled); } }
+		public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
+		public int GetClipCount() { return m_States.Count; }
+		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			RemoveClip(newName);
+			m_States.Add(new AnimationState { m_Clip = clip, m_Name = newName, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
+		}
+		public void RemoveClip(string clipName) { m_States.RemoveAll(s => s.name == clipName); }
+		public void RemoveClip(AnimationClip clip) { m_States.RemoveAll(s => s.m_Clip == clip); }
+		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.m_Clip : null; }
+
+		// a name with no clip gets a blank one (missing art)
+		AnimationState State(string name)
+		{
+			AnimationState s = this[name];
+			if (s == null) { AddClip(clip != null && clip.name == name ? clip : new AnimationClip { name = name }, name); s = this[name]; }
+			return s;
+		}
+		string DefaultName()
+		{
+			if (clip == null) return null;
+			AnimationState s = m_States.Find(x => x.m_Clip == clip);
+			return s != null ? s.name : clip.name;
+		}
+		public bool Play() { return Play(PlayMode.StopSameLayer); }
+		public bool Play(PlayMode mode) { string n = DefaultName(); return n != null && Play(n, mode); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+		// as Unity: a state already playing goes on without rewinding
+		public bool Play(string animation, PlayMode mode)
+		{
+			AnimationState s = State(animation);
+			foreach (AnimationState o in m_States) if (o != s) { o.enabled = false; o.time = 0f; }
+			if (!s.enabled) s.time = s.speed < 0f ? s.length : 0f;
+			s.enabled = true;
+			return true;
+		}
+		public void CrossFade(string animation) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
+		public void Blend(string animation) { State(animation).enabled = true; }
+		public void Blend(string animation, float targetWeight) { Blend(animation); }
+		public void Blend(string animation, float targetWeight, float fadeLength) { Blend(animation); }
+		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
+		public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; } }
+		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
+		public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
+		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
+		public void Sample() { }
+
+		internal override bool OnEngineAwake() { if (playAutomatically && clip != null) Play(); return true; }
+		internal override void OnEngineUpdate()
+		{
+			foreach (AnimationState s in m_States.ToArray())
+			{
+				if (!s.enabled) continue;
+				s.time += Time.deltaTime * s.speed;
+				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+				if ((w == WrapMode.Default || w == WrapMode.Once) && (s.time >= s.length || s.time < 0f)) { s.enabled = false; s.time = 0f; }
+			}
+		}
+		internal override void AfterClone() { m_States = m_States.ConvertAll(s => s.Copy()); }
+	}
+
+	public sealed class Animator : Behaviour
+	{
+		Dictionary<string, object> m_Params = new Dictionary<string, object>();
+		public Animator() { speed = 1f; }
+		public float speed { get; set; }
+		public bool applyRootMotion { get; set; }
+		internal string m_State;
+		public void Play(string stateName) { m_State = stateName; }
+		public void Play(string stateName, int layer) { m_State = stateName; }
+		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
+		public void CrossFade(string stateName, float transitionDuration) { m_State = stateName; }
+		public void SetTrigger(string name) { m_Params[name] = true; }
+		public void ResetTrigger(string name) { m_Params.Remove(name); }
+		public void SetBool(string name, bool value) { m_Params[name] = value; }
+		public bool GetBool(string name) { object v; return m_Params.TryGetValue(name, out v) && (bool)v; }
+		public void SetFloat(string name, float value) { m_Params[name] = value; }
+		public float GetFloat(string name) { object v; return m_Params.TryGetValue(name, out v) ? (float)v : 0f; }
+		public void SetInteger(string name, int value) { m_Params[name] = value; }
+		public int GetInteger(string name) { object v; return m_Params.TryGetValue(name, out v) ? (int)v : 0; }
+	}
+
+	// blank sounds last one second
+	public sealed class AudioClip : Object
+	{
+		AudioClip() { length = 1f; frequency = 44100; channels = 1; }
+		public float length { get; internal set; }
+		public int samples { get { return (int)(length * frequency); } }
+		public int frequency { get; internal set; }
+		public int channels { get; internal set; }
+	}
+
+	public sealed class AudioListener : Behaviour
+	{
+		static float s_Volume = 1f;
+		public static float volume { get { return s_Volume; } set { s_Volume = value; } }
+		public static bool pause { get; set; }
+	}
+
+	public sealed class AudioSource : Behaviour
+	{
+		bool m_Playing;
+		float m_OneShotLeft;
+		public AudioSource() { volume = 1f; pitch = 1f; playOnAwake = true; priority = 128; minDistance = 1f; maxDistance = 500f; }
+		public AudioClip clip { get; set; }
+		public float volume { get; set; }
+		public float pitch { get; set; }
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; }
+		public int priority { get; set; }
+		public bool ignoreListenerVolume { get; set; }
+		public bool ignoreListenerPause { get; set; }
+		public float minDistance { get; set; }
+		public float maxDistance { get; set; }
+		public float time { get; set; }
+		public bool isPlaying { get { return isActiveAndEnabled && (m_Playing || m_OneShotLeft > 0f); } }
+
+		public void Play()
+		{
+			if (clip == null) return;
+			EngineLoop.Output("sound: " + clip.name);
+			m_Playing = true;
+			time = 0f;
+		}
+		public void Play(ulong delay) { Play(); }
+		public void PlayDelayed(float delay) { Play(); }
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+			if (clip == null) return;
+			EngineLoop.Output("sound: " + clip.name);
+			m_OneShotLeft = Mathf.Max(m_OneShotLeft, clip.length);
+		}
+		public void Stop() { m_Playing = false; m_OneShotLeft = 0f; time = 0f; }
+		public void Pause() { m_Playing = false; }
+
+		internal override bool OnEngineAwake() { if (playOnAwake) Play(); return true; }
+		internal override void OnEngineEnable(bool enable) { if (!enable) Stop(); }
+		// sound runs in real time, not scaled by Time.timeScale
+		internal override void OnEngineUpdate()
+		{
+			float dt = EngineLoop.FrameTime;
+			m_OneShotLeft = Mathf.Max(0f, m_OneShotLeft - dt);
+			if (!m_Playing || clip == null) return;
+			time += dt * Mathf.Abs(pitch);
+			if (time < clip.length) return;
+			if (loop) time -= clip.length;
+			else { m_Playing = false; time = 0f; }
+		}
+	}
+}

@@ -1,0 +1,317 @@
+// Stands in for the Unity engine: Time, Application, Debug, Random, Screen, Input, PlayerPrefs, Resources, LayerMask, Gizmos.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using LitJson;
+
+namespace UnityEngine
+{
+	public sealed class Time
+	{
+		internal static double s_Time, s_FixedTime, s_Unscaled, s_LevelLoadTime;
+		internal static float s_DeltaTime;
+		internal static int s_FrameCount;
+		internal static bool s_InFixed;
+		public static float timeScale { get; set; }
+		public static float fixedDeltaTime { get; set; }
+		public static float maximumDeltaTime { get; set; }
+		static Time() { Reset(); }
+		internal static void Reset()
+		{
+			s_Time = s_FixedTime = s_Unscaled = s_LevelLoadTime = 0; s_DeltaTime = 0f; s_FrameCount = 0; s_InFixed = false;
+			timeScale = 1f; fixedDeltaTime = 0.02f; maximumDeltaTime = 0.3333333f;
+		}
+		internal static void BeginFrame()
+		{
+			s_FrameCount++;
+			s_DeltaTime = EngineLoop.FrameTime * timeScale;
+			s_Time += s_DeltaTime;
+			s_Unscaled += EngineLoop.FrameTime;
+		}
+		public static float time { get { return (float)(s_InFixed ? s_FixedTime : s_Time); } }
+		public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_DeltaTime; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float fixedTime { get { return (float)s_FixedTime; } }
+		public static float unscaledTime { get { return (float)s_Unscaled; } }
+		public static float unscaledDeltaTime { get { return s_FrameCount > 0 ? EngineLoop.FrameTime : 0f; } }
+		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
+		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
+		public static int frameCount { get { return s_FrameCount; } }
+	}
+
+	public enum SystemLanguage
+	{
+		Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8, Dutch = 9,
+		English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17, Hugarian = 18, Hungarian = 18,
+		Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27,
+		Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
+		Turkish = 37, Ukrainian = 38, Vietnamese = 39, Unknown = 40
+	}
+
+	public sealed class Application
+	{
+		internal static string s_LoadedLevelName = "";
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		public static string loadedLevelName { get { return s_LoadedLevelName; } }
+		public static bool isLoadingLevel { get { return EngineLoop.s_PendingLoad != null; } }
+		public static int targetFrameRate { get; set; }
+		public static bool runInBackground { get; set; }
+		// $GAME_DATA_DIR, else ./GameData
+		public static string persistentDataPath
+		{
+			get
+			{
+				string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+				return Path.GetFullPath(string.IsNullOrEmpty(dir) ? "GameData" : dir);
+			}
+		}
+		// the load happens at the end of the frame (EngineLoop.LoadSceneHandler)
+		public static void LoadLevel(string name) { EngineLoop.s_PendingLoad = name; }
+		public static AsyncOperation LoadLevelAsync(string levelName)
+		{
+			LoadLevel(levelName);
+			return EngineLoop.s_PendingAsync = new AsyncOperation();
+		}
+	}
+
+	public sealed class Debug
+	{
+		public static bool isDebugBuild { get { return false; } }
+		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
+		public static void Log(object message) { EngineLoop.Output("log: " + Text(message)); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { EngineLoop.Output("warning: " + Text(message)); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { EngineLoop.Output("error: " + Text(message)); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception exception) { EngineLoop.LogException(exception); }
+		public static void LogException(Exception exception, Object context) { EngineLoop.LogException(exception); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+		public static void Break() { }
+	}
+
+	public sealed class Gizmos
+	{
+		public static Color color { get; set; }
+		public static Matrix4x4 matrix { get; set; }
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawSphere(Vector3 center, float radius) { }
+		public static void DrawWireSphere(Vector3 center, float radius) { }
+		public static void DrawCube(Vector3 center, Vector3 size) { }
+		public static void DrawWireCube(Vector3 center, Vector3 size) { }
+	}
+
+	public sealed class Random
+	{
+		static int s_Seed;
+		static System.Random s_Random;
+		static Random() { seed = Environment.TickCount; }
+		public static int seed { get { return s_Seed; } set { s_Seed = value; s_Random = new System.Random(value); } }
+		public static float value { get { return (float)s_Random.NextDouble(); } }
+		public static float Range(float min, float max) { return min + (max - min) * value; }
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+		public static Vector3 insideUnitSphere
+		{
+			get
+			{
+				Vector3 v;
+				do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
+				return v;
+			}
+		}
+		public static Vector3 onUnitSphere { get { Vector3 v; do v = insideUnitSphere; while (v.sqrMagnitude < 1E-06f); return v.normalized; } }
+		public static Vector2 insideUnitCircle
+		{
+			get
+			{
+				Vector2 v;
+				do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
+				return v;
+			}
+		}
+		// uniform over all rotations
+		public static Quaternion rotation
+		{
+			get
+			{
+				float u1 = value, u2 = value * 2f * Mathf.PI, u3 = value * 2f * Mathf.PI, a = Mathf.Sqrt(1f - u1), b = Mathf.Sqrt(u1);
+				return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
+			}
+		}
+	}
+
+	public sealed class Screen
+	{
+		public static int width { get { return 1024; } }
+		public static int height { get { return 768; } }
+		public static float dpi { get { return 160f; } }
+		public static int sleepTimeout { get; set; }
+	}
+
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	// no device: no touches, no tilt (the player's touches go through NGUI's UICamera)
+	public sealed class Input
+	{
+		public static Vector3 acceleration { get { return Vector3.zero; } }
+		public static Touch[] touches { get { return new Touch[0]; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new IndexOutOfRangeException(); }
+		public static bool multiTouchEnabled { get; set; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static float GetAxis(string axisName) { return 0f; }
+	}
+
+	public struct LayerMask
+	{
+		// the built-in layers and those src/ names
+		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+			"CHAR", "Build", "Bubble", "DragObjectCollider", "Obstacle" };
+		int m_Mask;
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
+		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_Names, layerName); }
+		public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
+		public static int GetMask(params string[] layerNames)
+		{
+			int mask = 0;
+			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
+			return mask;
+		}
+	}
+
+	// a plain text file, one KEY=VALUE a line, under Application.persistentDataPath; every change is written at once
+	public sealed class PlayerPrefs
+	{
+		internal static Dictionary<string, string> s_Prefs;
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+		static Dictionary<string, string> Prefs
+		{
+			get
+			{
+				if (s_Prefs != null) return s_Prefs;
+				s_Prefs = new Dictionary<string, string>();
+				if (File.Exists(FilePath))
+					foreach (string line in File.ReadAllLines(FilePath))
+					{
+						int eq = line.IndexOf('=');
+						if (eq > 0) s_Prefs[line.Substring(0, eq)] = line.Substring(eq + 1).Replace("\\n", "\n").Replace("\\\\", "\\");
+					}
+				return s_Prefs;
+			}
+		}
+		public static void Save()
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (KeyValuePair<string, string> p in Prefs) sb.Append(p.Key).Append('=').Append(p.Value.Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
+			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+			File.WriteAllText(FilePath, sb.ToString());
+		}
+		static void Set(string key, string value) { Prefs[key] = value; Save(); }
+		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
+		public static void SetString(string key, string value) { Set(key, value ?? ""); }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue)
+		{
+			string s; int v;
+			return Prefs.TryGetValue(key, out s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
+		}
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue)
+		{
+			string s; float v;
+			return Prefs.TryGetValue(key, out s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
+		}
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { string s; return Prefs.TryGetValue(key, out s) ? s : defaultValue; }
+		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
+		public static void DeleteAll() { Prefs.Clear(); Save(); }
+	}
+
+	// DESIGN.md: art that is not there is a blank placeholder; a ScriptableObject loads from Resources/<path>.json beside the build
+	public sealed class Resources
+	{
+		internal static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string key = systemTypeInstance.FullName + ":" + path;
+			Object o;
+			if (s_Loaded.TryGetValue(key, out o) && o) return o;
+			o = Make(path, systemTypeInstance);
+			if (o != null) s_Loaded[key] = o;
+			return o;
+		}
+		static Object Make(string path, Type type)
+		{
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			// untyped: an animation clip where the folder says so, else a prefab
+			if (type == typeof(Object)) type = Array.IndexOf(path.Split('/'), "Animation") >= 0 ? typeof(AnimationClip) : typeof(GameObject);
+			if (typeof(ScriptableObject).IsAssignableFrom(type)) return LoadAsset(path, name, type);
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject prefab = new GameObject(name, false);
+				prefab.m_Placeholder = true;
+				return type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
+			}
+			if (type == typeof(Texture)) type = typeof(Texture2D);
+			if (type.IsAbstract) return null;
+			Object asset = (Object)Activator.CreateInstance(type, true);
+			asset.name = name;
+			asset.m_Placeholder = true;
+			return asset;
+		}
+		static Object LoadAsset(string path, string name, Type type)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+			if (type.IsAbstract || !File.Exists(file)) return null;
+			ScriptableObject asset = ScriptableObject.CreateInstance(type);
+			asset.name = name;
+			JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
+			foreach (string k in data.Keys)
+			{
+				FieldInfo f = type.GetField(k, BindingFlags.Instance | BindingFlags.Public);
+				if (f != null) f.SetValue(asset, FromJson(data[k], f.FieldType));
+			}
+			return asset;
+		}
+		static object FromJson(JsonData d, Type t)
+		{
+			if (d == null) return null;
+			if (t == typeof(string)) return d.IsString ? (string)d : d.ToJson();
+			if (t.IsEnum) return d.IsString ? Enum.Parse(t, (string)d, true) : Enum.ToObject(t, (int)d);
+			if (t.IsPrimitive) return Convert.ChangeType(d.ToJson(), t, CultureInfo.InvariantCulture);
+			return JsonMapper.ToObject(d.ToJson(), t);
+		}
+		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.m_Done = true; return op; }
+		public static void UnloadAsset(Object assetToUnload) { }
+	}
+}
