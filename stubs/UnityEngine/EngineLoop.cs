@@ -21,6 +21,7 @@ namespace UnityEngine
 		internal static AsyncOperation s_PendingAsync;
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; public int frame = -1; }
 		const int Fixed = 0, Update = 1, EndOfFrame = 2;
+		internal static bool s_Quiet;
 
 		// a fresh process: everything dropped without callbacks, as when the program starts again
 		public static void Reset()
@@ -128,6 +129,7 @@ namespace UnityEngine
 			GameObject g = c.m_GameObject;
 			bool ok = true;
 			if (!c.m_Awoken && g.m_InScene && g.activeInHierarchy) { c.m_Awoken = true; ok = c.OnEngineAwake(); }
+			if (!ok) return false;
 			bool active = g.m_InScene && !g.m_Destroyed && g.activeInHierarchy;
 			Behaviour b = c as Behaviour;
 			if (b != null)
@@ -324,7 +326,7 @@ namespace UnityEngine
 				if (r != null) StartCoroutine(mb, r, m.Name);
 				return true;
 			}
-			catch (TargetInvocationException e) { LogException(e.InnerException); return false; }
+			catch (TargetInvocationException e) { if (!s_Quiet) LogException(e.InnerException); return false; }
 		}
 		internal static void Deliver(IEnumerable<GameObject> to, string name, object value, SendMessageOptions options)
 		{

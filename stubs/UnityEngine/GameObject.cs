@@ -75,9 +75,12 @@ namespace UnityEngine
 			Component c = Find(type);
 			if (c != null || !m_Placeholder || type.IsAbstract || type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component)) return c;
 			bool ok;
-			c = AddComponent(type, out ok);
+			EngineLoop.s_Quiet = true;
+			try { c = AddComponent(type, out ok); }
+			finally { EngineLoop.s_Quiet = false; }
 			if (ok) return c;
-			EngineLoop.DestroyNow(c, false);
+			c.m_Destroyed = true;
+			m_Components.Remove(c);
 			return null;
 		}
 
@@ -136,6 +139,7 @@ namespace UnityEngine
 		}
 
 		// Find by name (any active object) or by path; DESIGN.md: a missing one is made as a blank placeholder, parents too
+		// (an inactive one is handed back rather than made twice)
 		public static GameObject Find(string name)
 		{
 			string[] parts = name.Trim('/').Split('/');

@@ -293,11 +293,17 @@ namespace UnityEngine
 				if (p.Value.a && p.Value.b) Send(p.Value, 2);
 			}
 		}
+		static readonly Dictionary<Type, bool> s_Listeners = new Dictionary<Type, bool>();
 		static bool Listens(Collider c)
 		{
 			foreach (Component k in c.m_GameObject.m_Components)
-				if (k is MonoBehaviour)
-					foreach (string m in s_Messages) if (EngineLoop.FindMethod(k.GetType(), m, null) != null) return true;
+			{
+				bool l;
+				if (!(k is MonoBehaviour)) continue;
+				if (!s_Listeners.TryGetValue(k.GetType(), out l))
+					s_Listeners[k.GetType()] = l = Array.Exists(s_Messages, m => EngineLoop.FindMethod(k.GetType(), m, null) != null);
+				if (l) return true;
+			}
 			return false;
 		}
 		static void Send(Contact k, int kind)
@@ -309,12 +315,19 @@ namespace UnityEngine
 				string message = s_Messages[(k.trigger ? 0 : 3) + kind];
 				if (k.trigger) { me.m_GameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver); continue; }
 				Rigidbody rm = me.attachedRigidbody, ro = other.attachedRigidbody;
-				Vector3 point = other.ClosestPointOnBounds(me.bounds.center);
+				Bounds bm = me.bounds, bo = other.bounds;
+				Vector3 point = other.ClosestPointOnBounds(bm.center), diff = bm.center - bo.center, normal = Vector3.up;
+				float least = float.MaxValue;
+				for (int i = 0; i < 3; i++)
+				{
+					float overlap = bm.extents[i] + bo.extents[i] - Mathf.Abs(diff[i]);
+					if (overlap < least) { least = overlap; normal = Vector3.zero; normal[i] = Mathf.Sign(diff[i]); }
+				}
 				Collision c = new Collision
 				{
 					m_Other = other,
 					m_RelativeVelocity = (rm != null ? rm.velocity : Vector3.zero) - (ro != null ? ro.velocity : Vector3.zero),
-					m_Contacts = new[] { new ContactPoint { m_This = me, m_Other = other, point = point, normal = (me.bounds.center - point).normalized } }
+					m_Contacts = new[] { new ContactPoint { m_This = me, m_Other = other, point = point, normal = normal } }
 				};
 				me.m_GameObject.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
 			}
