@@ -205,7 +205,8 @@ namespace UnityEngine
 		}
 	}
 
-	// a plain text file, one KEY=VALUE a line, under Application.persistentDataPath; every change is written at once
+	// a plain text file, one KEY=VALUE a line (sorted, \n and \\ escaped), under Application.persistentDataPath;
+	// every change is written at once, so nothing set is lost when the program stops, as Unity saves on quit
 	public sealed class PlayerPrefs
 	{
 		internal static Dictionary<string, string> s_Prefs;
@@ -228,7 +229,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			StringBuilder sb = new StringBuilder();
-			foreach (KeyValuePair<string, string> p in Prefs) sb.Append(p.Key).Append('=').Append(p.Value.Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
+			foreach (KeyValuePair<string, string> p in new SortedDictionary<string, string>(Prefs, StringComparer.Ordinal)) sb.Append(p.Key).Append('=').Append(p.Value.Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
 			File.WriteAllText(FilePath, sb.ToString());
 		}
