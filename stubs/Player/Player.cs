@@ -1,12 +1,190 @@
-// Stand-in for the Unity player: the program's entry point (placeholder until the player lands).
+// Stand-in for the Unity player: the program's entry point, the scene table, the frame loop, and the touch screen as typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+
 public static class Player
 {
+	// Scene name -> the root script the scene holds, found by name (a scene whose script is not built loads empty).
+	static Dictionary<string, string> sScenes = new Dictionary<string, string> {
+		{ "TitleCg", "TitleCgScene" }, { "Select", "SelectScene" }, { "Main", "MainScene" }, { "LoadingScene", "LoadingScene" },
+		{ "P001", null }, { "P002", null }, { "P003", "P003Scene" }, { "P004", "P004Scene" }, { "P005", "P005Scene" },
+		{ "P006", "P006Scene" }, { "P007", "P007Scene" }, { "P008", "P008Scene" }, { "P007Story", "PStory" } };
+
+	// Generic types hold their static state per closed type: the ones the game closes.
+	static string[][] sClosedGenerics = {
+		new[] { "Singleton`1", "GameManager" }, new[] { "Singleton`1", "UserData" },
+		new[] { "TORVILOR.IScriptableObjectReader`2", "TORVILOR.SettingReader", "TORVILOR.SettingAsset" } };
+
+	// Game time a touch runs after the finger is lifted, for its effects.
+	const float TouchSettleTime = 0.5f;
+	const int DragSteps = 5;
+
 	public static void Main(string[] args)
 	{
+		Restart();
+		LoadScene("TitleCg");
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (line.Trim().Length == 0) continue;
+			try
+			{
+				if (Command(line) == "quit") break;
+			}
+			catch (Exception e)
+			{
+				EngineLoop.Output("error: " + e);
+			}
+		}
 	}
 
-	// A fresh process, for tests.
+	// A fresh process: the engine reset, and the static state of the game's own types (global namespace and
+	// TORVILOR, the NGUI and platform stand-ins with them) back to its initial values.
 	public static void Restart()
 	{
+		EngineLoop.Reset();
+		Assembly game = typeof(Player).Assembly;
+		List<Type> types = new List<Type>();
+		foreach (Type t in game.GetTypes())
+		{
+			if ((t.Namespace == null || t.Namespace == "TORVILOR") && !t.ContainsGenericParameters && !t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) types.Add(t);
+		}
+		foreach (string[] names in sClosedGenerics)
+		{
+			Type[] args = Array.ConvertAll(names, game.GetType);
+			if (Array.IndexOf(args, null) < 0) types.Add(args[0].MakeGenericType(args[1..]));
+		}
+		foreach (Type t in types)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+			}
+			if (t.TypeInitializer != null)
+			{
+				// the runtime runs a type initializer once; a call to it from a method of our own runs it again
+				DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, game.ManifestModule, true);
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				rerun.Invoke(null, null);
+			}
+		}
+		EngineLoop.LoadSceneHandler = OnLoadScene;
+	}
+
+	// Loads a scene as Application.LoadLevel does, at the end of a frame.
+	public static void LoadScene(string name)
+	{
+		Application.LoadLevel(name);
+		EngineLoop.Step();
+	}
+
+	static void OnLoadScene(string name)
+	{
+		EngineLoop.Output("scene: " + name);
+		string script;
+		sScenes.TryGetValue(name, out script);
+		Type type = script != null ? typeof(Player).Assembly.GetType(script) : null;
+		if (type == null)
+		{
+			EngineLoop.Output("player: " + name + (script != null ? "'s root script " + script + " is not built" : " has no root script in this code") + ": loaded empty");
+			return;
+		}
+		new GameObject("PBase").AddComponent(type);
+	}
+
+	public static string Tap(string path)
+	{
+		return Command("tap " + path);
+	}
+
+	public static string Drag(string path, float dx, float dy)
+	{
+		return Command(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", path, dx, dy));
+	}
+
+	public static string Wait(float seconds)
+	{
+		return Command("wait " + seconds.ToString(CultureInfo.InvariantCulture));
+	}
+
+	// Runs one typed command and the frames it takes, prints its result as one line and returns it.
+	public static string Command(string line)
+	{
+		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string rest = line.Trim().Substring(words[0].Length).Trim();
+		string result;
+		switch (words[0])
+		{
+		case "tap":
+			result = "tap: " + UICamera.Touch(GameObject.Find(rest), Vector2.zero, 0);
+			EngineLoop.Run(TouchSettleTime);
+			break;
+		case "drag":
+			string path = string.Join(" ", words, 1, words.Length - 3);
+			Vector2 move = new Vector2(ParseFloat(words[words.Length - 2]), ParseFloat(words[words.Length - 1]));
+			result = "drag: " + UICamera.Touch(GameObject.Find(path), move, DragSteps) + " by " + move;
+			EngineLoop.Run(TouchSettleTime);
+			break;
+		case "wait":
+			EngineLoop.Run(ParseFloat(rest));
+			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
+			break;
+		case "show":
+			result = "show: " + Show(GameObject.Find(rest));
+			break;
+		case "scene":
+			result = "current scene: " + Application.loadedLevelName;
+			break;
+		case "prefs":
+			result = "prefs: " + Prefs();
+			break;
+		case "quit":
+			result = "quit";
+			break;
+		default:
+			result = "unknown command: " + line.Trim() + " (commands: tap PATH, drag PATH DX DY, wait SECONDS, show PATH, scene, prefs, quit)";
+			break;
+		}
+		EngineLoop.Output(result);
+		return result;
+	}
+
+	// The object's active state and components, with the text, sprite and alpha of its NGUI ones.
+	static string Show(GameObject go)
+	{
+		List<string> parts = new List<string>();
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			List<string> state = new List<string>();
+			if (c is UILabel) state.Add("text \"" + ((UILabel)c).text + "\"");
+			if (c is UISprite) state.Add("sprite " + ((UISprite)c).spriteName);
+			if (c is UIRect) state.Add("alpha " + Format(((UIRect)c).alpha));
+			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
+		}
+		return go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
+	}
+
+	// The saved file's lines (PlayerPrefs saves on each change), key=value each.
+	static string Prefs()
+	{
+		string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+		return File.Exists(file) ? string.Join(" ", File.ReadAllLines(file)) : "";
+	}
+
+	static float ParseFloat(string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	static string Format(float f)
+	{
+		return f.ToString("0.###", CultureInfo.InvariantCulture);
 	}
 }
