@@ -1,0 +1,10 @@
+
+namespace TORVILOR
+{
+	/// <summary>
+	/// Marks a data package sent to or received from the server.
+	/// </summary>
+	public interface INetPackage
+	{
+	}
+}
