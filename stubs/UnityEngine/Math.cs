@@ -513,7 +513,8 @@ namespace UnityEngine
 				float t1 = (a[i] - o) / d, t2 = (b[i] - o) / d;
 				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
 				tmin = Mathf.Max(tmin, t1); tmax = Mathf.Min(tmax, t2);
-				if (tmin > tmax) return false;
+				// a small tolerance, so a ray through a flat or point-sized box (a collider without its mesh art) hits it despite float error
+				if (tmin > tmax + 1E-04f) return false;
 			}
 			distance = tmin;
 			return true;
