@@ -73,7 +73,7 @@ public class UICamera : MonoBehaviour
 	}
 
 	// Stand-in internals (not NGUI): the player's finger goes down on go at its screen point (from the UI camera
-	// under a UIRoot, else Camera.main), moves by move in the given steps, one frame each, and is lifted.
+	// under a UIRoot, else Camera.main), moves by move in the given steps, and is lifted, a frame between each.
 	// An inactive object, or one whose collider is disabled, receives nothing. Returns what happened.
 	public static string Touch(GameObject go, Vector2 move, int steps)
 	{
@@ -86,14 +86,14 @@ public class UICamera : MonoBehaviour
 		touch.current = touch.last = go;
 		string result = go.name + " at " + touch.pos;
 		Process(touch, true, false);
-		EngineLoop.Step();
 		for (int i = 0; i < steps; ++i)
 		{
+			EngineLoop.Step();
 			touch.delta = move / steps;
 			touch.pos += touch.delta;
 			Process(touch, false, false);
-			EngineLoop.Step();
 		}
+		EngineLoop.Step();
 		touch.delta = Vector2.zero;
 		Process(touch, false, true);
 		return result;

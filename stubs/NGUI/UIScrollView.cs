@@ -3,6 +3,14 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
+	// How far the contents are scrolled, 0 to 1 on each axis (0 the start, 1 the end).
+	Vector2 mDragAmount;
+
+	public void SetDragAmount(float x, float y, bool updateScrollbars)
+	{
+		mDragAmount = new Vector2(Mathf.Clamp01(x), Mathf.Clamp01(y));
+	}
+
 	// A press starts or ends dragging the view's contents; nothing is drawn, so nothing moves.
 	public void Press(bool pressed)
 	{

@@ -38,7 +38,7 @@ public static class Player
 			}
 			catch (Exception e)
 			{
-				EngineLoop.Output("error: " + e);
+				EngineLoop.LogException(e);
 			}
 		}
 	}
@@ -123,12 +123,14 @@ public static class Player
 		switch (words[0])
 		{
 		case "tap":
+			EngineLoop.Step();
 			result = "tap: " + UICamera.Touch(GameObject.Find(rest), Vector2.zero, 0);
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "drag":
 			string path = string.Join(" ", words, 1, words.Length - 3);
 			Vector2 move = new Vector2(ParseFloat(words[words.Length - 2]), ParseFloat(words[words.Length - 1]));
+			EngineLoop.Step();
 			result = "drag: " + UICamera.Touch(GameObject.Find(path), move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
