@@ -20,8 +20,8 @@ public static class Player
 		new[] { "Singleton`1", "GameManager" }, new[] { "Singleton`1", "UserData" },
 		new[] { "TORVILOR.IScriptableObjectReader`2", "TORVILOR.SettingReader", "TORVILOR.SettingAsset" } };
 
-	// Game time a touch runs after the finger is lifted, for its effects.
-	const float TouchSettleTime = 0.5f;
+	// Game time a touch runs after the finger is lifted, a few frames for its effects.
+	const float TouchSettleTime = 0.2f;
 	const int DragSteps = 5;
 
 	public static void Main(string[] args)
@@ -78,10 +78,11 @@ public static class Player
 		EngineLoop.LoadSceneHandler = OnLoadScene;
 	}
 
-	// Loads a scene as Application.LoadLevel does, at the end of a frame.
+	// Loads a scene as Application.LoadLevel does, at the end of a frame, then runs its first frame (Start).
 	public static void LoadScene(string name)
 	{
 		Application.LoadLevel(name);
+		EngineLoop.Step();
 		EngineLoop.Step();
 	}
 
