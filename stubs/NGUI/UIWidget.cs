@@ -62,7 +62,14 @@ public class UITexture : UIBasicSprite
 
 public class UILabel : UIWidget
 {
-	public string text { get; set; } = "";
+	string mText = "";
+
+	public string text
+	{
+		get { return mText; }
+		set { mText = value ?? ""; }
+	}
+
 	public int fontSize { get; set; } = 16;
 	public Font trueTypeFont { get; set; }
 }

@@ -166,7 +166,7 @@ public static class Player
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			List<string> state = new List<string>();
-			if (c is UILabel) state.Add("text \"" + ((UILabel)c).text + "\"");
+			if (c is UILabel) state.Add("text \"" + ((UILabel)c).text.Replace("\n", "\\n") + "\"");
 			if (c is UISprite) state.Add("sprite " + ((UISprite)c).spriteName);
 			if (c is UIRect) state.Add("alpha " + Format(((UIRect)c).alpha));
 			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
