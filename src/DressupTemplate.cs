@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GCGame.Table;
 
 /// <summary>
 /// 五官装配

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ixtario;
 using DG.Tweening;
 using DG.Tweening.Core.Surrogates;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using PegasusUtils;
 /**
  * 小游戏父类
  */

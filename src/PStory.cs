@@ -1,5 +1,4 @@
 using UnityEngine;
-using PegasusUtils;
 
 /**
  * 演出场景

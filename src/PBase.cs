@@ -1,0 +1,147 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every page's root script (on the GameObject "PBase"). It hands the Unity messages on to
+/// the Super* hooks, calls OnFinishLoading once the page has started, masks touches while leaving,
+/// and goes to other scenes directly or through a loading scene.
+/// </summary>
+public abstract class PBase : MonoBehaviour
+{
+	/// <summary>
+	/// True from a GotoScene until the next page has loaded.
+	/// </summary>
+	public static bool IsLoading { get; set; }
+
+	/// <summary>
+	/// The top-left menu made by CreateGameMenu; null on pages without one.
+	/// </summary>
+	protected GameObject mGameMenu;
+	/// <summary>
+	/// Full-screen collider that swallows touches while it is active.
+	/// </summary>
+	protected GameObject mEventMask;
+
+	private void Awake()
+	{
+		Singleton<GameManager>.Instance.Pbase = this;
+		SuperAwake();
+		AutoInitLeftTopButton();
+	}
+
+	private void Start()
+	{
+		SuperStart();
+		IsLoading = false;
+		SetSceneTouchEnable(true);
+		OnFinishLoading();
+	}
+
+	private void OnDestroy()
+	{
+		SuperDestroy();
+	}
+
+	protected virtual void SuperAwake()
+	{
+	}
+
+	protected virtual void SuperStart()
+	{
+	}
+
+	protected virtual void SuperDestroy()
+	{
+	}
+
+	/// <summary>
+	/// Called once the page is loaded and touches are let through.
+	/// </summary>
+	protected virtual void OnFinishLoading()
+	{
+	}
+
+	protected abstract PageNumber GetPageNum();
+
+	/// <summary>
+	/// Pages with a top-left menu make it here, through CreateGameMenu.
+	/// </summary>
+	protected virtual void AutoInitLeftTopButton()
+	{
+	}
+
+	/// <summary>
+	/// Puts the menu prefab at the screen's top left; its "Goback" button calls OnClickGoback.
+	/// </summary>
+	protected void CreateGameMenu(string prefabPath)
+	{
+		mGameMenu = WJUtils.InstantiatePrefab(prefabPath, GameObject.Find("UI Root/Screen_TopLeft"), false);
+		WJUtils.FindComponent<UIButton>(mGameMenu, "Goback").onClick.Add(new EventDelegate(this, "OnClickGoback"));
+	}
+
+	protected virtual void OnClickGoback()
+	{
+	}
+
+	protected virtual void OnNotityPurchased()
+	{
+	}
+
+	protected virtual void OnNotityStoreClose()
+	{
+	}
+
+	protected virtual void OnNotityGetFree(string getFreeLockKey, int rewarded)
+	{
+	}
+
+	protected virtual void OnNotifySnapshotBefore()
+	{
+	}
+
+	protected virtual void OnNotifySnapshotAfter()
+	{
+	}
+
+	protected void HideAds()
+	{
+	}
+
+	/// <summary>
+	/// Adds the full-screen mask over the page's UI; it swallows touches until the page has loaded.
+	/// </summary>
+	protected void AutoInitEventMask()
+	{
+		UIWidget widget = NGUITools.AddChild<UIWidget>(GameObject.Find("UI Root"));
+		widget.gameObject.AddComponent<BoxCollider>().size = new Vector3(9999, 9999);
+		widget.depth = 999;
+		widget.name = "Event Mask";
+		mEventMask = widget.gameObject;
+	}
+
+	public void SetSceneTouchEnable(bool enable)
+	{
+		if (mEventMask == null) {
+			if (enable) {
+				return;
+			}
+			AutoInitEventMask();
+		}
+		mEventMask.SetActive(!enable);
+	}
+
+	public void GotoScene(string sceneName)
+	{
+		SetSceneTouchEnable(false);
+		IsLoading = true;
+		Application.LoadLevel(sceneName);
+	}
+
+	/// <summary>
+	/// Goes to the loading scene, which then loads sceneName.
+	/// </summary>
+	public void GotoScene(string sceneName, string loadingSceneName)
+	{
+		LoadingScene.sNextScene = sceneName;
+		GotoScene(loadingSceneName);
+	}
+}

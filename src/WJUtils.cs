@@ -1,0 +1,136 @@
+using UnityEngine;
+
+/// <summary>
+/// The studio's utilities: scene helpers, screen and NGUI coordinates, platform calls.
+/// </summary>
+public static class WJUtils
+{
+	#region Scene
+
+	/// <summary>
+	/// Instantiates the prefab at the Resources path, named as the prefab. Under a parent it keeps
+	/// the prefab's local transform, or takes the parent's own when resetTransform is set.
+	/// </summary>
+	public static GameObject InstantiatePrefab(string path, GameObject parent = null, bool resetTransform = false)
+	{
+		GameObject prefab = Resources.Load<GameObject>(path);
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		go.name = prefab.name;
+		if (parent != null) {
+			go.transform.SetParent(parent.transform, false);
+			parent.AddChild(go, resetTransform);
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// Parents child under parent, keeping its world place unless resetTransform puts it at the
+	/// parent's origin with no rotation and unit scale.
+	/// </summary>
+	public static void AddChild(this GameObject parent, GameObject child, bool resetTransform)
+	{
+		child.transform.parent = parent.transform;
+		if (resetTransform) {
+			child.transform.localPosition = Vector3.zero;
+			child.transform.localRotation = Quaternion.identity;
+			child.transform.localScale = Vector3.one;
+		}
+	}
+
+	/// <summary>
+	/// A direct child (or a path below root), or null.
+	/// </summary>
+	public static GameObject FindGameObjectByName(GameObject root, string name)
+	{
+		Transform t = root.transform.Find(name);
+		return t != null ? t.gameObject : null;
+	}
+
+	/// <summary>
+	/// The first object of that name among all of root's descendants, depth first. When there is
+	/// none, it is looked up as a direct child (which a placeholder makes up).
+	/// </summary>
+	public static GameObject FindGameObjectByNameInAllChildren(GameObject root, string name)
+	{
+		Transform t = FindInAllChildren(root.transform, name);
+		return t != null ? t.gameObject : FindGameObjectByName(root, name);
+	}
+
+	private static Transform FindInAllChildren(Transform root, string name)
+	{
+		for (int i = 0; i < root.childCount; i++) {
+			Transform child = root.GetChild(i);
+			if (child.name == name) {
+				return child;
+			}
+			child = FindInAllChildren(child, name);
+			if (child != null) {
+				return child;
+			}
+		}
+		return null;
+	}
+
+	public static T FindComponent<T>(GameObject root, string name) where T : Component
+	{
+		GameObject go = FindGameObjectByNameInAllChildren(root, name);
+		return go != null ? go.GetComponent<T>() : null;
+	}
+
+	/// <summary>
+	/// Whether the camera's ray through the screen point hits go's collider. With onlyThisCollider
+	/// other colliders in the way don't count; else the nearest collider hit must be go's.
+	/// </summary>
+	public static bool IsScreenPointHitGameObject(Vector3 screenPos, GameObject go, Camera cam, bool onlyThisCollider)
+	{
+		RaycastHit hit;
+		return IsScreenPointHitGameObject(screenPos, go, cam, out hit, onlyThisCollider);
+	}
+
+	public static bool IsScreenPointHitGameObject(Vector3 screenPos, GameObject go, Camera cam, out RaycastHit hit, bool onlyThisCollider)
+	{
+		Ray ray = cam.ScreenPointToRay(screenPos);
+		if (onlyThisCollider) {
+			hit = new RaycastHit();
+			return go.collider != null && go.collider.Raycast(ray, out hit, float.MaxValue);
+		}
+		return Physics.Raycast(ray, out hit) && hit.collider.gameObject == go;
+	}
+
+	/// <summary>
+	/// Screen pixels to NGUI units of the UI root.
+	/// </summary>
+	public static float Pixel2Ngui(float v)
+	{
+		return v * NGUITools.FindInParents<UIRoot>(UICamera.mainCamera.gameObject).pixelSizeAdjustment;
+	}
+
+	public static Vector2 Pixel2Ngui(this Vector2 v)
+	{
+		return v * Pixel2Ngui(1f);
+	}
+
+	public static Vector3 Pixel2Ngui(Vector3 v)
+	{
+		return v * Pixel2Ngui(1f);
+	}
+
+	/// <summary>
+	/// The colour of a hue in degrees at full saturation and the given value (HSV).
+	/// </summary>
+	public static Color Hue2RGB(int hue, float value)
+	{
+		float h = (hue % 360) / 60f;
+		float x = value * (1 - Mathf.Abs(h % 2 - 1));
+		switch ((int)h) {
+			case 0: return new Color(value, x, 0);
+			case 1: return new Color(x, value, 0);
+			case 2: return new Color(0, value, x);
+			case 3: return new Color(0, x, value);
+			case 4: return new Color(x, 0, value);
+			default: return new Color(value, 0, x);
+		}
+	}
+
+	#endregion
+}
