@@ -45,7 +45,18 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		// a placeholder is a blank model: its renderer is made up, with blank material slots (five, the most a model of the game's has)
+		public Renderer renderer
+		{
+			get
+			{
+				Renderer r = GetComponent<Renderer>();
+				if (r != null || !m_Placeholder) return r;
+				r = AddComponent<MeshRenderer>();
+				r.sharedMaterials = Array.ConvertAll(new Material[5], m => new Material((Shader)null));
+				return r;
+			}
+		}
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return (Rigidbody)Find(typeof(Rigidbody)); } }

@@ -37,6 +37,20 @@ public class GameManagerTests : GameTest
 	}
 
 	[Fact]
+	public void DressesAndHuesAreKeptPerPony()
+	{
+		Pony pony = Pony.Create(1001, new GameObject("Root"));
+		Assert.Equal(-1, pony.QueryDress(Pony.LocationDressUp.Hat));
+		pony.PutonDress(Pony.LocationDressUp.Hat, 1014);
+		pony.SetDressHueIndex(Pony.LocationDressUp.Hat, 3);
+		Player.Restart();
+		pony = Pony.Create(1001, new GameObject("Root"));
+		Assert.Equal(1014, pony.QueryDress(Pony.LocationDressUp.Hat));
+		Assert.Equal(3, pony.QueryDressHueIndex(Pony.LocationDressUp.Hat));
+		Assert.Equal(-1, GM.QueryDress(1002, Pony.LocationDressUp.Hat));
+	}
+
+	[Fact]
 	public void CompletingAGameOpensTheNextOnes()
 	{
 		Assert.True(GM.IsGameOpened("P002"));
