@@ -113,4 +113,85 @@ public static class Common
 	}
 
 	#endregion
+
+	#region Purchases, particles, ads
+
+	/// <summary>
+	/// The store's "get all" pack, which holds every other.
+	/// </summary>
+	public static bool IsInAppPurchased()
+	{
+		return Store.IsPurchased("GetAll");
+	}
+
+	public static bool IsPonyPurchased()
+	{
+		return IsInAppPurchased() || Store.IsPurchased("Pony");
+	}
+
+	public static bool IsDressPurchased()
+	{
+		return IsInAppPurchased() || Store.IsPurchased("Dress");
+	}
+
+	public static bool IsGamePurchased()
+	{
+		return IsInAppPurchased() || Store.IsPurchased("Game");
+	}
+
+	public static bool IsItemPurchased()
+	{
+		return IsInAppPurchased() || Store.IsPurchased("Item");
+	}
+
+	public static bool IsAdsRemoved()
+	{
+		return IsInAppPurchased() || Store.IsPurchased("NoAds");
+	}
+
+	/// <summary>
+	/// Whether the pony of that key was unlocked with gems (kept in PlayerPrefs).
+	/// </summary>
+	public static bool IsPonyGemPurchased(string key)
+	{
+		return PlayerPrefs.GetInt("[pony_gem_purchased_" + key + "]", 0) == 1;
+	}
+
+	public static void SetPonyGemPurchased(string key)
+	{
+		PlayerPrefs.SetInt("[pony_gem_purchased_" + key + "]", 1);
+		PlayerPrefs.Save();
+	}
+
+	public static string GetIapIslandPrice(string storeKey)
+	{
+		return Billing.GetPrice(StoreTemplate.Tem(storeKey).IapId);
+	}
+
+	/// <summary>
+	/// Plays the effect prefab Particles/NAME/NAME at parent; it is destroyed after duration
+	/// seconds, or kept when duration is negative.
+	/// </summary>
+	public static ParticleSystem ShowParticles(string name, GameObject parent, float duration = -1)
+	{
+		GameObject go = WJUtils.InstantiatePrefab("Particles/" + name + "/" + name, parent, true);
+		if (duration >= 0) {
+			Object.Destroy(go, duration);
+		}
+		ParticleSystem ps = go.GetComponent<ParticleSystem>();
+		ps.Play();
+		return ps;
+	}
+
+	/// <summary>
+	/// An interstitial at that place in the game, unless ads were bought off.
+	/// </summary>
+	public static void ShowChartBoost(bool flag1, bool flag2, WJUtils.ChartboostLocation location)
+	{
+		if (!IsAdsRemoved()) {
+			Ads.ShowChartboost(location.ToString());
+		}
+	}
+
+	#endregion
 }

@@ -104,6 +104,7 @@ public abstract class PBase : MonoBehaviour
 
 	protected void HideAds()
 	{
+		Ads.HideBanner();
 	}
 
 	/// <summary>
@@ -143,5 +144,20 @@ public abstract class PBase : MonoBehaviour
 	{
 		LoadingScene.sNextScene = sceneName;
 		GotoScene(loadingSceneName);
+	}
+
+	/// <summary>
+	/// While the page is on, store purchases and closed reward videos reach its OnNotity* hooks.
+	/// </summary>
+	private void OnEnable()
+	{
+		Store.OnStorePurchasedCallback += OnNotityPurchased;
+		WJUtils.OnGetFreeRewardVideoClose += OnNotityGetFree;
+	}
+
+	private void OnDisable()
+	{
+		Store.OnStorePurchasedCallback -= OnNotityPurchased;
+		WJUtils.OnGetFreeRewardVideoClose -= OnNotityGetFree;
 	}
 }

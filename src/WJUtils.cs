@@ -133,4 +133,84 @@ public static class WJUtils
 	}
 
 	#endregion
+
+	#region Platform
+
+	public enum ChartboostLocation
+	{
+		LevelComplete
+	}
+
+	/// <summary>
+	/// Gems the offerwall paid. Its handlers are kept by the offerwall service, which calls them.
+	/// </summary>
+	public static event ED_Void_I OnOfferwallCallback
+	{
+		add { Offerwall.OnReward += value; }
+		remove { Offerwall.OnReward -= value; }
+	}
+
+	/// <summary>
+	/// A rewarded video closed: its get-free key, and 1 when it rewarded (the key is unlocked by
+	/// then), else 0.
+	/// </summary>
+	public static event System.Action<string, int> OnGetFreeRewardVideoClose;
+
+	public static void ShowMoreGameButton(int x, int y, int width, int height, string appId, string url, char c, bool flag)
+	{
+		Ads.ShowMoreGamesButton(x, y, width, height, appId, url);
+	}
+
+	public static void HideMoreGameButton()
+	{
+		Ads.HideMoreGamesButton();
+	}
+
+	public static void ShowForParentDialog(string appId, string url)
+	{
+		Ads.ShowForParentsDialog(appId, url);
+	}
+
+	/// <summary>
+	/// An interstitial as the player leaves to play, unless ads were bought off.
+	/// </summary>
+	public static void ShowChartboostOnPlayButton(bool show)
+	{
+		if (show && !Common.IsAdsRemoved()) {
+			Ads.ShowChartboost("PlayButton");
+		}
+	}
+
+	public static bool IsGetFreeRewardVideoReady(bool flag)
+	{
+		return RewardedVideo.IsReady();
+	}
+
+	public static void PlayGetFreeRewardVideo(string getFreeKey, bool flag = false)
+	{
+		RewardedVideo.Play(getFreeKey, (rewarded) => {
+			if (rewarded) {
+				SetGetFreeUnlocked(getFreeKey, true);
+			}
+			if (OnGetFreeRewardVideoClose != null) {
+				OnGetFreeRewardVideoClose(getFreeKey, rewarded ? 1 : 0);
+			}
+		});
+	}
+
+	/// <summary>
+	/// Whether a rewarded video unlocked that key (kept in PlayerPrefs).
+	/// </summary>
+	public static bool IsGetFreeUnlocked(string key)
+	{
+		return PlayerPrefs.GetInt("[get_free_" + key + "]", 0) == 1;
+	}
+
+	public static void SetGetFreeUnlocked(string key, bool unlocked)
+	{
+		PlayerPrefs.SetInt("[get_free_" + key + "]", unlocked ? 1 : 0);
+		PlayerPrefs.Save();
+	}
+
+	#endregion
 }
