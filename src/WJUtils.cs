@@ -132,6 +132,32 @@ public static class WJUtils
 		}
 	}
 
+	/// <summary>
+	/// Whether the point is inside the polygon (even-odd rule); never inside an empty one.
+	/// </summary>
+	public static bool IsPointInPoly(Vector2 point, Vector2[] poly)
+	{
+		bool inside = false;
+		for (int i = 0, j = poly.Length - 1; i < poly.Length; j = i++) {
+			if ((poly[i].y > point.y) != (poly[j].y > point.y)
+				&& point.x < (poly[j].x - poly[i].x) * (point.y - poly[i].y) / (poly[j].y - poly[i].y) + poly[i].x) {
+				inside = !inside;
+			}
+		}
+		return inside;
+	}
+
+	/// <summary>
+	/// The point of the segment a-b nearest to point, and its distance.
+	/// </summary>
+	public static void ClosestPointOnLine(Vector2 a, Vector2 b, Vector2 point, out Vector2 closest, out float distance)
+	{
+		Vector2 ab = b - a;
+		float t = ab.sqrMagnitude > 0 ? Mathf.Clamp01(Vector2.Dot(point - a, ab) / ab.sqrMagnitude) : 0;
+		closest = a + ab * t;
+		distance = Vector2.Distance(point, closest);
+	}
+
 	#endregion
 
 	#region Platform
