@@ -44,8 +44,8 @@ namespace UnityEngine
 		// the Unity 4 shortcuts; on a placeholder they make up what GetComponent makes up, but never a Rigidbody
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		// a placeholder is a blank model: its renderer is made up, with blank material slots (five, the most a model of the game's has)
+		// a placeholder is a blank model: its collider is made up as a blank box, its renderer with blank material slots (five, the most a model of the game's has)
+		public Collider collider { get { Collider c = GetComponent<Collider>(); return c != null || !m_Placeholder ? c : AddComponent<BoxCollider>(); } }
 		public Renderer renderer
 		{
 			get

@@ -294,9 +294,16 @@ namespace UnityEngine
 			}
 		}
 		static readonly Dictionary<Type, bool> s_Listeners = new Dictionary<Type, bool>();
+		// the collider's object and its rigidbody's object both get the messages, as in Unity
+		static GameObject[] Receivers(Collider c)
+		{
+			Rigidbody r = c.attachedRigidbody;
+			return r == null || r.m_GameObject == c.m_GameObject ? new[] { c.m_GameObject } : new[] { c.m_GameObject, r.m_GameObject };
+		}
 		static bool Listens(Collider c)
 		{
-			foreach (Component k in c.m_GameObject.m_Components)
+			foreach (GameObject g in Receivers(c))
+			foreach (Component k in g.m_Components)
 			{
 				bool l;
 				if (!(k is MonoBehaviour)) continue;
@@ -313,7 +320,7 @@ namespace UnityEngine
 				Collider me = side == 0 ? k.a : k.b, other = side == 0 ? k.b : k.a;
 				if (!me || !other || !me.m_GameObject.activeInHierarchy) continue;
 				string message = s_Messages[(k.trigger ? 0 : 3) + kind];
-				if (k.trigger) { me.m_GameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver); continue; }
+				if (k.trigger) { foreach (GameObject g in Receivers(me)) g.SendMessage(message, other, SendMessageOptions.DontRequireReceiver); continue; }
 				Rigidbody rm = me.attachedRigidbody, ro = other.attachedRigidbody;
 				Bounds bm = me.bounds, bo = other.bounds;
 				Vector3 point = other.ClosestPointOnBounds(bm.center), diff = bm.center - bo.center, normal = Vector3.up;
@@ -329,7 +336,7 @@ namespace UnityEngine
 					m_RelativeVelocity = (rm != null ? rm.velocity : Vector3.zero) - (ro != null ? ro.velocity : Vector3.zero),
 					m_Contacts = new[] { new ContactPoint { m_This = me, m_Other = other, point = point, normal = normal } }
 				};
-				me.m_GameObject.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
+				foreach (GameObject g in Receivers(me)) g.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
