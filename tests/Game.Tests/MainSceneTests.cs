@@ -30,6 +30,7 @@ public class MainSceneTests : GameTest
 	{
 		PlayerPrefs.SetInt("[select_pony_key]", 1002);
 		UserData.Instance.SetValue("[BuildingUnits]", "2,3,1,1015;5,5,0,1001;");
+		UnityEngine.Random.seed = 1;
 		LoadMain();
 		BuildingMap map = GameObject.Find("Art/BuildingMap").GetComponent<BuildingMap>();
 		Assert.Equal(new[] { "2,3,1,1015", "5,5,0,1001" }, map.QueryBuildUnits().ConvertAll(u => u.GetArchivesStr()).ToArray());
@@ -37,10 +38,14 @@ public class MainSceneTests : GameTest
 		Assert.Equal(1, map.GetGridObstacleNum(2, 4));
 		Assert.Equal(0, map.GetGridObstacleNum(3, 3));
 		Assert.Equal(1002, Pony().Key);
-		Vector3 start = Pony().transform.position;
-		Player.Wait(6);
-		Assert.NotEqual(start, Pony().transform.position);
 		Assert.Equal(MainScene.SceneStage.Standard, Pony().CurSceneStage);
+		// A tap on the ground sends it to that cell's middle.
+		Vector3 start = Pony().transform.position;
+		Player.Tap("Art/BuildingMap/GridsShower");
+		Vector3 target = Pony().Agent.destination;
+		Assert.Equal(0.5f, target.x - Mathf.Floor(target.x), 3);
+		Player.Wait(1);
+		Assert.NotEqual(start, Pony().transform.position);
 	}
 
 	[Fact]
