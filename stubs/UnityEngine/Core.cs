@@ -281,6 +281,7 @@ namespace UnityEngine
 			{
 				GameObject prefab = new GameObject(name, false);
 				prefab.m_Placeholder = true;
+				LoadPrefab(path, prefab);
 				return type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
 			}
 			if (type == typeof(Texture)) type = typeof(Texture2D);
@@ -303,6 +304,30 @@ namespace UnityEngine
 				if (f != null) f.SetValue(asset, FromJson(data[k], f.FieldType));
 			}
 			return asset;
+		}
+		// a prefab whose job needs its inspector values ships as Resources/<path>.json: object path below the prefab ->
+		// component type -> field values, where a path names an object (or its component) of the prefab; the rest is blank
+		static void LoadPrefab(string path, GameObject prefab)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+			if (!File.Exists(file)) return;
+			JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
+			foreach (string at in data.Keys)
+			{
+				foreach (string typeName in data[at].Keys)
+				{
+					Type type = typeof(Resources).Assembly.GetType(typeName) ?? typeof(Resources).Assembly.GetType("UnityEngine." + typeName);
+					Component c = prefab.transform.Find(at).gameObject.GetComponent(type);
+					foreach (string k in data[at][typeName].Keys)
+					{
+						FieldInfo f = type.GetField(k);
+						JsonData v = data[at][typeName][k];
+						if (f.FieldType == typeof(GameObject)) f.SetValue(c, prefab.transform.Find((string)v).gameObject);
+						else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, prefab.transform.Find((string)v).gameObject.GetComponent(f.FieldType));
+						else f.SetValue(c, FromJson(v, f.FieldType));
+					}
+				}
+			}
 		}
 		static object FromJson(JsonData d, Type t)
 		{

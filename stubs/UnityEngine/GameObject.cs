@@ -165,11 +165,18 @@ namespace UnityEngine
 				if (inactive == null || g.m_Transform.m_Parent == null) inactive = t.m_GameObject;
 			}
 			if (inactive != null) return inactive;
-			GameObject root = EngineLoop.s_Objects.Find(g => g.m_Transform.m_Parent == null && g.name == parts[0]) ?? Placeholder(parts[0], null);
+			GameObject root = EngineLoop.s_Objects.Find(g => g.m_Transform.m_Parent == null && g.name == parts[0]) ?? Placeholder(parts[0], rooted ? null : SceneRootOf(parts[0]));
 			Transform at = root.m_Transform;
 			for (int i = 1; i < parts.Length; i++)
 				at = at.FindExisting(parts, i, i + 1) ?? Placeholder(parts[i], at).m_Transform;
 			return at.m_GameObject;
+		}
+		// DESIGN.md: a scene's models sit under its "Art" root and its anchors (Screen_*) under "UI Root", so an object
+		// named alone is made up there (Pony.Replace needs the made-up pony to have a parent, as the scene's has)
+		static Transform SceneRootOf(string name)
+		{
+			if (name == "UI Root" || name == "Art") return null;
+			return Find(name.StartsWith("Screen_") ? "UI Root" : "Art").m_Transform;
 		}
 		internal static GameObject Placeholder(string name, Transform parent)
 		{

@@ -225,6 +225,8 @@ namespace UnityEngine
 		public Color GetPixel(int x, int y) { return m_Pixels[Mathf.Clamp(y, 0, m_Height - 1) * m_Width + Mathf.Clamp(x, 0, m_Width - 1)]; }
 		public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
 		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
+		// nothing is drawn, so the screen reads back blank
+		public void ReadPixels(Rect source, int destX, int destY) { Array.Clear(m_Pixels, 0, m_Pixels.Length); }
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
 		internal override Object CloneAsset() { Texture2D t = (Texture2D)base.CloneAsset(); t.m_Pixels = (Color[])m_Pixels.Clone(); return t; }
