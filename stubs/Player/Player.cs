@@ -125,14 +125,14 @@ public static class Player
 		{
 		case "tap":
 			EngineLoop.Step();
-			result = "tap: " + UICamera.Touch(GameObject.Find(rest), Vector2.zero, 0);
+			result = "tap: " + UICamera.Touch(Find(rest), Vector2.zero, 0);
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "drag":
 			string path = string.Join(" ", words, 1, words.Length - 3);
 			Vector2 move = new Vector2(ParseFloat(words[words.Length - 2]), ParseFloat(words[words.Length - 1]));
 			EngineLoop.Step();
-			result = "drag: " + UICamera.Touch(GameObject.Find(path), move, DragSteps) + " by " + move;
+			result = "drag: " + UICamera.Touch(Find(path), move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "wait":
@@ -140,7 +140,7 @@ public static class Player
 			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
 			break;
 		case "show":
-			result = "show: " + Show(GameObject.Find(rest));
+			result = "show: " + Show(Find(rest));
 			break;
 		case "scene":
 			result = "current scene: " + Application.loadedLevelName;
@@ -157,6 +157,23 @@ public static class Player
 		}
 		EngineLoop.Output(result);
 		return result;
+	}
+
+	// As GameObject.Find, where one part of the path may be NAME#N: the N-th child of that name (from 1), as a list's
+	// items are named alike.
+	static GameObject Find(string path)
+	{
+		int hash = path.IndexOf('#');
+		if (hash < 0) return GameObject.Find(path);
+		int from = path.LastIndexOf('/', hash), to = path.IndexOf('/', hash);
+		string name = path.Substring(from + 1, hash - from - 1);
+		int n = int.Parse(path.Substring(hash + 1, (to < 0 ? path.Length : to) - hash - 1));
+		Transform parent = GameObject.Find(path.Substring(0, from)).transform, found = null;
+		for (int i = 0; i < parent.childCount && n > 0; i++)
+		{
+			if (parent.GetChild(i).name == name && --n == 0) found = parent.GetChild(i);
+		}
+		return to < 0 ? found.gameObject : found.Find(path.Substring(to + 1)).gameObject;
 	}
 
 	// The object's active state and components, with the text, sprite and alpha of its NGUI ones.
