@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Base of every page's root script (on the GameObject "PBase"). It hands the Unity messages on to
@@ -70,12 +71,35 @@ public abstract class PBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts the menu prefab at the screen's top left; its "Goback" button calls OnClickGoback.
+	/// Puts the menu prefab at the screen's top left; its "Goback" button calls OnClickGoback and its
+	/// "Photo" button takes a snapshot.
 	/// </summary>
 	protected void CreateGameMenu(string prefabPath)
 	{
 		mGameMenu = WJUtils.InstantiatePrefab(prefabPath, GameObject.Find("UI Root/Screen_TopLeft"), false);
 		WJUtils.FindComponent<UIButton>(mGameMenu, "Goback").onClick.Add(new EventDelegate(this, "OnClickGoback"));
+		WJUtils.FindComponent<UIButton>(mGameMenu, "Photo").onClick.Add(new EventDelegate(this, "OnClickPhoto"));
+	}
+
+	protected void OnClickPhoto()
+	{
+		StartCoroutine(TakeSnapshot());
+	}
+
+	/// <summary>
+	/// Reads the screen at the end of the frame, without the menu, and shows it in the page's LBSnapshot.
+	/// </summary>
+	private IEnumerator TakeSnapshot()
+	{
+		OnNotifySnapshotBefore();
+		mGameMenu.SetActive(false);
+		yield return new WaitForEndOfFrame();
+		Texture2D snapshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+		snapshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+		snapshot.Apply();
+		mGameMenu.SetActive(true);
+		OnNotifySnapshotAfter();
+		LBSnapshot.Current.ShowSnapshot(snapshot);
 	}
 
 	protected virtual void OnClickGoback()
