@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Pony;
+using LocationDressUp = Pony.LocationDressUp;
 using Holoville.HOTween;
 
 public class P004DressChest : MonoBehaviour

@@ -14,7 +14,7 @@ public class P004Pony : Pony
 
 	public static P004Pony Replace(GameObject go)
 	{
-		string selectPonyKey = Singleton<GameManager>.Instance.SelectPonyKey;
+		int selectPonyKey = Singleton<GameManager>.Instance.SelectPonyKey;
 		
 		return Pony.Replace<P004Pony>(selectPonyKey, go);
 	}
