@@ -80,7 +80,8 @@ public class UICamera : MonoBehaviour
 		if (!go.activeInHierarchy) return go.name + " is inactive: nothing received";
 		Collider col = go.collider;
 		if (col != null && !col.enabled) return go.name + " has its collider disabled: nothing received";
-		Camera cam = NGUITools.FindInParents<UIRoot>(go) != null ? mainCamera : Camera.main;
+		// under a UIRoot, or with no active scene camera left (a scene that turned it off), the UI camera sees it
+		Camera cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? mainCamera : Camera.main;
 		MouseOrTouch touch = GetTouch(0);
 		touch.pos = cam.WorldToScreenPoint(go.transform.position);
 		touch.current = touch.last = go;
