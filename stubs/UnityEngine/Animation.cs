@@ -2,19 +2,39 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using LitJson;
 
 namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
-	// blank clips last one second
+	// blank clips last one second; a missing clip's data file, Resources/<path>.json where one ships, gives its length and events
 	public sealed class AnimationClip : Object
 	{
+		internal AnimationEvent[] m_Events = new AnimationEvent[0];
 		public AnimationClip() { length = 1f; frameRate = 30f; }
 		public float length { get; internal set; }
 		public float frameRate { get; set; }
 		public WrapMode wrapMode { get; set; }
+		internal void LoadData(string path)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+			if (!File.Exists(file)) return;
+			JsonData d = JsonMapper.ToObject(File.ReadAllText(file));
+			length = float.Parse(d["length"].ToJson(), CultureInfo.InvariantCulture);
+			m_Events = JsonMapper.ToObject<AnimationEvent[]>(d["events"].ToJson());
+		}
+	}
+
+	// at its time in the clip, the animated object receives functionName(stringParameter)
+	public sealed class AnimationEvent
+	{
+		public float time { get; set; }
+		public string functionName { get; set; }
+		public string stringParameter { get; set; }
 	}
 
 	public sealed class AnimationState : TrackedReference
@@ -62,7 +82,7 @@ namespace UnityEngine
 		AnimationState State(string name)
 		{
 			AnimationState s = this[name];
-			if (s == null) { AddClip(clip != null && clip.name == name ? clip : new AnimationClip { name = name }, name); s = this[name]; }
+			if (s == null) { AddClip(clip != null && clip.name == name ? clip : Resources.Load<AnimationClip>("Animation/" + name), name); s = this[name]; }
 			return s;
 		}
 		string DefaultName()
@@ -102,12 +122,22 @@ namespace UnityEngine
 			foreach (AnimationState s in m_States.ToArray())
 			{
 				if (!s.enabled) continue;
+				float from = s.time;
 				s.time += Time.deltaTime * s.speed;
 				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-				if ((w == WrapMode.Default || w == WrapMode.Once) && (s.time >= s.length || s.time < 0f)) { s.enabled = false; s.time = 0f; }
+				bool ends = (w == WrapMode.Default || w == WrapMode.Once) && (s.time >= s.length || s.time < 0f);
+				if (s.m_Clip != null && s.m_Clip.length > 0f) SendEvents(s.m_Clip, from, ends ? s.length + 1E-4f : s.time);
+				if (ends) { s.enabled = false; s.time = 0f; }
 			}
 		}
 		internal override void AfterClone() { m_States = m_States.ConvertAll(s => s.Copy()); }
+		// the clip's events passed from one time to the next, on each pass of a looping state, sent to this object
+		void SendEvents(AnimationClip c, float from, float to)
+		{
+			foreach (AnimationEvent e in c.m_Events)
+				for (float t = e.time + Mathf.Floor(from / c.length) * c.length; t < to; t += c.length)
+					if (t >= from) SendMessage(e.functionName, e.stringParameter);
+		}
 	}
 
 	public sealed class Animator : Behaviour

@@ -289,6 +289,7 @@ namespace UnityEngine
 			Object asset = (Object)Activator.CreateInstance(type, true);
 			asset.name = name;
 			asset.m_Placeholder = true;
+			if (asset is AnimationClip) ((AnimationClip)asset).LoadData(path);
 			return asset;
 		}
 		static Object LoadAsset(string path, string name, Type type)
