@@ -97,7 +97,22 @@ public static class Player
 			EngineLoop.Output("player: " + name + (script != null ? "'s root script " + script + " is not built" : " has no root script in this code") + ": loaded empty");
 			return;
 		}
-		new GameObject("PBase").AddComponent(type);
+		GameObject root = new GameObject("PBase");
+		root.SetActive(false);
+		LinkInspectorFields(root.AddComponent(type));
+		root.SetActive(true);
+	}
+
+	// The scene file links the root script's inspector references before its Awake: each public GameObject or
+	// component field left empty gets the scene object of its name (NGUI names its root "UI Root"), blank here.
+	static void LinkInspectorFields(Component script)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.GetValue(script) != null || !(f.FieldType == typeof(GameObject) || f.FieldType.IsSubclassOf(typeof(Component)))) continue;
+			GameObject go = GameObject.Find(f.Name == "UIRoot" ? "UI Root" : f.Name);
+			f.SetValue(script, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType));
+		}
 	}
 
 	public static string Tap(string path)
