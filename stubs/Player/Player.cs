@@ -89,6 +89,7 @@ public static class Player
 	static void OnLoadScene(string name)
 	{
 		EngineLoop.Output("scene: " + name);
+		Resources.LoadData("Scenes/" + name, GameObject.Find);
 		string script;
 		sScenes.TryGetValue(name, out script);
 		Type type = script != null ? typeof(Player).Assembly.GetType(script) : null;
@@ -139,8 +140,12 @@ public static class Player
 		switch (words[0])
 		{
 		case "tap":
+			// tap PATH SECONDS: the finger is held down that long
+			float hold;
+			if (words.Length > 2 && float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out hold)) rest = rest.Substring(0, rest.LastIndexOf(' '));
+			else hold = 0f;
 			EngineLoop.Step();
-			result = "tap: " + UICamera.Touch(Find(rest), Vector2.zero, 0);
+			result = "tap: " + UICamera.Touch(Find(rest), Vector2.zero, Mathf.RoundToInt(hold / EngineLoop.FrameTime));
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "drag":

@@ -310,6 +310,12 @@ namespace UnityEngine
 		// component type -> field values, where a path names an object (or its component) of the prefab; the rest is blank
 		static void LoadPrefab(string path, GameObject prefab)
 		{
+			LoadData(path, at => prefab.transform.Find(at).gameObject);
+		}
+		// so does a scene's, as Resources/Scenes/<name>.json with paths as GameObject.Find takes them (the player loads it);
+		// a value may also be a property (a transform's position, a collider's size) or a list of objects
+		internal static void LoadData(string path, Func<string, GameObject> find)
+		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			if (!File.Exists(file)) return;
 			JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
@@ -318,14 +324,20 @@ namespace UnityEngine
 				foreach (string typeName in data[at].Keys)
 				{
 					Type type = typeof(Resources).Assembly.GetType(typeName) ?? typeof(Resources).Assembly.GetType("UnityEngine." + typeName);
-					Component c = prefab.transform.Find(at).gameObject.GetComponent(type);
+					Component c = find(at).GetComponent(type);
 					foreach (string k in data[at][typeName].Keys)
 					{
 						FieldInfo f = type.GetField(k);
+						PropertyInfo p = f == null ? type.GetProperty(k) : null;
+						Type t = f != null ? f.FieldType : p.PropertyType;
 						JsonData v = data[at][typeName][k];
-						if (f.FieldType == typeof(GameObject)) f.SetValue(c, prefab.transform.Find((string)v).gameObject);
-						else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, prefab.transform.Find((string)v).gameObject.GetComponent(f.FieldType));
-						else f.SetValue(c, FromJson(v, f.FieldType));
+						object value;
+						if (t == typeof(GameObject)) value = find((string)v);
+						else if (typeof(Component).IsAssignableFrom(t)) value = find((string)v).GetComponent(t);
+						else if (t == typeof(List<GameObject>)) { List<GameObject> l = new List<GameObject>(); for (int i = 0; i < v.Count; i++) l.Add(find((string)v[i])); value = l; }
+						else value = FromJson(v, t);
+						if (f != null) f.SetValue(c, value);
+						else p.SetValue(c, value, null);
 					}
 				}
 			}
