@@ -87,6 +87,8 @@ namespace UnityEngine
 		}
 		string DefaultName()
 		{
+			// a placeholder's default clip is missing art: a blank one
+			if (clip == null && m_GameObject.m_Placeholder) clip = new AnimationClip { name = m_GameObject.name };
 			if (clip == null) return null;
 			AnimationState s = m_States.Find(x => x.m_Clip == clip);
 			return s != null ? s.name : clip.name;
