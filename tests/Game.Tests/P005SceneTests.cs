@@ -19,13 +19,6 @@ public class P005SceneTests : GameTest
 		Player.LoadScene("P005");
 	}
 
-	// The drawing board a blank scene lacks: the paint camera 3 units before it, and its collider.
-	static void PlaceDrawingBoard()
-	{
-		GameObject.Find("Art/PaintCamera").transform.position = new Vector3(0f, 0f, -3f);
-		GameObject.Find("Art/Drawingboard").AddComponent<BoxCollider>().size = new Vector3(6f, 6f, 0f);
-	}
-
 	// Runs frames while the crystals take no touch (a part being shown); the crystals lit, as "key:label".
 	List<string> WatchPart(List<float> litTimes = null)
 	{
@@ -147,7 +140,6 @@ public class P005SceneTests : GameTest
 	public void TracingTheGuideCurvesDrawsThemAndTwoDrawingsCompleteTheGame()
 	{
 		LoadWithTune(1013);
-		PlaceDrawingBoard();
 		Player.Tap("Art/02");
 		for (int drawing = 0; drawing < 2; drawing++) {
 			WaitForBrush();
@@ -171,7 +163,6 @@ public class P005SceneTests : GameTest
 	public void LeavingTheBandAroundTheCurveDropsTheStrokeAndANewTouchGoesOn()
 	{
 		LoadWithTune(1013);
-		PlaceDrawingBoard();
 		Player.Tap("Art/02");
 		WaitForBrush();
 		List<Vector3> guide = GameObject.Find("Art/Display").GetComponent<P005Line>().mLinePos;
