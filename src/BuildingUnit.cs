@@ -52,20 +52,42 @@ public class BuildingUnit : MonoBehaviour
     public class GridInfo
     {
         public BuildingPos Pos;
+        public GameObject GridObject;
     }
 
     public int Key;
     public BuildingTemplate Template;
-    public CurState State = CurState.PickUp;
     public bool IsNewBuilding = true;
     public bool NeedTouchEffect;
+    // Placing a new building opens the shop again; its copies don't.
+    public bool NeedOpenShop = true;
     public List<GridInfo> GridsList = new List<GridInfo>();
+    // The model's root, and the object holding its renderer.
+    public GameObject RendererRoot;
+    public GameObject Renderer;
 
     protected BuildingMap mMap;
     protected BuildingPos mPos;
     protected BuildingPos mLastPlacePos;
     protected int mLastPlaceRotate;
     protected int mRotate;
+    protected CurState mState = CurState.PickUp;
+    // One tile under each cell of the footprint, children of the unit so that they turn with it.
+    protected List<GameObject> mGridObjects = new List<GameObject>();
+    protected GameObject mCopyArrows;
+
+    /// <summary>
+    /// A picked-up unit shows its tiles (see SetPos); a placed one hides them.
+    /// </summary>
+    public CurState State
+    {
+        get { return mState; }
+        set
+        {
+            mState = value;
+            PaintGrids(new Color(0, 1, 0, value == CurState.PickUp ? 0.5f : 0));
+        }
+    }
 
     /// <summary>
     /// Quarter turns; setting it turns the unit and its footprint about its cell.
@@ -90,6 +112,7 @@ public class BuildingUnit : MonoBehaviour
                     case 2: grid.Pos = new BuildingPos(w - 1 - p.X, d - 1 - p.Z); break;
                     default: grid.Pos = new BuildingPos(d - 1 - p.Z, p.X); break;
                 }
+                grid.GridObject = mGridObjects[GridsList.Count];
                 GridsList.Add(grid);
             }
             transform.localRotation = Quaternion.Euler(0, 90 * mRotate, 0);
@@ -102,6 +125,15 @@ public class BuildingUnit : MonoBehaviour
         Template = BuildingTemplate.Tem(key);
         mMap = map;
         gameObject.layer = LayerMask.NameToLayer("Build");
+        RendererRoot = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "RendererRoot");
+        Renderer = WJUtils.FindGameObjectByNameInAllChildren(RendererRoot, "Renderer");
+        BuildingTemplateEx.GridRegion region = BuildingTemplateEx.GetGridRegion(Template);
+        foreach (BuildingPos p in region.GridsPos)
+        {
+            GameObject grid = WJUtils.InstantiatePrefab("Entities/Build/Prefab/BuildGrid", gameObject, true);
+            grid.transform.localPosition = new Vector3(p.X + 0.5f - region.MaxBound.size.x / 2, 0, p.Z + 0.5f - region.MaxBound.size.z / 2) * map.UnitSize;
+            mGridObjects.Add(grid);
+        }
         RotateValue = rotate;
     }
 
@@ -129,7 +161,78 @@ public class BuildingUnit : MonoBehaviour
         {
             HOTween.To(transform, 0.1f, "localPosition", localPos, false, EaseType.Linear, 0);
         }
+        if (mState == CurState.PickUp)
+        {
+            PaintGrids(mMap.CanPlaceBuildUnit(this, pos) ? new Color(0, 1, 0, 0.5f) : new Color(1, 0, 0, 0.5f));
+        }
         return mPos;
+    }
+
+    /// <summary>
+    /// Puts the unit on the cell under that point of the ground.
+    /// </summary>
+    public BuildingPos SetPos(Vector3 localPos, bool rightNow)
+    {
+        return SetPos(mMap.CalcMapPosByLocalPos(localPos), rightNow);
+    }
+
+    protected void PaintGrids(Color color)
+    {
+        foreach (GameObject grid in mGridObjects)
+        {
+            HOTween.Kill(grid.renderer.material);
+            grid.renderer.material.color = color;
+        }
+    }
+
+    /// <summary>
+    /// Arrows over the unit toward the free neighbour cells (the mask's UnitDirection bits); a tap on
+    /// one hands its direction on.
+    /// </summary>
+    public void ShowCopyArrows(int directionMask, System.Action<BuildingMap.UnitDirection> onClickArrow)
+    {
+        HideCopyArrows();
+        mCopyArrows = WJUtils.InstantiatePrefab("UI/Game/Prefabs/Main/CopyArrows", GameObject.Find("UI Root"), true);
+        foreach (BuildingMap.UnitDirection dir in System.Enum.GetValues(typeof(BuildingMap.UnitDirection)))
+        {
+            BuildingMap.UnitDirection d = dir;
+            UIButton arrow = WJUtils.FindComponent<UIButton>(mCopyArrows, dir.ToString());
+            arrow.gameObject.SetActive((directionMask & (int)dir) != 0);
+            arrow.onClick.Add(new EventDelegate(() => onClickArrow(d)));
+        }
+        LateUpdate();
+    }
+
+    public void HideCopyArrows()
+    {
+        if (mCopyArrows)
+        {
+            Destroy(mCopyArrows);
+        }
+        mCopyArrows = null;
+    }
+
+    void LateUpdate()
+    {
+        if (mCopyArrows)
+        {
+            Vector3 pos = UICamera.mainCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(Renderer.renderer.bounds.center));
+            pos.z = 0;
+            mCopyArrows.transform.position = pos;
+        }
+    }
+
+    /// <summary>
+    /// A touch bounces the model, where the stage and the template ask for it.
+    /// </summary>
+    void OnPress(bool isPressed)
+    {
+        if (isPressed && NeedTouchEffect && Template.NeedTouchEffect)
+        {
+            HOTween.Kill(RendererRoot.transform);
+            RendererRoot.transform.localScale = Vector3.one * 1.15f;
+            HOTween.To(RendererRoot.transform, 0.3f, "localScale", Vector3.one, false, EaseType.EaseOutBack, 0);
+        }
     }
 
     public BuildingPos GetLastPlacePos()
@@ -185,7 +288,7 @@ public class BuildingUnit : MonoBehaviour
 
     protected void FadeTo(float alpha)
     {
-        foreach (Renderer r in GetComponentsInChildren<Renderer>())
+        foreach (Renderer r in RendererRoot.GetComponentsInChildren<Renderer>())
         {
             HOTween.Kill(r.material);
             HOTween.To(r.material, 0.3f, "color", new Color(1, 1, 1, alpha), false, EaseType.Linear, 0);

@@ -143,8 +143,7 @@ public class MainScene : PBase
     {
         mStagePerformer = new StagePerformer();
         AddStage(SceneStage.Standard, gameObject.AddComponent<MainScene_Standard>());
-        // The building editor's MainScene_Editor joins here.
-        AddStage(SceneStage.Editor, null);
+        AddStage(SceneStage.Editor, gameObject.AddComponent<MainScene_Editor>());
         AddStage(SceneStage.NearView, gameObject.AddComponent<MainScene_NearView>());
         AddStage(SceneStage.Fly, gameObject.AddComponent<MainScene_Fly>());
         AddStage(SceneStage.Adventure, gameObject.AddComponent<MainScene_Adventure>());
