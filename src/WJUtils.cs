@@ -116,6 +116,14 @@ public static class WJUtils
 	}
 
 	/// <summary>
+	/// Density-independent units (160 a inch) to screen pixels.
+	/// </summary>
+	public static Vector2 Dp2Pixel(Vector2 dp)
+	{
+		return dp * (Screen.dpi / 160f);
+	}
+
+	/// <summary>
 	/// The colour of a hue in degrees at full saturation and the given value (HSV).
 	/// </summary>
 	public static Color Hue2RGB(int hue, float value)
