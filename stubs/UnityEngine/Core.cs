@@ -310,10 +310,11 @@ namespace UnityEngine
 		// component type -> field values, where a path names an object (or its component) of the prefab; the rest is blank
 		static void LoadPrefab(string path, GameObject prefab)
 		{
-			LoadData(path, at => prefab.transform.Find(at).gameObject);
+			LoadData(path, at => at.Length == 0 ? prefab : prefab.transform.Find(at).gameObject);
 		}
 		// so does a scene's, as Resources/Scenes/<name>.json with paths as GameObject.Find takes them (the player loads it);
-		// a value may also be a property (a transform's position, a collider's size) or a list of objects
+		// a value may also be a property (a transform's position, a collider's size) or a list of objects; "" is the prefab
+		// itself; an object is inactive while its values are set, so that its scripts wake with them as in Unity
 		internal static void LoadData(string path, Func<string, GameObject> find)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
@@ -321,10 +322,13 @@ namespace UnityEngine
 			JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
 			foreach (string at in data.Keys)
 			{
+				GameObject g = find(at);
+				bool active = g.activeSelf;
+				g.SetActive(false);
 				foreach (string typeName in data[at].Keys)
 				{
 					Type type = typeof(Resources).Assembly.GetType(typeName) ?? typeof(Resources).Assembly.GetType("UnityEngine." + typeName);
-					Component c = find(at).GetComponent(type);
+					Component c = g.GetComponent(type);
 					foreach (string k in data[at][typeName].Keys)
 					{
 						FieldInfo f = type.GetField(k);
@@ -340,6 +344,7 @@ namespace UnityEngine
 						else p.SetValue(c, value, null);
 					}
 				}
+				g.SetActive(active);
 			}
 		}
 		static object FromJson(JsonData d, Type t)
