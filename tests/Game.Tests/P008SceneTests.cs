@@ -1,6 +1,5 @@
-// J26: the pony race (scene P008). Its layout is scene content, not code: each test lays the track out as the
-// scene holds it (the end point's collider, generators with their keys, the colliders the obstacle prefabs
-// carry, speed pickups), with the two AI ponies on the lanes beside the player's.
+// J26: the pony race (scene P008), on the track of Resources/Scenes/P008.json (AI ponies on the lanes beside the
+// player's, generators, speed pickups, the end point), or on a track a test lays out in the player's lane instead.
 using System;
 using UnityEngine;
 using Xunit;
@@ -11,21 +10,14 @@ public class P008SceneTests : GameTest
 
 	static P008Player Me { get { return UnityEngine.Object.FindObjectOfType<P008Player>(); } }
 
-	static void LoadRace(float endX)
+	// The scene without its track's obstacles and pickups.
+	static void LoadEmptyTrack()
 	{
 		Player.LoadScene("P008");
-		GameObject end = Find("PR_EndPoint");
-		end.transform.position = new Vector3(endX, 0, 0);
-		end.AddComponent<BoxCollider>().size = new Vector3(1, 1, 10);
-		float lane = 3;
-		foreach (P008AI ai in UnityEngine.Object.FindObjectsOfType<P008AI>())
-		{
-			ai.transform.position = new Vector3(0, 0, lane);
-			lane = -lane;
-		}
+		UnityEngine.Object.DestroyImmediate(Find("Art/Track"));
 	}
 
-	// A generator of the scene: its keys are set before it wakes.
+	// A generator as the scene holds one: its keys are set before it wakes.
 	static void Generator(string keys, float x, float lane = 0)
 	{
 		GameObject go = new GameObject("Generator");
@@ -33,7 +25,6 @@ public class P008SceneTests : GameTest
 		go.transform.position = new Vector3(x, 0, lane);
 		go.AddComponent<P008ObstacleGenerator>().ObstacleKeys = keys;
 		go.SetActive(true);
-		go.transform.GetChild(0).gameObject.AddComponent<BoxCollider>();
 	}
 
 	static GameObject Pickup(float x)
@@ -54,10 +45,10 @@ public class P008SceneTests : GameTest
 		return Find("UI Root/Screen_BottomRight/EnergyBar/front").GetComponent<UISprite>().fillAmount;
 	}
 
-	// Runs frames until it holds (at most 20 s of game time).
+	// Runs frames until it holds (at most 40 s of game time).
 	static void Until(Func<bool> done)
 	{
-		for (int i = 0; i < 600 && !done(); i++) Player.Wait(EngineLoop.FrameTime);
+		for (int i = 0; i < 1200 && !done(); i++) Player.Wait(EngineLoop.FrameTime);
 		Assert.True(done());
 	}
 
@@ -69,7 +60,7 @@ public class P008SceneTests : GameTest
 	[Fact]
 	public void TheFirstTapStartsTheRaceAndEachTapJumps()
 	{
-		LoadRace(100);
+		Player.LoadScene("P008");
 		Player.Wait(2.5f);
 		Assert.Contains("alpha 1", Player.Command("show TapHint"));
 		Assert.Equal(0, Me.transform.position.x);
@@ -89,7 +80,7 @@ public class P008SceneTests : GameTest
 	[Fact]
 	public void EachObstacleKindSlowsOrStopsThePonyAsItsTemplateSays()
 	{
-		LoadRace(100);
+		LoadEmptyTrack();
 		// The model's miss clips last two seconds (a blank clip lasts one).
 		Me.AnimationSpeed = 0.5f;
 		Generator("1001", 4);
@@ -127,7 +118,7 @@ public class P008SceneTests : GameTest
 	[Fact]
 	public void ThreeSpeedPickupsStartARushThatEndsWithTheBarOrOnAnObstacle()
 	{
-		LoadRace(100);
+		LoadEmptyTrack();
 		Player.Tap("TouchBoard");
 		GameObject first = Pickup(3), second = Pickup(4), third = Pickup(5);
 		Until(() => !first);
@@ -161,7 +152,7 @@ public class P008SceneTests : GameTest
 	public void ThePodiumRanksByPositionAndTheRewardsGoByPlace(int place, int gems, int exp)
 	{
 		PlayerPrefs.SetString("[LastLoginTimes]", (DateTime.Now.Ticks / TimeSpan.TicksPerSecond).ToString());
-		LoadRace(6);
+		Player.LoadScene("P008");
 		Player.Tap("TouchBoard");
 		UntilSound("P008_008");
 		// When the player crosses the line, place - 1 of the AIs are ahead.
