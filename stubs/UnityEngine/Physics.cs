@@ -360,7 +360,7 @@ namespace UnityEngine
 		public bool isOnNavMesh { get { return true; } }
 		public bool hasPath { get { return m_HasPath; } }
 		public bool pathPending { get { return false; } }
-		public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
+		public float remainingDistance { get { return m_HasPath ? Level(m_Destination - transform.position).magnitude : 0f; } }
 		public Vector3 destination { get { return m_Destination; } set { SetDestination(value); } }
 		public bool SetDestination(Vector3 target) { m_Destination = target; m_HasPath = true; m_Stopped = false; return true; }
 		public void Stop() { Stop(false); }
@@ -369,11 +369,13 @@ namespace UnityEngine
 		public void ResetPath() { m_HasPath = false; velocity = Vector3.zero; }
 		public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_HasPath = false; return true; }
 
+		// the navmesh is flat at the agent's own height: the destination maps onto it (a raised agent keeps its height)
+		static Vector3 Level(Vector3 v) { v.y = 0f; return v; }
 		// straight toward the destination at speed, turning at angularSpeed
 		internal override void OnEngineUpdate()
 		{
 			if (!m_HasPath || m_Stopped) return;
-			Vector3 to = m_Destination - transform.position;
+			Vector3 to = Level(m_Destination - transform.position);
 			float d = to.magnitude, step = speed * Time.deltaTime;
 			if (d <= Mathf.Max(stoppingDistance, 0.001f)) { m_HasPath = false; velocity = Vector3.zero; return; }
 			Vector3 dir = to / d;
