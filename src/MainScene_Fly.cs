@@ -215,9 +215,6 @@ public class MainScene_Fly : MainSceneStage
             {
                 if(mTriggerCount < Main.MaxFlyObjectCount)
                 {
-                    // The count rises even when no free slot is found, and only OnTriggerLeaveMap
-                    // lowers it.
-                    mTriggerCount++;
                     OnCreateTrigger();
                 }
             }
@@ -256,11 +253,13 @@ public class MainScene_Fly : MainSceneStage
                 break;
             }
             emptyLocations.RemoveAt(index);
+            triggerLocation = null;
         }
         
-        // When every empty slot has been dropped, triggerLocation still holds the last one checked
-        // and is non-null, so this return only fires when no slot was empty at all.
+        // No empty slot far enough from the pony: nothing spawns and nothing is counted.
         if(triggerLocation == null) return;
+        // The count rises with each pickup created, and only OnTriggerLeaveMap lowers it.
+        mTriggerCount++;
         
         // Range with int arguments excludes the upper bound, so keys run from "1001" to "1014".
         string templateKey = UnityEngine.Random.Range(1001,1015).ToString();
