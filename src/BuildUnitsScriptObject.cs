@@ -19,7 +19,7 @@ public class BuildUnitsScriptObject : ScriptableObject
     public static BuildUnitsScriptObject GetNextBuildUnits()
     {
         BuildUnitsScriptObject bus = null;
-        while (mIndex < mMaxMapCount)
+        for (int i = 0; i < mMaxMapCount; i++)
         {
             mIndex++;
             bus = (BuildUnitsScriptObject)Resources.Load<BuildUnitsScriptObject>("ScriptableObjectAsssets/BuildUnitsAsset_" + mIndex);

@@ -147,8 +147,7 @@ public class MainScene : PBase
         AddStage(SceneStage.NearView, gameObject.AddComponent<MainScene_NearView>());
         AddStage(SceneStage.Fly, gameObject.AddComponent<MainScene_Fly>());
         AddStage(SceneStage.Adventure, gameObject.AddComponent<MainScene_Adventure>());
-        // The island preview's stage joins here.
-        AddStage(SceneStage.Preview, null);
+        AddStage(SceneStage.Preview, gameObject.AddComponent<MainScene_Preview>());
     }
 
     /// <summary>

@@ -48,7 +48,7 @@ public class Store : PopupBoxBase
 	/// Built under "UI Root" and named after the prefab; each product is a child named by its
 	/// StoreTemplate key, with "Icon", "Price" and a "Buy" button.
 	/// </summary>
-	protected static void Popup(string name, params string[] storeKeys)
+	public static void Popup(string name, params string[] storeKeys)
 	{
 		Store store = WJUtils.InstantiatePrefab("UI/Game/Prefabs/Store/" + name, GameObject.Find("UI Root"), true).AddComponent<Store>();
 		store.name = name;
