@@ -313,8 +313,8 @@ namespace UnityEngine
 			LoadData(path, at => at.Length == 0 ? prefab : prefab.transform.Find(at).gameObject);
 		}
 		// so does a scene's, as Resources/Scenes/<name>.json with paths as GameObject.Find takes them (the player loads it);
-		// a value may also be a property (a transform's position, a collider's size) or a list of objects; "" is the prefab
-		// itself; an object is inactive while its values are set, so that its scripts wake with them as in Unity
+		// a value may also be a property (a transform's position, a collider's size), a list of objects or an asset's path;
+		// "" is the prefab itself; an object is inactive while its values are set, so that its scripts wake with them as in Unity
 		internal static void LoadData(string path, Func<string, GameObject> find)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
@@ -339,6 +339,7 @@ namespace UnityEngine
 						if (t == typeof(GameObject)) value = find((string)v);
 						else if (typeof(Component).IsAssignableFrom(t)) value = find((string)v).GetComponent(t);
 						else if (t == typeof(List<GameObject>)) { List<GameObject> l = new List<GameObject>(); for (int i = 0; i < v.Count; i++) l.Add(find((string)v[i])); value = l; }
+						else if (typeof(Object).IsAssignableFrom(t)) value = Load((string)v, t);
 						else value = FromJson(v, t);
 						if (f != null) f.SetValue(c, value);
 						else p.SetValue(c, value, null);
