@@ -20,12 +20,12 @@ public class P007Tests : GameTest
 		Player.Wait(1);
 		Lines.Clear();
 		Player.Tap("Screen_Top/GameEnterBox/Root/P007");
-		Player.Wait(1);
+		Player.Wait(0.3f);
 		Assert.Equal(new[] { "scene: LoadingScene", "scene: P007Story" }, Scenes());
 		Assert.Contains("sound: BGM_002", Lines);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Pony>());
+		// before the story's end
 		Player.Tap("UI Root/Story Event Mask");
-		Player.Wait(0.5f);
 		Assert.Equal(new[] { "scene: LoadingScene", "scene: P007Story", "scene: LoadingScene", "scene: P007" }, Scenes());
 	}
 
@@ -33,16 +33,11 @@ public class P007Tests : GameTest
 	public void TheStoryEndsByItselfWhenItsAnimationEndsOnTheSelectedPony()
 	{
 		PlayerPrefs.SetInt("[select_pony_key]", 1002);
-		Application.LoadLevel("P007Story");
-		EngineLoop.Step();
-		// the scene's animation controller, aimed at the pony placeholder
-		GameObject controller = new GameObject("PonyController");
-		controller.transform.parent = GameObject.Find("Art").transform;
-		AniEventReceiver receiver = controller.AddComponent<AniEventReceiver>();
-		receiver.BehaviourTarget = GameObject.Find("Pony");
-		controller.animation.Play("story");
-		Player.Wait(0.5f);
+		Player.LoadScene("P007Story");
+		// the scene's animation controller (Resources/Scenes/P007Story.json) now acts on the pony; its blank clip lasts 1 s
+		AniEventReceiver receiver = GameObject.Find("Art/StoryController").GetComponent<AniEventReceiver>();
 		Assert.Equal(1002, receiver.BehaviourTarget.GetComponent<Pony>().Key);
+		Player.Wait(0.5f);
 		Assert.Equal(new[] { "scene: P007Story" }, Scenes());
 		Player.Wait(1);
 		Assert.Equal(new[] { "scene: P007Story", "scene: LoadingScene", "scene: P007" }, Scenes());
