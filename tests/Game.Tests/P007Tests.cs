@@ -43,17 +43,17 @@ public class P007Tests : GameTest
 		Assert.Equal(new[] { "scene: P007Story", "scene: LoadingScene", "scene: P007" }, Scenes());
 	}
 
-	// A round of the archery with Random seeded (the seed picks the first special target: 1 time, 2 points, 3 burst).
 	static float sRoundStart;
 
-	static void StartRound(int seed, string chooseBow)
+	// A round of the archery with Random seeded (the seed picks the first special target: 1 time, 2 points, 3 burst).
+	static void StartRound(int seed)
 	{
 		sRoundStart = Time.time;
 		PlayerPrefs.SetString("[LastLoginTimes]", (DateTime.Now.Ticks / TimeSpan.TicksPerSecond).ToString());
 		UnityEngine.Random.seed = seed;
 		Player.LoadScene("P007");
 		Player.Wait(0.5f);
-		Player.Command(chooseBow);
+		Player.Tap("Bow002");
 		Player.Wait(0.5f);
 		Player.Tap("OKBtn");
 		Player.Wait(3);
@@ -98,7 +98,7 @@ public class P007Tests : GameTest
 		Player.Tap("Bow001");
 		Player.Drag("Bow004", 0, 150);
 		Assert.Equal(new[] { "PR_Bow_04" }, Array.ConvertAll(GameObject.Find("Art/BowPos").GetComponentsInChildren<Entity>(), e => e.name));
-		StartRound(3, "tap Bow002");
+		StartRound(3);
 		Assert.True(GameObject.Find("ControlObj").GetComponent<DragObject>().enabled);
 		// Let go before 0.3 s: the bow eases back and keeps its arrow.
 		Player.Tap("ControlObj");
@@ -128,7 +128,7 @@ public class P007Tests : GameTest
 	[Fact]
 	public void TheTimeTargetAddsFiveSeconds()
 	{
-		StartRound(3, "tap Bow002");
+		StartRound(3);
 		Shoot();
 		// Without it the round is over at 64.4 s.
 		WaitTill(67);
@@ -140,7 +140,7 @@ public class P007Tests : GameTest
 	[Fact]
 	public void ThePointsTargetAdds150()
 	{
-		StartRound(1, "tap Bow002");
+		StartRound(1);
 		Shoot();
 		Assert.Equal(150, Points());
 	}
@@ -148,7 +148,7 @@ public class P007Tests : GameTest
 	[Fact]
 	public void TheBurstTargetTurnsTheCandiesIntoFiftiesAndOnlyFiftiesComeForSixSeconds()
 	{
-		StartRound(2, "tap Bow002");
+		StartRound(2);
 		Player.Wait(2);
 		Vector3[] before = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<P007CandyAI>(), c => c.transform.position);
 		Shoot();
@@ -167,7 +167,7 @@ public class P007Tests : GameTest
 	[InlineData(30, 1200, 9999, "_01", 12)]
 	public void TheScoreBandGivesItsCupGemsAndExperience(int shots, int least, int most, string cup, int exp)
 	{
-		StartRound(1, "tap Bow002");
+		StartRound(1);
 		Shoot(shots);
 		WaitTill(67.5f);
 		int points = Score();
@@ -180,14 +180,14 @@ public class P007Tests : GameTest
 	[Fact]
 	public void OnlyAHigherScoreIsANewRecord()
 	{
-		StartRound(1, "tap Bow002");
+		StartRound(1);
 		Shoot(10);
 		WaitTill(68.5f);
 		Assert.True(GameObject.Find("NewRecord").activeSelf);
 		string record = Score().ToString();
 		Assert.Equal(record, Pref("P007_Record"));
 		// A lower score: the record stays and is shown as the best.
-		StartRound(1, "tap Bow002");
+		StartRound(1);
 		Shoot(1);
 		WaitTill(68.5f);
 		Assert.Equal(150, Score());
