@@ -1152,17 +1152,17 @@ public class P006Scene : PMiniGame
     IsRecordRefresh = this.mP006EvalutePopup.UseTime < this.mP006EvalutePopup.RecordTime ? true : false;
     if (IsRecordRefresh)
     {
-      // The popup's RecordTime keeps the old best value, so a new record is saved but the previous
-      // best is what gets displayed.
+      // The popup's RecordTime keeps the old best value for its new-record badge; the label below
+      // shows the new best.
       Singleton<UserData>.Instance.SetValue(GetPageNum().ToString() + "_Record", this.mP006EvalutePopup.UseTime);
     }
-    if (this.mP006EvalutePopup.RecordTime == 99999)
+    if (Mathf.Min(this.mP006EvalutePopup.RecordTime, this.mP006EvalutePopup.UseTime) == 99999)
     {
       this.mP006EvalutePopup.mBestTime.text = "-";
     }
     else
     {
-      this.mP006EvalutePopup.mBestTime.text = this.mP006EvalutePopup.RecordTime.ToString() + (SystemLanguage.Chinese == TORVILOR.IScriptableObjectReader<TORVILOR.SettingReader, TORVILOR.SettingAsset>.ScriptableObject.Language ? " 秒" : " sec.");
+      this.mP006EvalutePopup.mBestTime.text = Mathf.Min(this.mP006EvalutePopup.RecordTime, this.mP006EvalutePopup.UseTime).ToString() + (SystemLanguage.Chinese == TORVILOR.IScriptableObjectReader<TORVILOR.SettingReader, TORVILOR.SettingAsset>.ScriptableObject.Language ? " 秒" : " sec.");
     }
 
     CompleteGame(7f, starCount, gold, false);

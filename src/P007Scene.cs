@@ -865,7 +865,7 @@ public class P007Scene: PMiniGame
 		mP007EvalutePopup.DonePoint = mPoint;
 		mP007EvalutePopup.RecordPoint = (int)Singleton<UserData>.Instance.GetValue(GetPageNum() + "_Record", 0);
 		// The record is only saved on a strict improvement, so a tie keeps the stored value. The
-		// popup shows the value read before this save.
+		// popup keeps the value read before this save for its new-record badge.
 		IsHave = mP007EvalutePopup.DonePoint > mP007EvalutePopup.RecordPoint;
 
 		if(IsHave)
@@ -873,7 +873,7 @@ public class P007Scene: PMiniGame
 			Singleton<UserData>.Instance.SetValue(GetPageNum() + "_Record", mP007EvalutePopup.DonePoint);
 		}
 
-		mP007EvalutePopup.mBestPoint.text = mP007EvalutePopup.RecordPoint.ToString();
+		mP007EvalutePopup.mBestPoint.text = Mathf.Max(mP007EvalutePopup.RecordPoint, mP007EvalutePopup.DonePoint).ToString();
 		
 		CompleteGame(6, loveReward, coinCount, false);
 	}
