@@ -165,8 +165,10 @@ namespace UnityEngine
 				if (inactive == null || g.m_Transform.m_Parent == null) inactive = t.m_GameObject;
 			}
 			if (inactive != null) return inactive;
-			GameObject root = EngineLoop.s_Objects.Find(g => g.m_Transform.m_Parent == null && g.name == parts[0]) ?? Placeholder(parts[0], rooted ? null : SceneRootOf(parts[0]));
-			Transform at = root.m_Transform;
+			// the first part is looked up where it is made up, so that one path names one object
+			GameObject root = EngineLoop.s_Objects.Find(g => g.m_Transform.m_Parent == null && g.name == parts[0]);
+			Transform under = root != null || rooted ? null : SceneRootOf(parts[0]);
+			Transform at = root != null ? root.m_Transform : (under != null ? under.FindExisting(parts, 0, 1) : null) ?? Placeholder(parts[0], under).m_Transform;
 			for (int i = 1; i < parts.Length; i++)
 				at = at.FindExisting(parts, i, i + 1) ?? Placeholder(parts[i], at).m_Transform;
 			return at.m_GameObject;
