@@ -47,7 +47,6 @@ public class WildPony : Pony
 
         for(int i = 1; i < 10; i++) {
             Pony.LocationDressUp location = (Pony.LocationDressUp)i;
-            RemoveDress(location);
             // Each location needs at least one item; an empty list makes Random.Range(0, 0) return
             // 0 and the index throws.
             LoadNewDress(location, itemLocationDic[location][Random.Range(0, itemLocationDic[location].Count)]);

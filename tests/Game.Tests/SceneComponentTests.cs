@@ -150,6 +150,11 @@ public class SceneComponentTests : GameTest
 	{
 		Random.seed = seed;
 		WildPony pony = WildPony.Create(1002, GameObject.Find("Art"));
+		// The model's art holds its clothes inactive: so are the blank model's before the pony starts.
+		foreach (DressupTemplate d in DressupTemplate.Dic().Values)
+		{
+			if (d.Type == (int)Pony.LocationDressUp.Clothes) WJUtils.FindGameObjectByNameInAllChildren(pony.gameObject, d.ResName).SetActive(false);
+		}
 		Player.Wait(0.1f);
 		HashSet<string> shown = new HashSet<string>();
 		foreach (Transform t in pony.GetComponentsInChildren<Transform>())
