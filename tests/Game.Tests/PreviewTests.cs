@@ -59,9 +59,16 @@ public class PreviewTests : GameTest
 	[Fact]
 	public void WithNoPresetIslandThePlayersOwnStays()
 	{
-		string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "ScriptableObjectAsssets");
-		string[] assets = Directory.GetFiles(dir, "BuildUnitsAsset_*.json");
-		foreach (string f in assets) File.Move(f, f + ".off");
+		// The data files beside a build of the test's own, less the preset islands; the shared build is left as it is.
+		string from = Path.Combine(AppContext.BaseDirectory, "Resources");
+		foreach (string f in Directory.GetFiles(from, "*.json", SearchOption.AllDirectories))
+		{
+			if (Path.GetFileName(f).StartsWith("BuildUnitsAsset_")) continue;
+			string to = Path.Combine(DataDir, "Resources", Path.GetRelativePath(from, f));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(f, to);
+		}
+		AppContext.SetData("APP_CONTEXT_BASE_DIRECTORY", DataDir);
 		try
 		{
 			LoadMain();
@@ -73,7 +80,7 @@ public class PreviewTests : GameTest
 		}
 		finally
 		{
-			foreach (string f in assets) File.Move(f + ".off", f);
+			AppContext.SetData("APP_CONTEXT_BASE_DIRECTORY", null);
 		}
 	}
 
