@@ -185,6 +185,7 @@ public class P007Tests : GameTest
 		WaitTill(68.5f);
 		Assert.True(GameObject.Find("NewRecord").activeSelf);
 		string record = Score().ToString();
+		Assert.Equal(record, Text("BestRecord/Num"));
 		Assert.Equal(record, Pref("P007_Record"));
 		// A lower score: the record stays and is shown as the best.
 		StartRound(1);
