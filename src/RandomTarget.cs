@@ -95,11 +95,11 @@ public class RandomTarget : MonoBehaviour
 	}
 
     /// <summary>
-    /// Appends every current child of CandyStart; calling it again adds the same objects a second
-    /// time.
+    /// Refills the list with the current children of CandyStart.
     /// </summary>
     public void GetCandy()
     {
+        candy.Clear();
         for (int i = 0; i < CandyStart.transform.childCount; i++ )
         {
             candy.Add(CandyStart.transform.GetChild(i).gameObject);

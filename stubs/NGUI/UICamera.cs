@@ -74,16 +74,24 @@ public class UICamera : MonoBehaviour
 
 	// Stand-in internals (not NGUI): the player's finger goes down on go at its screen point (from the UI camera
 	// under a UIRoot, else Camera.main), moves by move in the given steps, and is lifted, a frame between each.
-	// An inactive object, or one whose collider is disabled, receives nothing. Returns what happened.
+	// An inactive object, one whose collider is disabled, or an invisible widget receives nothing. Returns what happened.
 	public static string Touch(GameObject go, Vector2 move, int steps)
 	{
 		if (!go.activeInHierarchy) return go.name + " is inactive: nothing received";
 		Collider col = go.collider;
 		if (col != null && !col.enabled) return go.name + " has its collider disabled: nothing received";
-		// under a UIRoot, or with no active scene camera left (a scene that turned it off), the UI camera sees it
-		Camera cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? mainCamera : Camera.main;
+		// NGUI's raycast passes over a widget that can't be seen
+		UIWidget[] widgets = go.GetComponents<UIWidget>();
+		if (widgets.Length > 0 && widgets[0].alpha < 0.001f) return go.name + " is invisible (alpha " + widgets[0].alpha + "): nothing received";
+		// under a UIRoot (made up with the UI camera), or with no active scene camera left (a scene that turned it off), the UI camera sees it
+		Camera ui = mainCamera, cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? ui : Camera.main;
 		MouseOrTouch touch = GetTouch(0);
 		touch.pos = cam.WorldToScreenPoint(go.transform.position);
+		// NGUI's raycast meets only colliders that take its events: a finger on one with no script to take them (the
+		// colour wheel's swatches, which the game's own ray looks for) lands on the nearest one under it that has
+		if (!TakesTouches(go))
+			foreach (RaycastHit hit in Physics.RaycastAll(cam.ScreenPointToRay(touch.pos)))
+				if (TakesTouches(hit.collider.gameObject) && NGUITools.FindInParents<UIRoot>(hit.collider.gameObject) == NGUITools.FindInParents<UIRoot>(go)) { go = hit.collider.gameObject; break; }
 		touch.current = touch.last = go;
 		string result = go.name + " at " + touch.pos;
 		Process(touch, true, false);
@@ -140,6 +148,11 @@ public class UICamera : MonoBehaviour
 			mTouches.Remove(currentTouchID);
 		}
 		currentTouch = null;
+	}
+
+	static bool TakesTouches(GameObject go)
+	{
+		return System.Array.Exists(go.GetComponents<MonoBehaviour>(), m => EngineLoop.FindMethod(m.GetType(), "OnPress", null) != null || EngineLoop.FindMethod(m.GetType(), "OnClick", null) != null);
 	}
 
 	static void Notify(GameObject go, string message, object arg)

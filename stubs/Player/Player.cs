@@ -145,6 +145,7 @@ public static class Player
 			if (words.Length > 2 && float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out hold)) rest = rest.Substring(0, rest.LastIndexOf(' '));
 			else hold = 0f;
 			EngineLoop.Step();
+			if (Find(rest) == null) { result = "tap: " + rest + " not found"; break; }
 			result = "tap: " + UICamera.Touch(Find(rest), Vector2.zero, Mathf.RoundToInt(hold / EngineLoop.FrameTime));
 			EngineLoop.Run(TouchSettleTime);
 			break;
@@ -152,6 +153,7 @@ public static class Player
 			string path = string.Join(" ", words, 1, words.Length - 3);
 			Vector2 move = new Vector2(ParseFloat(words[words.Length - 2]), ParseFloat(words[words.Length - 1]));
 			EngineLoop.Step();
+			if (Find(path) == null) { result = "drag: " + path + " not found"; break; }
 			result = "drag: " + UICamera.Touch(Find(path), move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
@@ -160,7 +162,7 @@ public static class Player
 			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
 			break;
 		case "show":
-			result = "show: " + Show(Find(rest));
+			result = "show: " + (Find(rest) != null ? Show(Find(rest)) : rest + " not found");
 			break;
 		case "scene":
 			result = "current scene: " + Application.loadedLevelName;
@@ -180,20 +182,22 @@ public static class Player
 	}
 
 	// As GameObject.Find, where one part of the path may be NAME#N: the N-th child of that name (from 1), as a list's
-	// items are named alike.
+	// items are named alike; nothing is made up: null where there is none.
 	static GameObject Find(string path)
 	{
 		int hash = path.IndexOf('#');
-		if (hash < 0) return GameObject.Find(path);
+		if (hash < 0) return GameObject.Find(path, false);
 		int from = path.LastIndexOf('/', hash), to = path.IndexOf('/', hash);
 		string name = path.Substring(from + 1, hash - from - 1);
 		int n = int.Parse(path.Substring(hash + 1, (to < 0 ? path.Length : to) - hash - 1));
-		Transform parent = GameObject.Find(path.Substring(0, from)).transform, found = null;
-		for (int i = 0; i < parent.childCount && n > 0; i++)
+		GameObject parent = GameObject.Find(path.Substring(0, from), false);
+		Transform found = null;
+		for (int i = 0; parent != null && i < parent.transform.childCount && n > 0; i++)
 		{
-			if (parent.GetChild(i).name == name && --n == 0) found = parent.GetChild(i);
+			if (parent.transform.GetChild(i).name == name && --n == 0) found = parent.transform.GetChild(i);
 		}
-		return to < 0 ? found.gameObject : found.Find(path.Substring(to + 1)).gameObject;
+		if (found != null && to >= 0) found = found.FindExisting(path.Substring(to + 1).Split('/'), 0);
+		return found != null ? found.gameObject : null;
 	}
 
 	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, and a widget's turn.

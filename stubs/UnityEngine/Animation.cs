@@ -202,7 +202,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (clip == null) return;
-			EngineLoop.Output("sound: " + clip.name);
+			if (!mute) EngineLoop.Output("sound: " + clip.name);
 			m_Playing = true;
 			time = 0f;
 		}
@@ -212,7 +212,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			if (clip == null) return;
-			EngineLoop.Output("sound: " + clip.name);
+			if (!mute) EngineLoop.Output("sound: " + clip.name);
 			m_OneShotLeft = Mathf.Max(m_OneShotLeft, clip.length);
 		}
 		public void Stop() { m_Playing = false; m_OneShotLeft = 0f; time = 0f; }

@@ -150,8 +150,9 @@ namespace UnityEngine
 		}
 
 		// Find by name (any active object) or by path; DESIGN.md: a missing one is made as a blank placeholder, parents too
-		// (an inactive one is handed back rather than made twice)
-		public static GameObject Find(string name)
+		// (an inactive one is handed back rather than made twice); the player's own lookups make nothing up (null)
+		public static GameObject Find(string name) { return Find(name, true); }
+		internal static GameObject Find(string name, bool makeUp)
 		{
 			string[] parts = name.Trim('/').Split('/');
 			bool rooted = name.StartsWith("/");
@@ -164,7 +165,7 @@ namespace UnityEngine
 				if (t.m_GameObject.activeInHierarchy) return t.m_GameObject;
 				if (inactive == null || g.m_Transform.m_Parent == null) inactive = t.m_GameObject;
 			}
-			if (inactive != null) return inactive;
+			if (inactive != null || !makeUp) return inactive;
 			// the first part is looked up where it is made up, so that one path names one object
 			GameObject root = EngineLoop.s_Objects.Find(g => g.m_Transform.m_Parent == null && g.name == parts[0]);
 			Transform under = root != null || rooted ? null : SceneRootOf(parts[0]);

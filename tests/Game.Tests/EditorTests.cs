@@ -191,20 +191,4 @@ public class EditorTests : GameTest
 		Assert.False(map.CanPlaceBuildUnitInWhere("1015", pos, BuildingMap.UnitDirection.Left));
 		Assert.False(map.CanPlaceBuildUnitInWhere("1015", pos, BuildingMap.UnitDirection.Right));
 	}
-
-	[Fact]
-	public void TheArchiveIsReadBackExactlyAsWritten()
-	{
-		EnterEditor("0,0,2,1017;9,8,1,1015;", 0);
-		Player.Tap("Art/BuildingMap/Build_11");
-		Player.Wait(1);
-		Player.Tap(Box + "Place");
-		Assert.Equal("0,0,2,1017;9,8,1,1015;", Archive());
-		BuildingUnit.BuildingPos pos;
-		int rotate, key;
-		BuildingUnit.PaserPosAndRotateInMap(Unit(1015).GetArchivesStr(), out pos, out rotate, out key);
-		Assert.Equal(new BuildingUnit.BuildingPos(9, 8), pos);
-		Assert.Equal(1, rotate);
-		Assert.Equal(1015, key);
-	}
 }

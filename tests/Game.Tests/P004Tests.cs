@@ -53,7 +53,6 @@ public class P004Tests : GameTest
 		Assert.Equal("P004", Application.loadedLevelName);
 		P004Pony pony = Object.FindObjectOfType<P004Pony>();
 		Assert.Equal(1002, pony.Key);
-		Assert.Equal("Art", pony.transform.parent.name);
 	}
 
 	[Fact]

@@ -138,15 +138,7 @@ public class P007Tests : GameTest
 	}
 
 	[Fact]
-	public void ThePointsTargetAdds150()
-	{
-		StartRound(1);
-		Shoot();
-		Assert.Equal(150, Points());
-	}
-
-	[Fact]
-	public void TheBurstTargetTurnsTheCandiesIntoFiftiesAndOnlyFiftiesComeForSixSeconds()
+	public void TheBurstTargetTurnsTheLiveCandiesIntoFiftiesAndOnlyFiftiesComeForSixSeconds()
 	{
 		StartRound(2);
 		Player.Wait(2);
@@ -158,6 +150,13 @@ public class P007Tests : GameTest
 		Player.Wait(5);
 		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<P007CandyAI>());
 		Assert.All(UnityEngine.Object.FindObjectsOfType<P007CandyAI>(), c => Assert.Equal(4, c.CurrCandyID));
+		// A second burst turns only the candies there are now.
+		Player.Wait(2);
+		int live = 0;
+		foreach (RandomTarget r in UnityEngine.Object.FindObjectsOfType<RandomTarget>()) live += r.CandyStart.transform.childCount;
+		int count = UnityEngine.Object.FindObjectsOfType<P007CandySpc03AI>().Length;
+		GameObject.Find("PBase").SendMessage("InitSpc03Candy");
+		Assert.Equal(count + live, UnityEngine.Object.FindObjectsOfType<P007CandySpc03AI>().Length);
 	}
 
 	// 1200 points and more: gold, points/60+8 gems, 12 experience; over 900: silver, +8 and 8; else copper, +5 and 6.

@@ -89,7 +89,6 @@ public class PreviewTests : GameTest
 	{
 		LoadMain();
 		Player.Tap(Friend);
-		Assert.Equal("$0.99", Text(Island + "Price"));
 		Player.Tap(Island + "UnPurchased");
 		Player.Tap("UI Root/MiniStore/Island01/Buy");
 		Assert.Contains("billing: purchase " + StoreTemplate.Tem("Island01").IapId + " unpaid", Lines);

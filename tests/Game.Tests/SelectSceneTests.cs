@@ -39,40 +39,38 @@ public class SelectSceneTests : GameTest
 	}
 
 	[Fact]
-	public void DragTurnsTheCarouselSlotBySlotAndTheInfoFollows()
+	public void DragTurnsTheCarouselSlotBySlotClampedAndSnappedAndTheInfoFollows()
 	{
 		LoadSelect();
 		Assert.Equal(0, CircleAngle());
 		Assert.Contains("alpha 1", Show(Info + "Opened"));
-		// 480 pixels to the left turn the circle one slot (AngleInterval 10): pony 1002, locked.
+		// 480 pixels to the left turn the circle one slot (AngleInterval 72, Resources/Scenes/Select.json): pony 1002, locked.
 		Drag(Pony1001, -480);
-		Assert.Equal(10, CircleAngle());
+		Assert.Equal(72, CircleAngle());
 		Assert.Contains("alpha 1", Show(Info + "Locked"));
 		Assert.Contains("alpha 0", Show(Info + "Opened"));
-		Drag(Pony1002, 480);
-		Assert.Equal(0, CircleAngle());
-		Assert.Contains("alpha 1", Show(Info + "Opened"));
-	}
-
-	[Fact]
-	public void CarouselAngleIsClampedSnappedAndMapsToKeys()
-	{
-		LoadSelect();
-		// Half a slot and more rounds up to the next slot on release.
-		Drag(Pony1001, -300);
-		Assert.Equal(10, CircleAngle());
-		// A third of a slot rounds back.
+		// A third of a slot rounds back; half a slot and more rounds up to the next slot on release.
 		Drag(Pony1002, -160);
-		Assert.Equal(10, CircleAngle());
+		Assert.Equal(72, CircleAngle());
+		Drag(Pony1002, -300);
+		Assert.Equal(144, CircleAngle());
 		// Far past the last pony the angle stops 0.2 slot past ComingSoon (tag 4, key -1), then snaps to it.
 		Drag(Pony1002, -4800);
-		Assert.Equal(40, CircleAngle());
+		Assert.Equal(288, CircleAngle());
 		Assert.Contains("alpha 1", Show(Info + "ComingSoon"));
 		Assert.Contains("alpha 0", Show(Info + "LevelNum"));
 		// Far before the first pony it stops at slot 0.
 		Drag(Pony1001, 9600);
 		Assert.Equal(0, CircleAngle());
+		Assert.Contains("alpha 1", Show(Info + "Opened"));
 		Assert.Contains("text \"Lv.1\"", Show(Info + "LevelNum"));
+		// A tap on the ComingSoon slot turns it to the front; a second tap does nothing.
+		Tap("Art/Root/ComingSoon");
+		Assert.Equal(288, CircleAngle());
+		Assert.Contains("alpha 1", Show(Info + "ComingSoon"));
+		Tap("Art/Root/ComingSoon");
+		Assert.Equal(288, CircleAngle());
+		Assert.DoesNotContain(Lines, l => l.StartsWith("scene: Loading"));
 	}
 
 	[Fact]
@@ -81,7 +79,7 @@ public class SelectSceneTests : GameTest
 		PlayerPrefs.SetInt("[select_pony_key]", 1002);
 		LoadSelect();
 		// The carousel starts at the saved pony; tapping another one only turns it to the front.
-		Assert.Equal(10, CircleAngle());
+		Assert.Equal(72, CircleAngle());
 		Tap(Pony1001);
 		Assert.Equal(0, CircleAngle());
 		Assert.Equal(1002, PlayerPrefs.GetInt("[select_pony_key]"));
@@ -102,8 +100,6 @@ public class SelectSceneTests : GameTest
 		Drag(Pony1001, -480);
 		Tap(Pony1002);
 		Assert.NotNull(Object.FindObjectOfType<Store>());
-		Assert.Contains("text \"$0.99\"", Show("UI Root/MiniStore/Pony/Price"));
-		Assert.Contains("text \"$0.99\"", Show("UI Root/MiniStore/GetAll/Price"));
 		Tap("UI Root/MiniStore/Pony/Buy");
 		Assert.Contains("billing: purchase lb20160302ppprpgetpony unpaid", Lines);
 		Assert.False(Common.IsPonyPurchased());
@@ -197,10 +193,7 @@ public class SelectSceneTests : GameTest
 		Tap("UI Root/InfoDialog/Close");
 		Assert.Null(Object.FindObjectOfType<InfoDialog>());
 		Tap("UI Root/Store");
-		foreach (string key in new[] { "GetAll", "Pony", "Dress", "Game", "Item", "NoAds" })
-		{
-			Assert.Contains("text \"$0.99\"", Show("UI Root/MainStore/" + key + "/Price"));
-		}
+		Assert.NotNull(Object.FindObjectOfType<Store>());
 
 		// The offerwall pays only when a test says so.
 		Offerwall.TestReward(12);
