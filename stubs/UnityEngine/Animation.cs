@@ -52,7 +52,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public float length { get { return m_Clip != null ? m_Clip.length : 1f; } }
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
-		public float normalizedSpeed { get { return speed / length; } set { speed = value * length; } }
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
@@ -63,10 +62,8 @@ namespace UnityEngine
 		public AnimationClip clip { get; set; }
 		public bool playAutomatically { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public bool animatePhysics { get; set; }
 		public bool isPlaying { get { return m_States.Exists(s => s.enabled); } }
 		public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
-		public int GetClipCount() { return m_States.Count; }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -76,7 +73,6 @@ namespace UnityEngine
 		}
 		public void RemoveClip(string clipName) { m_States.RemoveAll(s => s.name == clipName); }
 		public void RemoveClip(AnimationClip clip) { m_States.RemoveAll(s => s.m_Clip == clip); }
-		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.m_Clip : null; }
 
 		// a name with no clip gets a blank one (missing art)
 		AnimationState State(string name)
@@ -114,9 +110,6 @@ namespace UnityEngine
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 		public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; } }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
-		public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-		public void Sample() { }
 
 		internal override bool OnEngineAwake() { if (playAutomatically && clip != null) Play(); return true; }
 		internal override void OnEngineUpdate()
@@ -147,20 +140,13 @@ namespace UnityEngine
 		Dictionary<string, object> m_Params = new Dictionary<string, object>();
 		public Animator() { speed = 1f; }
 		public float speed { get; set; }
-		public bool applyRootMotion { get; set; }
 		internal string m_State;
 		public void Play(string stateName) { m_State = stateName; }
 		public void Play(string stateName, int layer) { m_State = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
 		public void CrossFade(string stateName, float transitionDuration) { m_State = stateName; }
-		public void SetTrigger(string name) { m_Params[name] = true; }
-		public void ResetTrigger(string name) { m_Params.Remove(name); }
-		public void SetBool(string name, bool value) { m_Params[name] = value; }
-		public bool GetBool(string name) { object v; return m_Params.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { m_Params[name] = value; }
 		public float GetFloat(string name) { object v; return m_Params.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { m_Params[name] = value; }
-		public int GetInteger(string name) { object v; return m_Params.TryGetValue(name, out v) ? (int)v : 0; }
 	}
 
 	// blank sounds last one second
@@ -168,17 +154,10 @@ namespace UnityEngine
 	{
 		AudioClip() { length = 1f; frequency = 44100; channels = 1; }
 		public float length { get; internal set; }
-		public int samples { get { return (int)(length * frequency); } }
 		public int frequency { get; internal set; }
 		public int channels { get; internal set; }
 	}
 
-	public sealed class AudioListener : Behaviour
-	{
-		static float s_Volume = 1f;
-		public static float volume { get { return s_Volume; } set { s_Volume = value; } }
-		public static bool pause { get; set; }
-	}
 
 	public sealed class AudioSource : Behaviour
 	{
@@ -192,8 +171,6 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; }
 		public int priority { get; set; }
-		public bool ignoreListenerVolume { get; set; }
-		public bool ignoreListenerPause { get; set; }
 		public float minDistance { get; set; }
 		public float maxDistance { get; set; }
 		public float time { get; set; }

@@ -33,12 +33,6 @@ namespace UnityEngine
 		}
 		public static float time { get { return (float)(s_InFixed ? s_FixedTime : s_Time); } }
 		public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_DeltaTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get { return (float)s_FixedTime; } }
-		public static float unscaledTime { get { return (float)s_Unscaled; } }
-		public static float unscaledDeltaTime { get { return s_FrameCount > 0 ? EngineLoop.FrameTime : 0f; } }
-		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
 		public static int frameCount { get { return s_FrameCount; } }
 	}
 
@@ -55,12 +49,7 @@ namespace UnityEngine
 	{
 		internal static string s_LoadedLevelName = "";
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static bool isLoadingLevel { get { return EngineLoop.s_PendingLoad != null; } }
-		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
 		// $GAME_DATA_DIR, else ./GameData
 		public static string persistentDataPath
 		{
@@ -72,16 +61,10 @@ namespace UnityEngine
 		}
 		// the load happens at the end of the frame (EngineLoop.LoadSceneHandler)
 		public static void LoadLevel(string name) { EngineLoop.s_PendingLoad = name; }
-		public static AsyncOperation LoadLevelAsync(string levelName)
-		{
-			LoadLevel(levelName);
-			return EngineLoop.s_PendingAsync = new AsyncOperation();
-		}
 	}
 
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 		public static void Log(object message) { EngineLoop.Output("log: " + Text(message)); }
 		public static void Log(object message, Object context) { Log(message); }
@@ -95,9 +78,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void Break() { }
 	}
 
@@ -107,9 +87,6 @@ namespace UnityEngine
 		public static Matrix4x4 matrix { get; set; }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
 	public sealed class Random
@@ -121,25 +98,6 @@ namespace UnityEngine
 		public static float value { get { return (float)s_Random.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				Vector3 v;
-				do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
-		public static Vector3 onUnitSphere { get { Vector3 v; do v = insideUnitSphere; while (v.sqrMagnitude < 1E-06f); return v.normalized; } }
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				Vector2 v;
-				do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
 		// uniform over all rotations
 		public static Quaternion rotation
 		{
@@ -156,18 +114,14 @@ namespace UnityEngine
 		public static int width { get { return 1024; } }
 		public static int height { get { return 768; } }
 		public static float dpi { get { return 160f; } }
-		public static int sleepTimeout { get; set; }
 	}
 
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -178,12 +132,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new IndexOutOfRangeException(); }
-		public static bool multiTouchEnabled { get; set; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
 	}
 
 	public struct LayerMask
@@ -196,13 +144,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_Names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-			return mask;
-		}
 	}
 
 	// a plain text file, one KEY=VALUE a line (sorted, \n and \\ escaped), under Application.persistentDataPath;
@@ -252,8 +193,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string s; return Prefs.TryGetValue(key, out s) ? s : defaultValue; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 	}
 
 	// DESIGN.md: art that is not there is a blank placeholder; a ScriptableObject loads from Resources/<path>.json beside the build
@@ -356,7 +295,5 @@ namespace UnityEngine
 			if (t.IsPrimitive) return Convert.ChangeType(d.ToJson(), t, CultureInfo.InvariantCulture);
 			return JsonMapper.ToObject(d.ToJson(), t);
 		}
-		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.m_Done = true; return op; }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static string s_PendingLoad;
-		internal static AsyncOperation s_PendingAsync;
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; public int frame = -1; }
 		const int Fixed = 0, Update = 1, EndOfFrame = 2;
 		internal static bool s_Quiet;
@@ -32,7 +31,7 @@ namespace UnityEngine
 				foreach (Component c in g.m_Components) c.m_Destroyed = true;
 			}
 			s_Objects.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Coroutines.Clear();
-			s_PendingLoad = null; s_PendingAsync = null;
+			s_PendingLoad = null;
 			Time.Reset();
 			Application.s_LoadedLevelName = "";
 			Resources.s_Loaded.Clear();
@@ -184,15 +183,13 @@ namespace UnityEngine
 		static void LoadNow()
 		{
 			string name = s_PendingLoad;
-			AsyncOperation op = s_PendingAsync;
-			s_PendingLoad = null; s_PendingAsync = null;
+			s_PendingLoad = null;
 			foreach (GameObject g in s_Objects.ToArray())
 				if (g.m_Transform.m_Parent == null && !g.m_DontDestroy) DestroyNow(g, false);
 			s_Destroys.RemoveAll(d => !d.Key);
 			Application.s_LoadedLevelName = name;
 			Time.s_LevelLoadTime = Time.s_Time;
 			if (LoadSceneHandler != null) LoadSceneHandler(name);
-			if (op != null) op.m_Done = true;
 		}
 
 		// Instantiate: the hierarchy with its components, public and [SerializeField] fields copied, references inside remapped
@@ -351,7 +348,7 @@ namespace UnityEngine
 			Output("error: " + e.GetType().Name + ": " + e.Message + at);
 		}
 
-		// coroutines: yield null, WaitForSeconds, WaitForFixedUpdate, WaitForEndOfFrame, WWW, AsyncOperation, Coroutine, IEnumerator
+		// coroutines: yield null, WaitForSeconds, WaitForFixedUpdate, WaitForEndOfFrame, WWW, Coroutine, IEnumerator
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
 			if (routine == null) return null;
@@ -403,7 +400,6 @@ namespace UnityEngine
 			if (phase != Update || c.frame >= Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.s_Time >= c.resumeAt - 1e-6;
 			if (y is WWW) return ((WWW)y).isDone;
-			if (y is AsyncOperation) return ((AsyncOperation)y).isDone;
 			return true;
 		}
 	}

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public string tag { get { return m_Tag; } set { m_Tag = value; } }
 		public bool CompareTag(string tag) { return m_Tag == tag; }
-		public bool isStatic { get; set; }
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy { get { return m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.m_GameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
@@ -188,9 +187,6 @@ namespace UnityEngine
 			if (parent != null) g.m_Transform.SetParent(parent, false);
 			return g;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineLoop.s_Objects.FindAll(g => g.m_Tag == tag && g.activeInHierarchy).ToArray(); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }

@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		internal bool m_Started;
 
-		public bool useGUILayout { get; set; }
-		public static void print(object message) { Debug.Log(message); }
 
 		internal override bool OnEngineAwake() { return EngineLoop.Call(this, "Awake"); }
 		internal override void OnEngineEnable(bool enable) { EngineLoop.Call(this, enable ? "OnEnable" : "OnDisable"); }
@@ -24,7 +22,6 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) { return EngineLoop.s_Invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -58,13 +55,4 @@ namespace UnityEngine
 	}
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public class AsyncOperation : YieldInstruction
-	{
-		internal bool m_Done;
-		public bool isDone { get { return m_Done; } }
-		public float progress { get { return m_Done ? 1f : 0.9f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; }
-	}
 }

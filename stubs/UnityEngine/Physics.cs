@@ -38,10 +38,9 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		internal Collider m_This, m_Other;
+		internal Collider m_Other;
 		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get { return m_This; } }
 		public Collider otherCollider { get { return m_Other; } }
 	}
 
@@ -49,13 +48,11 @@ namespace UnityEngine
 	{
 		internal Collider m_Other;
 		internal ContactPoint[] m_Contacts;
-		internal Vector3 m_RelativeVelocity;
 		public Collider collider { get { return m_Other; } }
 		public GameObject gameObject { get { return m_Other.gameObject; } }
 		public Transform transform { get { return m_Other.transform; } }
 		public Rigidbody rigidbody { get { return m_Other.attachedRigidbody; } }
 		public ContactPoint[] contacts { get { return m_Contacts; } }
-		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
 	}
 
 	public abstract class Collider : Component
@@ -98,19 +95,11 @@ namespace UnityEngine
 		internal override Bounds LocalBounds() { return new Bounds(center, size); }
 	}
 
-	public sealed class SphereCollider : Collider
-	{
-		public SphereCollider() { radius = 0.5f; }
-		public Vector3 center { get; set; }
-		public float radius { get; set; }
-		internal override Bounds LocalBounds() { return new Bounds(center, Vector3.one * radius * 2f); }
-	}
 
 	public sealed class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
 		public bool convex { get; set; }
-		public bool smoothSphereCollisions { get; set; }
 		internal override Bounds LocalBounds()
 		{
 			Mesh m = sharedMesh;
@@ -133,11 +122,6 @@ namespace UnityEngine
 		public bool detectCollisions { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
-		public bool freezeRotation
-		{
-			get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-			set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
-		}
 		public Vector3 centerOfMass { get; set; }
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -169,12 +153,8 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime, m = mass > 0f ? mass : 1f;
 			angularVelocity += mode == ForceMode.Force ? torque / m * dt : mode == ForceMode.Acceleration ? torque * dt : mode == ForceMode.Impulse ? torque / m : torque;
 		}
-		public void AddRelativeTorque(Vector3 torque) { AddTorque(transform.TransformDirection(torque), ForceMode.Force); }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 		public void WakeUp() { m_Sleeping = false; }
 		public void Sleep() { m_Sleeping = true; velocity = angularVelocity = Vector3.zero; }
-		public bool IsSleeping() { return m_Sleeping; }
 
 		internal void Step(float dt)
 		{
@@ -198,7 +178,7 @@ namespace UnityEngine
 
 	public class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+		public const int DefaultRaycastLayers = -5;
 		static Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
 		public static Vector3 gravity { get { return s_Gravity; } set { s_Gravity = value; } }
 
@@ -321,7 +301,6 @@ namespace UnityEngine
 				if (!me || !other || !me.m_GameObject.activeInHierarchy) continue;
 				string message = s_Messages[(k.trigger ? 0 : 3) + kind];
 				if (k.trigger) { foreach (GameObject g in Receivers(me)) g.SendMessage(message, other, SendMessageOptions.DontRequireReceiver); continue; }
-				Rigidbody rm = me.attachedRigidbody, ro = other.attachedRigidbody;
 				Bounds bm = me.bounds, bo = other.bounds;
 				Vector3 point = other.ClosestPointOnBounds(bm.center), diff = bm.center - bo.center, normal = Vector3.up;
 				float least = float.MaxValue;
@@ -333,8 +312,7 @@ namespace UnityEngine
 				Collision c = new Collision
 				{
 					m_Other = other,
-					m_RelativeVelocity = (rm != null ? rm.velocity : Vector3.zero) - (ro != null ? ro.velocity : Vector3.zero),
-					m_Contacts = new[] { new ContactPoint { m_This = me, m_Other = other, point = point, normal = normal } }
+					m_Contacts = new[] { new ContactPoint { m_Other = other, point = point, normal = normal } }
 				};
 				foreach (GameObject g in Receivers(me)) g.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
 			}
@@ -352,12 +330,10 @@ namespace UnityEngine
 		public float stoppingDistance { get; set; }
 		public float radius { get; set; }
 		public float height { get; set; }
-		public float baseOffset { get; set; }
 		public bool autoBraking { get; set; }
 		public bool updatePosition { get; set; }
 		public bool updateRotation { get; set; }
 		public Vector3 velocity { get; set; }
-		public bool isOnNavMesh { get { return true; } }
 		public bool hasPath { get { return m_HasPath; } }
 		public bool pathPending { get { return false; } }
 		public float remainingDistance { get { return m_HasPath ? Level(m_Destination - transform.position).magnitude : 0f; } }
@@ -365,9 +341,6 @@ namespace UnityEngine
 		public bool SetDestination(Vector3 target) { m_Destination = target; m_HasPath = true; m_Stopped = false; return true; }
 		public void Stop() { Stop(false); }
 		public void Stop(bool stopUpdates) { m_Stopped = true; velocity = Vector3.zero; }
-		public void Resume() { m_Stopped = false; }
-		public void ResetPath() { m_HasPath = false; velocity = Vector3.zero; }
-		public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_HasPath = false; return true; }
 
 		// the navmesh is flat at the agent's own height: the destination maps onto it (a raised agent keeps its height)
 		static Vector3 Level(Vector3 v) { v.y = 0f; return v; }

@@ -4,10 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
 
 	public sealed class Camera : Behaviour
@@ -15,7 +11,7 @@ namespace UnityEngine
 		public Camera()
 		{
 			fieldOfView = 60f; nearClipPlane = 0.3f; farClipPlane = 1000f; orthographicSize = 5f; cullingMask = eventMask = -1;
-			rect = new Rect(0f, 0f, 1f, 1f); clearFlags = CameraClearFlags.Skybox;
+			rect = new Rect(0f, 0f, 1f, 1f);
 		}
 		public float fieldOfView { get; set; }
 		public float nearClipPlane { get; set; }
@@ -25,9 +21,6 @@ namespace UnityEngine
 		public float depth { get; set; }
 		public int cullingMask { get; set; }
 		public int eventMask { get; set; }
-		public CameraClearFlags clearFlags { get; set; }
-		public Color backgroundColor { get; set; }
-		public bool useOcclusionCulling { get; set; }
 		public Rect rect { get; set; }
 		public Rect pixelRect
 		{
@@ -38,8 +31,6 @@ namespace UnityEngine
 		public float pixelHeight { get { return pixelRect.height; } }
 		float m_Aspect = -1f;
 		public float aspect { get { return m_Aspect > 0f ? m_Aspect : pixelWidth / pixelHeight; } set { m_Aspect = value; } }
-		public void ResetAspect() { m_Aspect = -1f; }
-		public void Render() { }
 
 		// the scene's camera tagged MainCamera; a placeholder one when the scene has none
 		public static Camera main
@@ -62,8 +53,6 @@ namespace UnityEngine
 			}
 		}
 		public static Camera current { get { return null; } }
-		public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), c => (Camera)c); } }
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		// half the view's height at a depth
 		float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
@@ -95,8 +84,6 @@ namespace UnityEngine
 	public sealed class Canvas : Behaviour
 	{
 		public Canvas() { planeDistance = 100f; scaleFactor = 1f; }
-		public RenderMode renderMode { get; set; }
-		public Camera worldCamera { get; set; }
 		public float planeDistance { get; set; }
 		public float scaleFactor { get; set; }
 		public int sortingOrder { get; set; }
@@ -107,12 +94,7 @@ namespace UnityEngine
 		bool m_Enabled = true, m_Instanced;
 		Material[] m_Materials = new Material[0];
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; }
-		public int sortingLayerID { get; set; }
 		public Material sharedMaterial
 		{
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
@@ -147,25 +129,12 @@ namespace UnityEngine
 	public sealed class TrailRenderer : Renderer
 	{
 		public float time { get; set; }
-		public float startWidth { get; set; }
-		public float endWidth { get; set; }
-		public bool autodestruct { get; set; }
-	}
-	public sealed class LineRenderer : Renderer
-	{
-		internal Vector3[] m_Positions = new Vector3[0];
-		public bool useWorldSpace { get; set; }
-		public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
-		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
 	}
 
 	public class Shader : Object
 	{
 		Shader() { }
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public bool isSupported { get { return true; } }
 	}
 
 	public class Material : Object
@@ -188,21 +157,15 @@ namespace UnityEngine
 		public int renderQueue { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return Get("_MainTex_Offset", Vector2.zero); } set { m_Props["_MainTex_Offset"] = value; } }
-		public Vector2 mainTextureScale { get { return Get("_MainTex_Scale", Vector2.one); } set { m_Props["_MainTex_Scale"] = value; } }
 		T Get<T>(string name, T fallback) { object v; return m_Props.TryGetValue(name, out v) && v is T ? (T)v : fallback; }
-		public bool HasProperty(string propertyName) { return m_Props.ContainsKey(propertyName) || propertyName == "_Color" || propertyName == "_MainTex"; }
 		public void SetColor(string propertyName, Color color) { m_Props[propertyName] = color; }
 		public Color GetColor(string propertyName) { return Get(propertyName, propertyName == "_Color" ? Color.white : Color.clear); }
 		public void SetFloat(string propertyName, float value) { m_Props[propertyName] = value; }
 		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		public void SetInt(string propertyName, int value) { m_Props[propertyName] = (float)value; }
 		public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
-		public void SetVector(string propertyName, Vector4 vector) { m_Props[propertyName] = vector; }
-		public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
 		public void SetTexture(string propertyName, Texture texture) { m_Props[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
-		public void CopyPropertiesFromMaterial(Material mat) { m_Props = new Dictionary<string, object>(mat.m_Props); }
 	}
 
 	public class Texture : Object
@@ -210,9 +173,6 @@ namespace UnityEngine
 		internal int m_Width = 1, m_Height = 1;
 		public virtual int width { get { return m_Width; } set { m_Width = value; } }
 		public virtual int height { get { return m_Height; } set { m_Height = value; } }
-		public TextureWrapMode wrapMode { get; set; }
-		public FilterMode filterMode { get; set; }
-		public int anisoLevel { get; set; }
 	}
 	public sealed class Texture2D : Texture
 	{
@@ -221,10 +181,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { Resize(width, height); }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); }
 		public bool Resize(int width, int height) { m_Width = width; m_Height = height; m_Pixels = new Color[width * height]; return true; }
-		public void SetPixel(int x, int y, Color color) { m_Pixels[y * m_Width + x] = color; }
-		public Color GetPixel(int x, int y) { return m_Pixels[Mathf.Clamp(y, 0, m_Height - 1) * m_Width + Mathf.Clamp(x, 0, m_Width - 1)]; }
-		public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
-		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 		// nothing is drawn, so the screen reads back blank
 		public void ReadPixels(Rect source, int destX, int destY) { Array.Clear(m_Pixels, 0, m_Pixels.Length); }
 		public void Apply() { }
@@ -248,16 +204,13 @@ namespace UnityEngine
 		public Vector2[] uv { get; set; }
 		public Vector2[] uv2 { get; set; }
 		public Bounds bounds { get; set; }
-		public int vertexCount { get { return m_Vertices.Length; } }
 		public void RecalculateBounds()
 		{
 			Bounds b = new Bounds(m_Vertices.Length > 0 ? m_Vertices[0] : Vector3.zero, Vector3.zero);
 			foreach (Vector3 v in m_Vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() { }
 		public void Optimize() { }
-		public void MarkDynamic() { }
 		public void Clear() { m_Vertices = new Vector3[0]; triangles = null; normals = null; colors = null; uv = uv2 = null; bounds = new Bounds(); }
 	}
 
@@ -274,7 +227,6 @@ namespace UnityEngine
 		public Color color { get; set; }
 		public int fontSize { get; set; }
 		public float characterSize { get; set; }
-		public Font font { get; set; }
 	}
 
 	public sealed class Projector : Behaviour
@@ -287,7 +239,6 @@ namespace UnityEngine
 		public float nearClipPlane { get; set; }
 		public float farClipPlane { get; set; }
 		public Material material { get; set; }
-		public int ignoreLayers { get; set; }
 	}
 
 	// a blank particle system lasts one second, like the other blank art
@@ -295,7 +246,6 @@ namespace UnityEngine
 	{
 		public struct CollisionEvent
 		{
-			public Vector3 intersection { get; set; }
 			public Vector3 normal { get; set; }
 			public Vector3 velocity { get; set; }
 			public Collider collider { get; set; }
@@ -309,17 +259,12 @@ namespace UnityEngine
 		public float startSize { get; set; }
 		public float startSpeed { get; set; }
 		public float startLifetime { get; set; }
-		public float startDelay { get; set; }
 		public float startRotation { get; set; }
-		public float gravityModifier { get; set; }
 		public float emissionRate { get; set; }
 		public bool enableEmission { get; set; }
 		public float playbackSpeed { get; set; }
 		public float time { get; set; }
-		public int particleCount { get { return m_Playing && !m_Paused ? 1 : 0; } }
 		public bool isPlaying { get { return m_Playing && !m_Paused; } }
-		public bool isPaused { get { return m_Paused; } }
-		public bool isStopped { get { return !m_Playing; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { Each(withChildren, p => { if (!p.m_Playing) p.time = 0f; p.m_Playing = true; p.m_Paused = false; }); }
@@ -337,7 +282,6 @@ namespace UnityEngine
 			Each(withChildren, p => alive |= p.m_Playing);
 			return alive;
 		}
-		public int GetCollisionEvents(GameObject go, CollisionEvent[] collisionEvents) { return 0; }
 		void Each(bool withChildren, Action<ParticleSystem> action)
 		{
 			if (!withChildren) { action(this); return; }
