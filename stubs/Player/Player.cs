@@ -196,7 +196,8 @@ public static class Player
 		return to < 0 ? found.gameObject : found.Find(path.Substring(to + 1)).gameObject;
 	}
 
-	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, and a widget's turn.
+	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, a widget's turn, and
+	// whether a particle system plays.
 	static string Show(GameObject go)
 	{
 		List<string> parts = new List<string>();
@@ -207,6 +208,7 @@ public static class Player
 			if (c is UISprite) state.Add("sprite " + ((UISprite)c).spriteName);
 			if (c is UIRect) state.Add("alpha " + Format(((UIRect)c).alpha));
 			if (c is UIRect && c.transform.localEulerAngles.z != 0f) state.Add("turned " + Format(c.transform.localEulerAngles.z));
+			if (c is ParticleSystem) state.Add(((ParticleSystem)c).isPlaying ? "playing" : "stopped");
 			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
 		}
 		return go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);

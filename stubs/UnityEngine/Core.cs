@@ -290,7 +290,16 @@ namespace UnityEngine
 			asset.name = name;
 			asset.m_Placeholder = true;
 			if (asset is AnimationClip) ((AnimationClip)asset).LoadData(path);
+			if (asset is Mesh) Cube((Mesh)asset);
 			return asset;
+		}
+		// a model of missing art: a unit cube, two triangles a face
+		static void Cube(Mesh mesh)
+		{
+			Vector3[] corners = new Vector3[8];
+			for (int i = 0; i < 8; i++) corners[i] = new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f);
+			mesh.vertices = corners;
+			mesh.triangles = new int[] { 0, 2, 1, 1, 2, 3, 4, 5, 6, 5, 7, 6, 0, 1, 4, 1, 5, 4, 2, 6, 3, 3, 6, 7, 0, 4, 2, 2, 4, 6, 1, 3, 5, 3, 7, 5 };
 		}
 		static Object LoadAsset(string path, string name, Type type)
 		{

@@ -1,4 +1,4 @@
-// J21: the cooking game P003: candies dragged onto the board, the pony eating them, and LBCuttingTool's mesh cut.
+// J21: the cooking game P003: candies dragged onto the board, the pony eating them, the fruit cut by swipes and the cruet poured over the board.
 using UnityEngine;
 using Xunit;
 
@@ -67,47 +67,54 @@ public class P003Tests : GameTest
 		Assert.DoesNotContain("log: Eat Food !!!!!!", Lines);
 	}
 
-	// A unit cube: its corners, two triangles a face.
-	static Mesh Cube()
+	static LBCuttingTool[] Pieces()
 	{
-		Mesh mesh = new Mesh();
-		Vector3[] corners = new Vector3[8];
-		for (int i = 0; i < 8; i++)
-		{
-			corners[i] = new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f);
-		}
-		mesh.vertices = corners;
-		mesh.triangles = new int[] { 0, 2, 1, 1, 2, 3, 4, 5, 6, 5, 7, 6, 0, 1, 4, 1, 5, 4, 2, 6, 3, 3, 6, 7, 0, 4, 2, 2, 4, 6, 1, 3, 5, 3, 7, 5 };
-		return mesh;
+		return Object.FindObjectsOfType<LBCuttingTool>();
 	}
 
 	[Fact]
-	public void TheCuttingToolCutsACubeIntoTwoPartsOnEitherSideOfThePlane()
+	public void ASwipeAcrossTheFruitCutsItInTwoOnTheBoardAndASecondSwipeCutsOneOfThemAgain()
 	{
-		GameObject cube = new GameObject("Cube");
-		cube.AddComponent<MeshFilter>().mesh = Cube();
-		cube.AddComponent<MeshCollider>();
-		cube.AddComponent<LBCuttingTool>();
-		EngineLoop.Step();
-		Plane plane = new Plane(new Vector3(1, 1, 0.5f), new Vector3(0.1f, 0, 0));
-		GameObject back, front;
-		cube.GetComponent<LBCuttingTool>().Cut(plane, out back, out front);
-		Assert.False(cube);
-		int onPlane = 0;
-		foreach (GameObject part in new[] { back, front })
+		LoadP003();
+		GameObject fruit = Find("Art/PR_FruitPiece01");
+		Vector3 at = fruit.transform.position;
+		Player.Drag("Art/PR_FruitPiece01", 0, 100);
+		Assert.False(fruit);
+		// An upward swipe cuts the fruit's left side from its right, and both pieces stay where it lay.
+		LBCuttingTool[] pieces = Pieces();
+		Assert.Equal(2, pieces.Length);
+		Bounds left = pieces[0].GetComponent<MeshFilter>().mesh.bounds, right = pieces[1].GetComponent<MeshFilter>().mesh.bounds;
+		if (left.center.x > right.center.x)
 		{
-			Mesh mesh = part.GetComponent<MeshFilter>().mesh;
-			Assert.Same(mesh, part.GetComponent<MeshCollider>().sharedMesh);
-			Assert.True(mesh.triangles.Length >= 12);
-			foreach (Vector3 v in mesh.vertices)
-			{
-				float d = plane.GetDistanceToPoint(v);
-				Assert.True(part == back ? d < 1e-5f : d > -1e-5f);
-				if (Mathf.Abs(d) < 1e-5f) onPlane++;
-			}
-			// Each part keeps its side's corners of the cube.
-			Assert.Equal(part == back ? -0.5f : 0.5f, part == back ? mesh.bounds.min.x : mesh.bounds.max.x, 5);
+			Bounds b = left; left = right; right = b;
 		}
-		Assert.True(onPlane >= 6);
+		Assert.Equal(0, left.max.x, 4);
+		Assert.Equal(0, right.min.x, 4);
+		foreach (LBCuttingTool piece in pieces)
+		{
+			Assert.Equal("PR_FruitPiece01(Clone)", piece.name);
+			Assert.Equal(at, piece.transform.position);
+		}
+		Player.Drag("Art/PR_FruitPiece01(Clone)#1", 100, 0);
+		Assert.Equal(3, Pieces().Length);
+	}
+
+	[Fact]
+	public void TheCruetDraggedOverTheBoardFollowsTheFingerAndPoursUntilAMomentAfterItStops()
+	{
+		LoadP003();
+		P003Cruet cruet = Object.FindObjectOfType<P003Cruet>();
+		Vector3 rest = cruet.transform.position;
+		Assert.False(cruet.particleSystem.isPlaying);
+		Player.Drag("P003Cruet", -300, 0);
+		Assert.True(cruet.particleSystem.isPlaying);
+		// It keeps its height, above the board.
+		Bounds board = Find(Board).collider.bounds;
+		Vector3 over = cruet.transform.position;
+		Assert.Equal(rest.y, over.y, 4);
+		Assert.InRange(over.x, board.min.x, board.max.x);
+		Assert.InRange(over.z, board.min.z, board.max.z);
+		Player.Wait(0.1f);
+		Assert.False(cruet.particleSystem.isPlaying);
 	}
 }
