@@ -200,7 +200,8 @@ public static class Player
 		return found != null ? found.gameObject : null;
 	}
 
-	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, and a widget's turn.
+	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, a widget's turn, and
+	// whether a particle system plays.
 	static string Show(GameObject go)
 	{
 		List<string> parts = new List<string>();
@@ -211,6 +212,7 @@ public static class Player
 			if (c is UISprite) state.Add("sprite " + ((UISprite)c).spriteName);
 			if (c is UIRect) state.Add("alpha " + Format(((UIRect)c).alpha));
 			if (c is UIRect && c.transform.localEulerAngles.z != 0f) state.Add("turned " + Format(c.transform.localEulerAngles.z));
+			if (c is ParticleSystem) state.Add(((ParticleSystem)c).isPlaying ? "playing" : "stopped");
 			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
 		}
 		return go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
