@@ -80,24 +80,39 @@ public class UICamera : MonoBehaviour
 		if (!go.activeInHierarchy) return go.name + " is inactive: nothing received";
 		Collider col = go.collider;
 		if (col != null && !col.enabled) return go.name + " has its collider disabled: nothing received";
-		// under a UIRoot, or with no active scene camera left (a scene that turned it off), the UI camera sees it
-		Camera cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? mainCamera : Camera.main;
 		MouseOrTouch touch = GetTouch(0);
-		touch.pos = cam.WorldToScreenPoint(go.transform.position);
+		touch.pos = ScreenPoint(go);
 		touch.current = touch.last = go;
 		string result = go.name + " at " + touch.pos;
 		Process(touch, true, false);
+		Finger(TouchPhase.Began, touch);
 		for (int i = 0; i < steps; ++i)
 		{
 			EngineLoop.Step();
 			touch.delta = move / steps;
 			touch.pos += touch.delta;
 			Process(touch, false, false);
+			Finger(touch.delta == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved, touch);
 		}
 		EngineLoop.Step();
 		touch.delta = Vector2.zero;
 		Process(touch, false, true);
+		Finger(TouchPhase.Ended, touch);
 		return result;
+	}
+
+	// Stand-in internals: the screen point where the player's finger touches go; under a UIRoot, or with no active scene
+	// camera left (a scene that turned it off), the UI camera sees it.
+	public static Vector2 ScreenPoint(GameObject go)
+	{
+		Camera cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? mainCamera : Camera.main;
+		return cam.WorldToScreenPoint(go.transform.position);
+	}
+
+	// The finger as the engine's Input.touches holds it for the next frame, at the point NGUI is given.
+	static void Finger(TouchPhase phase, MouseOrTouch touch)
+	{
+		Input.SetTouches(new UnityEngine.Touch { phase = phase, position = touch.pos });
 	}
 
 	// Sends what NGUI sends for a touch going down, moving or lifted: OnPress(true); OnDragStart once it has moved

@@ -155,6 +155,10 @@ public static class Player
 			result = "drag: " + UICamera.Touch(Find(path), move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
+		case "pinch":
+			result = "pinch: " + Pinch(ParseFloat(rest));
+			EngineLoop.Run(TouchSettleTime);
+			break;
 		case "wait":
 			EngineLoop.Run(ParseFloat(rest));
 			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
@@ -172,7 +176,7 @@ public static class Player
 			result = "quit";
 			break;
 		default:
-			result = "unknown command: " + line.Trim() + " (commands: tap PATH, drag PATH DX DY, wait SECONDS, show PATH, scene, prefs, quit)";
+			result = "unknown command: " + line.Trim() + " (commands: tap PATH, drag PATH DX DY, pinch PIXELS, wait SECONDS, show PATH, scene, prefs, quit)";
 			break;
 		}
 		EngineLoop.Output(result);
@@ -196,7 +200,7 @@ public static class Player
 		return to < 0 ? found.gameObject : found.Find(path.Substring(to + 1)).gameObject;
 	}
 
-	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, and a widget's turn.
+	// The object's screen point, active state and components, with the text, sprite and alpha of its NGUI ones, and a widget's turn.
 	static string Show(GameObject go)
 	{
 		List<string> parts = new List<string>();
@@ -209,7 +213,23 @@ public static class Player
 			if (c is UIRect && c.transform.localEulerAngles.z != 0f) state.Add("turned " + Format(c.transform.localEulerAngles.z));
 			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
 		}
-		return go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
+		return UICamera.ScreenPoint(go) + " " + go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
+	}
+
+	// Two fingers around the screen's middle, in the engine's Input.touches only: down, PIXELS further apart (closer when
+	// below 0) over the drag's steps, a frame each, then lifted.
+	static string Pinch(float pixels)
+	{
+		float gap = Mathf.Max(200f, 200f - pixels);
+		Vector2 middle = new Vector2(Screen.width / 2, Screen.height / 2);
+		for (int i = 0; i <= DragSteps + 1; i++)
+		{
+			float half = (gap + pixels * Mathf.Min(i, DragSteps) / DragSteps) / 2f;
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i > DragSteps ? TouchPhase.Ended : TouchPhase.Moved;
+			Input.SetTouches(new Touch { phase = phase, position = middle - Vector2.right * half }, new Touch { phase = phase, position = middle + Vector2.right * half });
+			EngineLoop.Step();
+		}
+		return "fingers " + Format(gap) + " to " + Format(gap + pixels) + " pixels apart";
 	}
 
 	// The saved file's lines (PlayerPrefs saves on each change), key=value each.

@@ -171,12 +171,16 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// no device: no touches, no tilt (the player's touches go through NGUI's UICamera)
+	// no device: no tilt; the player's touches go through NGUI's UICamera and are the fingers here
 	public sealed class Input
 	{
 		public static Vector3 acceleration { get { return Vector3.zero; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
+		public static Touch[] touches { get { return Time.frameCount == s_TouchFrame ? s_Touches : new Touch[0]; } }
+		public static int touchCount { get { return touches.Length; } }
+		// the player's fingers (its tap, drag and pinch), held for the next frame
+		internal static Touch[] s_Touches = new Touch[0];
+		internal static int s_TouchFrame;
+		internal static void SetTouches(params Touch[] fingers) { s_Touches = fingers; s_TouchFrame = Time.frameCount + 1; }
 		public static Touch GetTouch(int index) { throw new IndexOutOfRangeException(); }
 		public static bool multiTouchEnabled { get; set; }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }

@@ -37,6 +37,7 @@ namespace UnityEngine
 			Application.s_LoadedLevelName = "";
 			Resources.s_Loaded.Clear();
 			Physics.s_Contacts.Clear();
+			Input.s_TouchFrame = 0;
 			PlayerPrefs.s_Prefs = null;
 			Random.seed = Environment.TickCount;
 			if (OnReset != null) OnReset();

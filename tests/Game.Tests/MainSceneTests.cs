@@ -173,6 +173,31 @@ public class MainSceneTests : GameTest
 	}
 
 	[Fact]
+	public void ATapOnTheIslandWalksThePonyToTheCellUnderTheFinger()
+	{
+		UserData.Instance.SetValue("[BuildingUnits]", "5,7,0,1002;");
+		LoadMain();
+		Player.Wait(1);
+		// 1002 stands on cell (5,7): a tap on it sends the pony to the middle of the cell under the finger.
+		Player.Tap("Art/BuildingMap/Build_21");
+		Assert.Equal(new Vector3(5.5f, 0f, 7.5f), Pony().Agent.destination);
+	}
+
+	[Fact]
+	public void APinchInToTheClosestZoomComesUpCloseWithThePonyLowInTheMiddle()
+	{
+		LoadMain();
+		Player.Wait(1);
+		Player.Command("pinch 600");
+		Player.Wait(1);
+		Assert.Equal(MainScene.SceneStage.NearView, Pony().CurSceneStage);
+		// The pony where MainScene_NearView aims: the screen's middle, 0.2 up.
+		Vector3 at = Camera.main.WorldToScreenPoint(Pony().transform.position);
+		Assert.Equal(512f, at.x, 1);
+		Assert.Equal(0.2f * 768, at.y, 1);
+	}
+
+	[Fact]
 	public void ThePortalFliesThePonyIntoTheAdventure()
 	{
 		LoadMain();
