@@ -83,8 +83,7 @@ public class UICamera : MonoBehaviour
 		// NGUI's raycast passes over a widget that can't be seen
 		UIWidget[] widgets = go.GetComponents<UIWidget>();
 		if (widgets.Length > 0 && widgets[0].alpha < 0.001f) return go.name + " is invisible (alpha " + widgets[0].alpha + "): nothing received";
-		// under a UIRoot (made up with the UI camera), or with no active scene camera left (a scene that turned it off), the UI camera sees it
-		Camera ui = mainCamera, cam = NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? ui : Camera.main;
+		Camera cam = CameraOf(go);
 		MouseOrTouch touch = GetTouch(0);
 		touch.pos = cam.WorldToScreenPoint(go.transform.position);
 		// NGUI's raycast meets only colliders that take its events: a finger on one with no script to take them (the
@@ -95,17 +94,39 @@ public class UICamera : MonoBehaviour
 		touch.current = touch.last = go;
 		string result = go.name + " at " + touch.pos;
 		Process(touch, true, false);
+		Finger(TouchPhase.Began, touch);
 		for (int i = 0; i < steps; ++i)
 		{
 			EngineLoop.Step();
 			touch.delta = move / steps;
 			touch.pos += touch.delta;
 			Process(touch, false, false);
+			Finger(touch.delta == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved, touch);
 		}
 		EngineLoop.Step();
 		touch.delta = Vector2.zero;
 		Process(touch, false, true);
+		Finger(TouchPhase.Ended, touch);
 		return result;
+	}
+
+	// Stand-in internals: the camera that sees the player's finger on go, and the screen point where it touches go; under
+	// a UIRoot (made up with the UI camera), or with no active scene camera left (a scene that turned it off), the UI camera.
+	static Camera CameraOf(GameObject go)
+	{
+		Camera ui = mainCamera;
+		return NGUITools.FindInParents<UIRoot>(go) != null || Camera.main == null ? ui : Camera.main;
+	}
+
+	public static Vector2 ScreenPoint(GameObject go)
+	{
+		return CameraOf(go).WorldToScreenPoint(go.transform.position);
+	}
+
+	// The finger as the engine's Input.touches holds it for the next frame, at the point NGUI is given.
+	static void Finger(TouchPhase phase, MouseOrTouch touch)
+	{
+		Input.SetTouches(new UnityEngine.Touch { phase = phase, position = touch.pos });
 	}
 
 	// Sends what NGUI sends for a touch going down, moving or lifted: OnPress(true); OnDragStart once it has moved

@@ -157,6 +157,10 @@ public static class Player
 			result = "drag: " + UICamera.Touch(Find(path), move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
+		case "pinch":
+			result = "pinch: " + Pinch(ParseFloat(rest));
+			EngineLoop.Run(TouchSettleTime);
+			break;
 		case "wait":
 			EngineLoop.Run(ParseFloat(rest));
 			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
@@ -174,7 +178,7 @@ public static class Player
 			result = "quit";
 			break;
 		default:
-			result = "unknown command: " + line.Trim() + " (commands: tap PATH, drag PATH DX DY, wait SECONDS, show PATH, scene, prefs, quit)";
+			result = "unknown command: " + line.Trim() + " (commands: tap PATH, drag PATH DX DY, pinch PIXELS, wait SECONDS, show PATH, scene, prefs, quit)";
 			break;
 		}
 		EngineLoop.Output(result);
@@ -200,8 +204,8 @@ public static class Player
 		return found != null ? found.gameObject : null;
 	}
 
-	// The object's active state and components, with the text, sprite and alpha of its NGUI ones, a widget's turn, and
-	// whether a particle system plays.
+	// The object's screen point, active state and components, with the text, sprite and alpha of its NGUI ones, a
+	// widget's turn, and whether a particle system plays.
 	static string Show(GameObject go)
 	{
 		List<string> parts = new List<string>();
@@ -215,7 +219,23 @@ public static class Player
 			if (c is ParticleSystem) state.Add(((ParticleSystem)c).isPlaying ? "playing" : "stopped");
 			parts.Add(c.GetType().Name + (state.Count > 0 ? " (" + string.Join(", ", state) + ")" : ""));
 		}
-		return go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
+		return UICamera.ScreenPoint(go) + " " + go.name + (go.activeInHierarchy ? " active: " : " inactive: ") + string.Join(", ", parts);
+	}
+
+	// Two fingers around the screen's middle, in the engine's Input.touches only: down, PIXELS further apart (closer when
+	// below 0) over the drag's steps, a frame each, then lifted.
+	static string Pinch(float pixels)
+	{
+		float gap = Mathf.Max(200f, 200f - pixels);
+		Vector2 middle = new Vector2(Screen.width / 2, Screen.height / 2);
+		for (int i = 0; i <= DragSteps + 1; i++)
+		{
+			float half = (gap + pixels * Mathf.Min(i, DragSteps) / DragSteps) / 2f;
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i > DragSteps ? TouchPhase.Ended : TouchPhase.Moved;
+			Input.SetTouches(new Touch { phase = phase, position = middle - Vector2.right * half }, new Touch { phase = phase, position = middle + Vector2.right * half });
+			EngineLoop.Step();
+		}
+		return "fingers " + Format(gap) + " to " + Format(gap + pixels) + " pixels apart";
 	}
 
 	// The saved file's lines (PlayerPrefs saves on each change), key=value each.
