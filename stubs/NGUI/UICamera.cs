@@ -88,9 +88,10 @@ public class UICamera : MonoBehaviour
 		touch.pos = cam.WorldToScreenPoint(go.transform.position);
 		// NGUI's raycast meets only colliders that take its events: a finger on one with no script to take them (the
 		// colour wheel's swatches, which the game's own ray looks for) lands on the nearest one under it that has
+		UIRoot root = NGUITools.FindInParents<UIRoot>(go);
 		if (!TakesTouches(go))
 			foreach (RaycastHit hit in Physics.RaycastAll(cam.ScreenPointToRay(touch.pos)))
-				if (TakesTouches(hit.collider.gameObject) && NGUITools.FindInParents<UIRoot>(hit.collider.gameObject) == NGUITools.FindInParents<UIRoot>(go)) { go = hit.collider.gameObject; break; }
+				if (TakesTouches(hit.collider.gameObject) && NGUITools.FindInParents<UIRoot>(hit.collider.gameObject) == root) { go = hit.collider.gameObject; break; }
 		touch.current = touch.last = go;
 		string result = go.name + " at " + touch.pos;
 		Process(touch, true, false);

@@ -137,6 +137,7 @@ public static class Player
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string rest = line.Trim().Substring(words[0].Length).Trim();
 		string result;
+		GameObject target;
 		switch (words[0])
 		{
 		case "tap":
@@ -145,16 +146,16 @@ public static class Player
 			if (words.Length > 2 && float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out hold)) rest = rest.Substring(0, rest.LastIndexOf(' '));
 			else hold = 0f;
 			EngineLoop.Step();
-			if (Find(rest) == null) { result = "tap: " + rest + " not found"; break; }
-			result = "tap: " + UICamera.Touch(Find(rest), Vector2.zero, Mathf.RoundToInt(hold / EngineLoop.FrameTime));
+			if ((target = Find(rest)) == null) { result = "tap: " + rest + " not found"; break; }
+			result = "tap: " + UICamera.Touch(target, Vector2.zero, Mathf.RoundToInt(hold / EngineLoop.FrameTime));
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "drag":
 			string path = string.Join(" ", words, 1, words.Length - 3);
 			Vector2 move = new Vector2(ParseFloat(words[words.Length - 2]), ParseFloat(words[words.Length - 1]));
 			EngineLoop.Step();
-			if (Find(path) == null) { result = "drag: " + path + " not found"; break; }
-			result = "drag: " + UICamera.Touch(Find(path), move, DragSteps) + " by " + move;
+			if ((target = Find(path)) == null) { result = "drag: " + path + " not found"; break; }
+			result = "drag: " + UICamera.Touch(target, move, DragSteps) + " by " + move;
 			EngineLoop.Run(TouchSettleTime);
 			break;
 		case "pinch":
@@ -166,7 +167,7 @@ public static class Player
 			result = "wait: " + rest + " s (game time " + Format(Time.time) + " s)";
 			break;
 		case "show":
-			result = "show: " + (Find(rest) != null ? Show(Find(rest)) : rest + " not found");
+			result = "show: " + ((target = Find(rest)) != null ? Show(target) : rest + " not found");
 			break;
 		case "scene":
 			result = "current scene: " + Application.loadedLevelName;
