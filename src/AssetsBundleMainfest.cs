@@ -48,12 +48,15 @@ public class AssetsBundleMainfest
     }
 
     /// <summary>
-    /// Reads the ToJson format. Existing entries are dropped first; a repeated Path throws on Add,
+    /// Reads the ToJson format, the empty string of an empty manifest too. Existing entries are dropped first; a repeated Path throws on Add,
     /// and a malformed Version throws in int.Parse.
     /// </summary>
     public void Serialize(string json)
     {
         ResMainfest.Clear();
+        if(string.IsNullOrEmpty(json)) {
+            return;
+        }
         JsonData jsonData = JsonMapper.ToObject(json);
         for(int i = 0; i < jsonData.Count; i++) {
             ResVersion v = new ResVersion();

@@ -103,70 +103,88 @@ namespace TORVILOR
                     session.OnResponseSuccessed = onResponseSuccessed;
                     session.SessionName = package.MessageAPI;
                     HttpSessions.Add(session.SessionName, session);
-                    StartCoroutine(WWWRequest(package));
+                    StartCoroutine(WWWRequest(package, session));
                     return true;
                 }
             }
             return false;
         }
         
-        IEnumerator WWWRequest(HttpSendPackage sendPackage)
+        IEnumerator WWWRequest(HttpSendPackage sendPackage, HttpSession postedSession)
         {
-            // Waiting one fixed step lets callers finish their frame before the request starts.
-            yield return new WaitForFixedUpdate();
-            if (DataConvertor == null)
+            WWW www = null;
+            try
             {
-                Debug.LogError("请在HttpManager中配置一个数据转化器");
-            }
-            // URL is the host string joined straight to MessageAPI, so one of them must supply the
-            // slash. A null DataConvertor is logged above and then throws here.
-            WWW www = new WWW(HTTP_HOST_IP + sendPackage.MessageAPI, DataConvertor.ConvertSendNetDataToBytes(sendPackage, HTTPHeader), HTTPHeader);
-            yield return www;
-
-            string netMsg = sendPackage.MessageAPI;
-            // The session is looked up again because it may have been killed while waiting.
-            HttpSession session = HttpSessions.ContainsKey(netMsg) ? HttpSessions[netMsg] : null;
-
-            if (www.error != null)//有错误
-            {
-                if (HttpResponser != null && HttpResponser.OnNotifyResponseFailed(www.error) == IHttpResponser.HttpResponseResult.BREAK)
+                // Waiting one fixed step lets callers finish their frame before the request starts.
+                yield return new WaitForFixedUpdate();
+                if (DataConvertor == null)
                 {
-                    //如果Responser返回值是Break，就不调用回调
+                    Debug.LogError("请在HttpManager中配置一个数据转化器");
+                }
+                // URL is the host string joined straight to MessageAPI, so one of them must supply the
+                // slash. A null DataConvertor is logged above and then throws here.
+                www = new WWW(HTTP_HOST_IP + sendPackage.MessageAPI, DataConvertor.ConvertSendNetDataToBytes(sendPackage, HTTPHeader), HTTPHeader);
+                yield return www;
+
+                string netMsg = sendPackage.MessageAPI;
+                // The session is looked up again because it may have been killed, or replaced by a later
+                // post to the same API, while waiting.
+                HttpSession session = HttpSessions.ContainsKey(netMsg) && HttpSessions[netMsg] == postedSession ? postedSession : null;
+
+                if (www.error != null)//有错误
+                {
+                    if (HttpResponser != null && HttpResponser.OnNotifyResponseFailed(www.error) == IHttpResponser.HttpResponseResult.BREAK)
+                    {
+                        //如果Responser返回值是Break，就不调用回调
+                    }
+                    else
+                    {
+                        if (session != null && session.OnResponseFailed != null)
+                        {
+                            session.OnResponseFailed(www.error);
+                        }
+                    }
                 }
                 else
                 {
-                    if (session != null && session.OnResponseFailed != null)
+                    HttpRevPackage revPackage = null;
+
+                    // RelevantRevPackage may be null for packages that do not override it; the
+                    // convertor gets it as given.
+                    revPackage = DataConvertor.FillRevNetData(sendPackage.RelevantRevPackage, www.text, www.responseHeaders);
+
+                    if (HttpResponser != null && HttpResponser.OnNotifyResponseSucceed(revPackage) == IHttpResponser.HttpResponseResult.BREAK)
                     {
-                        session.OnResponseFailed(www.error);
+
                     }
+                    else
+                    {
+                        if (session != null && session.OnResponseSuccessed != null)
+                        {
+                            session.OnResponseSuccessed(revPackage);
+                        }
+                    }
+
+                }
+                // The session is removed whether the request failed or succeeded, freeing the API key
+                // for the next post.
+                if (session != null)
+                {
+                    HttpSessions.Remove(netMsg);
                 }
             }
-            else
+            finally
             {
-                HttpRevPackage revPackage = null;
-
-                // RelevantRevPackage may be null for packages that do not override it; the
-                // convertor gets it as given.
-                revPackage = DataConvertor.FillRevNetData(sendPackage.RelevantRevPackage, www.text, www.responseHeaders);
-
-                if (HttpResponser != null && HttpResponser.OnNotifyResponseSucceed(revPackage) == IHttpResponser.HttpResponseResult.BREAK)
+                // Should the convertor or a callback throw, the session is still removed and the request released.
+                if (www != null)
                 {
-
+                    www.Dispose();
                 }
-                else
+                HttpSession current;
+                if (HttpSessions.TryGetValue(sendPackage.MessageAPI, out current) && current == postedSession)
                 {
-                    if (session != null && session.OnResponseSuccessed != null)
-                    {
-                        session.OnResponseSuccessed(revPackage);
-                    }
+                    HttpSessions.Remove(sendPackage.MessageAPI);
                 }
-
-            }
-            // The session is removed whether the request failed or succeeded, freeing the API key
-            // for the next post.
-            if (session != null)
-            {
-                HttpSessions.Remove(netMsg);
             }
         }
     }

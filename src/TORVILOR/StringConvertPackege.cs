@@ -13,16 +13,16 @@ namespace TORVILOR
             return value;
         }
         /// <summary>
-        /// Parse uses the current culture and throws on null or badly formed text; it does not
-        /// return a default.
+        /// Numbers are read as replies write them (a dot before decimals), whatever the device's culture.
+        /// Parse throws on null or badly formed text; it does not return a default.
         /// </summary>
         protected double To_double(string value)
         {
-            return double.Parse(value);
+            return double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         protected float To_float(string value)
         {
-            return float.Parse(value);
+            return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         protected bool To_bool(string value)
         {

@@ -19,5 +19,7 @@ public class AssetsBundleMainfestTests
 			Assert.Equal(entry.Value.UncompressCRC, v.UncompressCRC);
 			Assert.Equal(entry.Value.CompressCRC, v.CompressCRC);
 		}
+		back.Serialize(new AssetsBundleMainfest().ToJson());
+		Assert.Empty(back.ResMainfest);
 	}
 }

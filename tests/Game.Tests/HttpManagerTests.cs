@@ -24,6 +24,10 @@ public class HttpManagerTests : GameTest
 	{
 		public string Reply;
 	}
+	class NumberRev : HttpRevPackage
+	{
+		public double Read(string value) { return To_double(value) + To_float(value); }
+	}
 	// The test is the library's caller, so it hands in the convertor.
 	class TextConvertor : IHttpDataConvertor
 	{
@@ -123,6 +127,55 @@ public class HttpManagerTests : GameTest
 		RunUntil(() => replies > 0);
 		Assert.Equal(1, replies);
 		Assert.True(HttpManager.POST(new WordSend(), rev => replies++));
+	}
+
+	[Fact]
+	public void AThrowingCallbackOrNoConvertorStillFreesTheApi()
+	{
+		bool called = false;
+		Assert.True(HttpManager.POST(new WordSend(), rev => { called = true; throw new InvalidOperationException("callback"); }));
+		RunUntil(() => called);
+		EngineLoop.Step();
+		HttpManager.DataConvertor = null;
+		Assert.True(HttpManager.POST(new WordSend()));
+		for (int i = 0; i < 3; i++) EngineLoop.Step();
+		HttpManager.DataConvertor = new TextConvertor();
+		HttpRevPackage got = null;
+		Assert.True(HttpManager.POST(new WordSend(), rev => got = rev));
+		RunUntil(() => got != null);
+		Assert.NotNull(got);
+	}
+
+	[Fact]
+	public void AKilledSessionsReplyLeavesTheNextPostToTheSameApiItsOwn()
+	{
+		mGate.Reset();
+		WordSend first = new WordSend();
+		int firstReplies = 0;
+		Assert.True(HttpManager.POST(first, rev => firstReplies++));
+		RunUntil(() => mReceived == 1);
+		HttpManager.KillSession("word");
+		WordSend second = new WordSend();
+		List<HttpRevPackage> secondReplies = new List<HttpRevPackage>();
+		Assert.True(HttpManager.POST(second, rev => secondReplies.Add(rev)));
+		for (int i = 0; i < 3; i++) EngineLoop.Step();
+		mGate.Set();
+		RunUntil(() => secondReplies.Count > 0);
+		for (int i = 0; i < 3; i++) EngineLoop.Step();
+		Assert.Equal(0, firstReplies);
+		Assert.Equal(new HttpRevPackage[] { second.Rev }, secondReplies);
+	}
+
+	[Fact]
+	public void ReplyNumbersAreReadWithADotWhateverTheDeviceCulture()
+	{
+		System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try {
+			Assert.Equal(3.0, new NumberRev().Read("1.5"));
+		} finally {
+			System.Globalization.CultureInfo.CurrentCulture = was;
+		}
 	}
 
 	[Fact]
