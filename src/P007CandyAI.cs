@@ -78,9 +78,10 @@ public class P007CandyAI : MonoBehaviour {
 	}
 	
 	protected void DestroyCandy() {
+		// Kills the show or hide tween, so a show that ends later cannot start the hide and cut the
+		// shrink short.
+		HOTween.Kill(gameObject.transform);
 		TweenParms parms = new TweenParms().Prop("localScale", Vector3.one * 0.01f).Ease(EaseType.EaseInOutBack).OnComplete(delegate {
-			// The hide tween is not killed here, so either tween may finish first; both end in
-			// Destroy.
 			Destroy(gameObject, 2.0f);
 		});
 		HOTween.To(gameObject.transform, 0.35f, parms); 

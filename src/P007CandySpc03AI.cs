@@ -61,6 +61,7 @@ public class P007CandySpc03AI : MonoBehaviour {
 	}
 	
 	protected void DestroyCandy() {
+		HOTween.Kill(gameObject.transform);
 		TweenParms parms = new TweenParms().Prop("localScale", Vector3.one * 0.01f).Ease(EaseType.EaseInOutBack).OnComplete(delegate {
 			Destroy(gameObject, 2.0f);
 		});

@@ -424,7 +424,7 @@ public class P007Scene: PMiniGame
 
 	protected void ShowArrowTarget()
 	{
-		HOTween.Kill(ArrowTarget);
+		HOTween.Kill(ArrowTarget.transform);
 		HOTween.To(ArrowTarget.transform, 1f, "localScale", Vector3.one * 20f);
 		
 		HOTween.Kill(CurrArrowTarget.renderer.material);
@@ -484,7 +484,7 @@ public class P007Scene: PMiniGame
 	{
 
 		HideArrowTarget();
-		HOTween.Kill(CurrBow);
+		HOTween.Kill(CurrBow.transform);
 		HOTween.To(CurrBow.transform, 0.3f, "localRotation", Vector3.zero);
 
 		if ( CurrArrow)
@@ -691,8 +691,8 @@ public class P007Scene: PMiniGame
 		case 3:
 			// The burst stops the normal spawner and the special target timer, fires InitCandy04
 			// every 2 seconds from 1 second on, then WaitForInitAllCandy at 6 seconds cancels it
-			// and resumes normal candy. That gives about three InitCandy04 calls, at 1, 3 and 5
-			// seconds.
+			// and resumes normal candy and special targets. That gives about three InitCandy04
+			// calls, at 1, 3 and 5 seconds.
 			StopInitAllTarget();
 			InitSpc03Candy();
 			InvokeRepeating("InitCandy04", 1f, 2f);
@@ -708,7 +708,7 @@ public class P007Scene: PMiniGame
 	protected void WaitForInitAllCandy()
 	{
 		CancelInvoke("InitCandy04");
-		StartCoroutine(WaitForInitAllRandomCandy(true));
+		StartInitAllTarget();
 	}
 
 	protected void InitCandy04()
@@ -795,6 +795,9 @@ public class P007Scene: PMiniGame
 	protected void OnGameOver()
 	{
 		bTimeOver = true;
+		StopInitAllTarget();
+		CancelInvoke("InitCandy04");
+		CancelInvoke("WaitForInitAllCandy");
 		HideArrowTarget();
 		HideBow();
 	}

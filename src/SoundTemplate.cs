@@ -1988,7 +1988,7 @@ public class SoundTemplate
 			{
 				key = "P003:003",
 				MutexSoundID = string.Empty,
-				MutexAndStopSoundID = "P003_003",
+				MutexAndStopSoundID = "P003:003",
 				Name = "P003_003",
 				Delay = 0f,
 				IsLoop = false,
@@ -2110,7 +2110,7 @@ public class SoundTemplate
 			{
 				key = "P003:015",
 				MutexSoundID = string.Empty,
-				MutexAndStopSoundID = "ponyVoice_037",
+				MutexAndStopSoundID = "P003:015",
 				Name = "ponyVoice_037",
 				Delay = 0f,
 				IsLoop = false,

@@ -152,11 +152,27 @@ public class P007Tests : GameTest
 		Assert.All(UnityEngine.Object.FindObjectsOfType<P007CandyAI>(), c => Assert.Equal(4, c.CurrCandyID));
 		// A second burst turns only the candies there are now.
 		Player.Wait(2);
+		// After the burst the special targets come again.
+		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<P007SpcAI>());
 		int live = 0;
 		foreach (RandomTarget r in UnityEngine.Object.FindObjectsOfType<RandomTarget>()) live += r.CandyStart.transform.childCount;
 		int count = UnityEngine.Object.FindObjectsOfType<P007CandySpc03AI>().Length;
 		GameObject.Find("PBase").SendMessage("InitSpc03Candy");
 		Assert.Equal(count + live, UnityEngine.Object.FindObjectsOfType<P007CandySpc03AI>().Length);
+	}
+
+	[Fact]
+	public void AHitCandyGoesAndNoTargetComesOnceTheTimeIsUp()
+	{
+		StartRound(1);
+		// The ninth shot meets a candy near the end of its way in: it shrinks and is gone 2.35 s after the hit.
+		Shoot(9);
+		Player.Wait(2.5f);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<P007CandyAI>(), c => !c.collider.enabled);
+		// The round's last special target has flown off by 68.4 s, the last candy by 71 s.
+		WaitTill(72);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<P007CandyAI>());
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<P007SpcAI>());
 	}
 
 	// 1200 points and more: gold, points/60+8 gems, 12 experience; over 900: silver, +8 and 8; else copper, +5 and 6.
