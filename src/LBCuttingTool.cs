@@ -53,6 +53,7 @@ public class LBCuttingTool : MonoBehaviour
 	
 	protected void DoDestroy()
 	{
+		Object.Destroy(mMeshFilter.mesh);
 		Object.Destroy(gameObject);
 	}
 	
@@ -66,7 +67,7 @@ public class LBCuttingTool : MonoBehaviour
 			// triggers, and destroyed after DiscardDelay seconds.
 			if (IsAutoDiscard && (rigidbody.mass <= DiscardMinMass))
 			{
-				Vector3 center = transform.localToWorldMatrix.MultiplyPoint(mCutForceDir);
+				Vector3 center = transform.localToWorldMatrix.MultiplyVector(mCutForceDir);
 				rigidbody.AddForce((center + DiscardForceDir) * DiscardForceScale * forceScale);
 				
 				rigidbody.constraints = RigidbodyConstraints.None;
@@ -144,6 +145,7 @@ public class LBCuttingTool : MonoBehaviour
 			retGo2 = CreateNewObject(mesh1, localNormal);
 			
 	        // discard old mesh
+            Object.Destroy(mMeshFilter.mesh);
             Object.DestroyImmediate(gameObject);
 		}	
 	}

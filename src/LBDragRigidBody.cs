@@ -313,7 +313,11 @@ public class LBDragRigidBody : MonoBehaviour {
             vMouse.dragged = null;
             vMouse.current = null;
         }
-        RestoreRigidbodyState();
+        // Only a press still held (mIsDragging) has a saved state to restore.
+        if (mIsDragging)
+        {
+            RestoreRigidbodyState();
+        }
         mCurrentTouchID = int.MinValue;
         mIsDragging = false;
     }

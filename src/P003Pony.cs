@@ -110,9 +110,10 @@ public class P003Pony : Pony {
 
 	protected void PonyMoveToEat()
 	{
-		// Listeners are told before the eat clip starts.
+		// Listeners are told before the eat clip starts. No idle variation cuts the eat clip short.
 		if (OnEventBeginToEat != null)
 						OnEventBeginToEat ();
+		CancelInvoke("WaitForStandSit");
 
 		PlayAnimation ("eat",WrapMode.Once, 0.3f, 0.9f);
 		// OnAniEatCompleted restores the idle loop, then raises OnEventEatCompleted.

@@ -11,7 +11,8 @@ public class P005Line : MonoBehaviour
 	public void CreateLine(Camera cam, string lineName, Vector3 start, string lineMatName, string capMatName, float speed = -2f)
 	{
 		// Each call restarts the line as two points at start; the name is set only on first
-		// creation.
+		// creation. A DelayClear still pending from ClearLine would wipe the new line.
+		base.CancelInvoke("DelayClear");
 		this.mLinePos.Clear();
 		if (!this.mIsCreated)
 		{

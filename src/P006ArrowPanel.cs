@@ -14,8 +14,8 @@ public class P006ArrowPanel : MonoBehaviour  {
 	public static P006ArrowPanel Generate()
 	{
 		GameObject obj = WJUtils.InstantiatePrefab( "UI/Game/Prefabs/P006/P006ArrowPanel", GameObject.Find("Screen_Bottom"), true );
-		// Starts off-screen below; Show slides it to y = 100 and Hide back to y = -120.
-		obj.transform.localPosition = new Vector3(0, -100, 0);
+		// Starts off-screen below, where Hide puts it back (y = -120); Show slides it to y = 100.
+		obj.transform.localPosition = new Vector3(0, -120, 0);
 		return obj.AddComponent<P006ArrowPanel>();
 	}
 

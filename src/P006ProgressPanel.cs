@@ -57,6 +57,7 @@ public class P006ProgressPanel : MonoBehaviour {
     {
         // Each success raises the target by 1/6, and the bar climbs 0.001 per step until it passes
         // it. For example, the second success sets the target to 0.333.
+        CancelInvoke("AddGame02FrontValue");
         InvokeRepeating("AddGame02FrontValue", 0, 0.01f);
         mCFrontValue02 += 1.0f / sHeapTime;
     }
@@ -73,6 +74,7 @@ public class P006ProgressPanel : MonoBehaviour {
 
     public void AddGame03Progress()
     {
+        CancelInvoke("AddGame03FrontValue");
         InvokeRepeating("AddGame03FrontValue", 0, 0.01f);
         // Same scheme with a quarter per success for the fly stage.
         mCFrontValue03 += 1.0f / sFlyTime;

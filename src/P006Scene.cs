@@ -791,7 +791,7 @@ public class P006Scene : PMiniGame
       }
       TweenParms tm = new TweenParms();
       tm.Delay(0.5f);
-      tm.Prop("color", new Color(1, 1, 1, 1));
+      tm.Prop("color", new Color(1, 1, 1, 0));
       tm.Ease(EaseType.Linear);
       tm.OnComplete(() =>
       {

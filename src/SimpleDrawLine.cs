@@ -26,6 +26,8 @@ public class SimpleDrawLine : MonoBehaviour
         public Color DestColor = Color.white;
 
         public float Duration = 1.0f;
+
+        public string EndCapName;
     }
 
 	static Material mLineMaterial = null;
@@ -35,6 +37,7 @@ public class SimpleDrawLine : MonoBehaviour
 	static string s_control_gameobject_name = "_SimpleDrawLine_";
 	static string s_end_cap_name = "SimpleDrawLineEndCap";
 	static bool mIsFirstRun = true;
+	static Camera mCanvasCamera = null;
 	/// <summary>
 	/// Keyed by line name. Every public method looks a line up here, so a name must pass through
 	/// Create first.
@@ -53,8 +56,8 @@ public class SimpleDrawLine : MonoBehaviour
 			obj.AddComponent<SimpleDrawLine> ();
 		}
 
-		// Both Create overloads share this flag, so only the very first Create call of either kind
-		// does one-time setup.
+		// Only this overload reads the flag, so its first call registers the shared end cap and loads
+		// the default materials, whatever the camera overload did before.
 		if (mIsFirstRun) {
 			mLineMaterial = Resources.Load<Material> ("Effect/Line/Line");
 			mCapMaterial = Resources.Load<Material> ("Effect/Line/Cap");
@@ -74,7 +77,7 @@ public class SimpleDrawLine : MonoBehaviour
 		info.Line = new VectorLine(lineName,new List<Vector3>(),mLineMaterial,8.0f,LineType.Continuous);
 		info.Line.color = Color.white;
 		info.Line.textureScale = 1.0f;
-		info.Line.endCap = s_end_cap_name;
+		info.Line.endCap = info.EndCapName = s_end_cap_name;
 		mLines.Add (lineName, info);
 	}
 
@@ -92,17 +95,17 @@ public class SimpleDrawLine : MonoBehaviour
 			obj.AddComponent<SimpleDrawLine> ();
 		}
 
-		// Unlike the overload above, materials are reloaded on every call, overwriting the shared
-		// statics used by later lines.
-		mLineMaterial = Resources.Load<Material> ("Effect/Line/"+lineMatName);
-		mCapMaterial = Resources.Load<Material> ("Effect/Line/"+capMatName);
+		// Unlike the overload above, materials are loaded on every call, for this line alone; the
+		// defaults the overload above loaded stay for its later lines.
+		Material lineMaterial = Resources.Load<Material> ("Effect/Line/"+lineMatName);
+		Material capMaterial = Resources.Load<Material> ("Effect/Line/"+capMatName);
 		mStartCapTex = Resources.Load<Texture2D> ("Effect/Line/Start");
 		mEndCapTex = Resources.Load<Texture2D> ("Effect/Line/End");
 
 		// Needs a scene object named VectorCanvas with a Canvas. Its plane sits just past the near
-		// clip plane, e.g. near 0.3 gives 0.4.
-		if (mIsFirstRun) {
-			mIsFirstRun = false;
+		// clip plane, e.g. near 0.3 gives 0.4. It is set up once for each camera (a scene's own).
+		if (mCanvasCamera != cam) {
+			mCanvasCamera = cam;
 			VectorLine.SetCanvasCamera (cam);
 			Canvas canv = GameObject.Find ("VectorCanvas").GetComponent<Canvas> ();
 			canv.planeDistance = cam.nearClipPlane + 0.1f;
@@ -110,20 +113,20 @@ public class SimpleDrawLine : MonoBehaviour
 
 		// Each line gets its own cap registered as lineName+"EndCap". Clear(lineName, endCapName)
 		// needs that same name to remove it.
-		VectorLine.SetEndCap (lineName+"EndCap", EndCap.Both, mCapMaterial, mStartCapTex, mEndCapTex);
+		VectorLine.SetEndCap (lineName+"EndCap", EndCap.Both, capMaterial, mStartCapTex, mEndCapTex);
 		// An existing line is updated in place rather than recreated.
 		if (mLines.ContainsKey (lineName)) {
 			LineInfo info = mLines[lineName];
-			info.Line.material = mLineMaterial;
+			info.Line.material = lineMaterial;
 			info.Line.color = Color.white;
 			info.Line.textureScale = 1.0f;
-			info.Line.endCap = lineName+"EndCap";
+			info.Line.endCap = info.EndCapName = lineName+"EndCap";
 		} else {
 			LineInfo info = new LineInfo ();
-			info.Line = new VectorLine (lineName, new List<Vector3> (), mLineMaterial, 8.0f, LineType.Continuous);
+			info.Line = new VectorLine (lineName, new List<Vector3> (), lineMaterial, 8.0f, LineType.Continuous);
 			info.Line.color = Color.white;
 			info.Line.textureScale = 1.0f;
-			info.Line.endCap = lineName+"EndCap";
+			info.Line.endCap = info.EndCapName = lineName+"EndCap";
 			mLines.Add (lineName, info);
 		}
 	}
@@ -263,7 +266,7 @@ public class SimpleDrawLine : MonoBehaviour
 	public static void OpenLineCap(string lineName)
 	{
 		if (CheckLine (lineName)) {
-			mLines [lineName].Line.endCap = s_end_cap_name;
+			mLines [lineName].Line.endCap = mLines [lineName].EndCapName;
 		}
 	}
 

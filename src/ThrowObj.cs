@@ -32,10 +32,9 @@ public class ThrowObj : MonoBehaviour
 
 	void Start ()
 	{
-		// Start clears mIsLaunching, so a Launch made before Start runs is cancelled.
-		mLaunchPosition = transform.position;
-
-		mIsLaunching = false;
+		// A Launch made before Start runs (in the frame the component is added) keeps its start.
+		if (!mIsLaunching)
+			mLaunchPosition = transform.position;
 
 		SuperStart ();
 	}

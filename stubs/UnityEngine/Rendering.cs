@@ -217,7 +217,8 @@ namespace UnityEngine
 	public sealed class MeshFilter : Component
 	{
 		public Mesh sharedMesh { get; set; }
-		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
+		// as Unity's: the first read gives the filter its own copy of a loaded model, which it may change or destroy
+		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); else if (Resources.s_Loaded.ContainsValue(sharedMesh)) sharedMesh = (Mesh)Instantiate(sharedMesh); return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public sealed class TextMesh : Component

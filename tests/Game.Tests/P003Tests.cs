@@ -31,14 +31,19 @@ public class P003Tests : GameTest
 		LoadP003();
 		Assert.Equal(1002, Object.FindObjectOfType<P003Pony>().Key);
 		Assert.Equal(3, Object.FindObjectsOfType<P003Candy>().Length);
+		// The idle variation, every 6 s, does not cut the eat clip short: the pony begins to eat just before one.
+		P003Pony pony = Object.FindObjectOfType<P003Pony>();
+		while (pony.animation["idle"].wrapMode != WrapMode.Once) Player.Wait(EngineLoop.FrameTime);
+		float variation = Time.time + 6;
 		for (int id = 1; id <= 3; id++)
 		{
 			Assert.DoesNotContain("log: Eat Food !!!!!!", Lines);
+			if (id == 3) Player.Wait(variation - 0.7f - Time.time);
 			Drag(Candy(id), Find(Board).transform.position);
 			Player.Wait(0.5f);
 		}
 		Assert.Contains("log: Eat Food !!!!!!", Lines);
-		Assert.True(Object.FindObjectOfType<P003Pony>().animation.IsPlaying("eat"));
+		Assert.True(pony.animation.IsPlaying("eat") && Time.time > variation);
 		Assert.False(GameManager.Instance.IsGameCompleted(PageNumber.P003));
 		Player.Wait(1);
 		Assert.Equal("Main", Application.loadedLevelName);
@@ -78,8 +83,9 @@ public class P003Tests : GameTest
 		LoadP003();
 		GameObject fruit = Find("Art/PR_FruitPiece01");
 		Vector3 at = fruit.transform.position;
+		Mesh mesh = fruit.GetComponent<MeshFilter>().mesh;
 		Player.Drag("Art/PR_FruitPiece01", 0, 100);
-		Assert.False(fruit);
+		Assert.False(fruit || mesh);
 		// An upward swipe cuts the fruit's left side from its right, and both pieces stay where it lay.
 		LBCuttingTool[] pieces = Pieces();
 		Assert.Equal(2, pieces.Length);
@@ -97,6 +103,15 @@ public class P003Tests : GameTest
 		}
 		Player.Drag("Art/PR_FruitPiece01(Clone)#1", 100, 0);
 		Assert.Equal(3, Pieces().Length);
+		// A thin piece cut off a quarter is flung off, wherever the fruit lies, by DiscardForceDir (1, 1, 1) and its
+		// unit push off the cut, and is gone 2 s later with its mesh.
+		Player.Drag("Art/PR_FruitPiece01(Clone)(Clone)#1", 20, 100);
+		LBCuttingTool flung = System.Array.Find(Pieces(), p => p.rigidbody.constraints == RigidbodyConstraints.None);
+		Vector3 push = flung.rigidbody.velocity / Time.fixedDeltaTime - Vector3.one;
+		Assert.InRange(new Vector2(push.x, push.z).magnitude, 0, 1.001f);
+		mesh = flung.GetComponent<MeshFilter>().mesh;
+		Player.Wait(2);
+		Assert.False(flung || mesh);
 	}
 
 	[Fact]

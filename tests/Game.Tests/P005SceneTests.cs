@@ -183,4 +183,17 @@ public class P005SceneTests : GameTest
 		Assert.Equal(guide[1], drawn[1]);
 		Assert.Equal(3, drawn.Count);
 	}
+
+	[Fact]
+	public void TheLinesCanvasIsSetToTheLineCameraOnEachVisit()
+	{
+		for (int visit = 0; visit < 2; visit++) {
+			LoadWithTune(1013);
+			Player.Tap("Art/02");
+			WaitForBrush();
+			Camera cam = Array.Find(UnityEngine.Object.FindObjectsOfType<Camera>(), c => c.name == "BackCamera");
+			Assert.Equal(cam.nearClipPlane + 0.1f, GameObject.Find("VectorCanvas").GetComponent<Canvas>().planeDistance);
+			Player.LoadScene("Main");
+		}
+	}
 }

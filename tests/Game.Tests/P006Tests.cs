@@ -135,10 +135,17 @@ public class P006Tests : GameTest
 		JumpRound(false);
 		Player.Tap("UI Root/Screen_Center/TipKick/Close");
 		for (int i = 0; i < 5; i++) Kick();
+		// The bar climbs a step a frame towards the kicks, however close they come.
+		UISprite bar = Find("Screen_Top/006GameProgressPanel/Game2/Front").GetComponent<UISprite>();
+		float fill = bar.fillAmount;
+		EngineLoop.Step();
+		Assert.Equal(0.001f, bar.fillAmount - fill, 4);
 		// A haystack not kicked falls on the ground, fades, and the next one is thrown.
 		WaitFor(HaystackThrown);
 		GameObject missed = Array.Find(UnityEngine.Object.FindObjectsOfType<ThrowObj>(), t => t.rigidbody != null).gameObject;
-		WaitFor(() => missed == null);
+		float alpha = 1;
+		WaitFor(() => { if (missed) alpha = missed.renderer.material.color.a; return missed == null; });
+		Assert.InRange(alpha, 0, 0.1f);
 		Assert.Equal(5, HaystacksOnHeaps());
 		Assert.False(TipShown("TipFly"));
 		Kick();
@@ -152,6 +159,9 @@ public class P006Tests : GameTest
 		PlayerPrefs.SetString("[LastLoginTimes]", (DateTime.Now.Ticks / TimeSpan.TicksPerSecond).ToString());
 		int gems = GameManager.Instance.QueryGemCount();
 		StartRun();
+		// The arrow panel waits off-screen where it goes back to at the end.
+		Transform panel = Find("Screen_Bottom/P006ArrowPanel").transform;
+		Vector3 hidden = panel.localPosition;
 		JumpRound(true);
 		HayRound();
 		WaitForRow(3);
@@ -162,6 +172,7 @@ public class P006Tests : GameTest
 		Assert.Equal("arrow_05", arrows[1].spriteName);
 		Assert.True(UnityEngine.Object.FindObjectOfType<P006Pony>().IsPlaying("fly_miss"));
 		FlyRound(0);
+		Assert.Equal(hidden, panel.localPosition);
 		int time = Clock.Duration;
 		Assert.InRange(time, 40, 90);
 		Assert.Equal(time + " sec.", Label("Screen_Right/EvaluatePopup/NowRecord/Num"));
