@@ -242,8 +242,11 @@ public class BuildingMap : MonoBehaviour
     public void LoadBuildingUnits(string buildingDes, bool colliderEnable = false)
     {
 
-        // Replaces the list without clearing grid counts, so any units already placed stay
-        // counted.
+        // Units of an earlier load are cleared first: their cells freed, their objects destroyed.
+        if (mBuildingUnits != null)
+        {
+            ClearUnits();
+        }
         mBuildingUnits = new List<BuildingUnit>();
         // Entries are separated by ";". Empty entries, as from a trailing ";", are skipped.
         string[] unitsStr = buildingDes.Split(';');

@@ -260,10 +260,11 @@ public class BuildingShop : MonoBehaviour
         {
             cache = mTypeBtns[i];
             trans = cache.transform;
+            // Completes earlier tweens on the tab first, so a repeated Show() starts from its
+            // resting place and does not stack animations.
+            Holoville.HOTween.HOTween.Complete(trans);
             trans.localRotation = Quaternion.Euler(0, 0, 160);
             trans.localPosition += Vector3.left * 80;
-            // Kills earlier tweens on the tab so a repeated Show() does not stack animations.
-            Holoville.HOTween.HOTween.Kill(trans);
             Holoville.HOTween.HOTween.To(trans, 0.3f, "localRotation", Vector3.zero, false, EaseType.EaseOutBack, i * 0.2f + 0.3f);
             Holoville.HOTween.HOTween.To(trans, 0.25f, "localPosition", Vector3.right * 80, true, EaseType.EaseInSine, i * 0.2f + 0.6f);
         }

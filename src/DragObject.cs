@@ -337,8 +337,8 @@ public class DragObject : MonoBehaviour
                 if (IsSmoothMove)
                 {
                     mRealPosition += ((Vector3) delta);
-                    // Kill is given the Vector3 value, not the transform.
-                    HOTween.Kill(transform.localPosition);
+                    // Kills the earlier move tween, so only one drives the position.
+                    HOTween.Kill(transform);
                     // Tweens over 0.15 s toward the accumulated target; each drag frame restarts
                     // it.
                     HOTween.To(transform, 0.15f, "localPosition", mRealPosition);
@@ -364,7 +364,7 @@ public class DragObject : MonoBehaviour
                         // 2-unit touch move moves the object 1 unit.
                         mRealPosition += (currentPosInWorld - mDrag3DObjectLastPosInWorld) * mScaleFactor;
                         mDrag3DObjectLastPosInWorld = currentPosInWorld;
-                        HOTween.Kill(transform.position);
+                        HOTween.Kill(transform);
                         HOTween.To(transform, 0.15f, "position", mRealPosition);
                     }
                     else

@@ -96,9 +96,9 @@ public class Entity : MonoBehaviour
             }
             else
             {
-                // Rearms on a loop wrap (time back to 0) or when time runs past length; until then
-                // one completion per pass.
-                if (aniState.time == 0f || aniState.time > aniState.length) //time > length 是对AniLegnthAdjust动画的处理
+                // Rearms, while the clip still plays, on a loop wrap (time back to 0) or when time runs
+                // past length; a clip that has stopped stays completed. One completion per pass.
+                if (animation.IsPlaying(mCurrentAnimationName) && (aniState.time == 0f || aniState.time > aniState.length)) //time > length 是对AniLegnthAdjust动画的处理
                 {
                     aniState.time = 0f;
                     mIsCompleted = false;

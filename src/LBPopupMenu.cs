@@ -642,8 +642,12 @@ public class LBPopupMenu : MonoBehaviour
 			t = m_horizontalOutSideGo.transform.Find(name);
 			if(t != null)
 			{
+				// Taken out of the row at once (Destroy waits for the frame's end), so the
+				// others close up over its slot.
+				t.parent = null;
 				Destroy(t.gameObject);
 			}
+			ResetHorizontalOutSideButtonsPosition();
 		}
 		else if((i = ButtonVerticalOutSide.IndexOf(name)) != -1)
 		{
@@ -651,8 +655,10 @@ public class LBPopupMenu : MonoBehaviour
 			t = m_verticalOutSideGo.transform.Find(name);
 			if(t != null)
 			{
+				t.parent = null;
 				Destroy(t.gameObject);
 			}
+			ResetVerticalOutSideButtonsPosition();
 		}
 		
 		//4.重新设置菜单按钮数目(恢复到正常位置)

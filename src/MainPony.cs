@@ -308,10 +308,10 @@ public class MainPony : Pony
         OnAnimationCompleted += OnTouchAniCompleted;
     }
     protected void OnTouchAniCompleted() {
-        // Preview has a tap animation but no case here, so in Preview the pony stays in Touch
-        // after the animation ends.
+        // Preview is entered from Standard, so its pony goes back to the standard idle.
         switch (CurSceneStage) {
             case MainScene.SceneStage.Standard: 
+            case MainScene.SceneStage.Preview:
                 SetStage(PonyStage.StandardIdle);
                 break;
             case MainScene.SceneStage.Editor: 

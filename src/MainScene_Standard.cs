@@ -105,6 +105,8 @@ public class MainScene_Standard : MainSceneStage
         // 停止说话
         Common.StopSoundEffect("Main:001");
         CancelInvoke("OnRandomPlayDubbing");
+        // A drag of the pony cut short by the exit never reaches OnTouchPonyEnd.
+        CancelInvoke("OnLimitPonyInViewPortRegion");
 
         // 隐藏小马公主
         mPrincess.gameObject.SetActive(false);

@@ -22,7 +22,7 @@ public class ObjectCircle : MonoBehaviour {
                 newPosition.x *= Radius;
                 newPosition.z *= Radius;
                 this.transform.GetChild(i).localPosition = newPosition;
-                this.transform.GetChild(i).localRotation = Quaternion.Euler(new Vector3(0, -AngleInterval * i, 0));
+                this.transform.GetChild(i).localRotation = Quaternion.Euler(new Vector3(0, -StartAngle - AngleInterval * i, 0));
                 Debug.DrawLine(this.transform.GetChild(i).transform.position, this.transform.position, Color.red, 1);
             }
         }

@@ -347,13 +347,14 @@ public class Pony : Entity {
                     } else {
                         go = WJUtils.InstantiatePrefab(resName, go, true);
                     }
-                    // Set for every bound accessory, not only wings, so after a hat or shoes load
-                    // this field refers to that item's Entity.
-                    mCurrentWings = go.GetComponent<Entity>();
-                    if (mCurrentWings == null) {
-                        mCurrentWings = go.AddComponent<Entity>();
+                    // Only the wings follow the body animations.
+                    if (location == LocationDressUp.Wings) {
+                        mCurrentWings = go.GetComponent<Entity>();
+                        if (mCurrentWings == null) {
+                            mCurrentWings = go.AddComponent<Entity>();
+                        }
+                        PlayWingsAni();
                     }
-                    PlayWingsAni();
                     if (dressKey != string.Empty && go.renderer != null) {
                         InsertMaterialInDressesMaterial(int.Parse(dressKey), go.renderer.material);
                     }

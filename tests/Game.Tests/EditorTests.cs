@@ -21,6 +21,25 @@ public class EditorTests : GameTest
 		Player.Wait(1);
 	}
 
+	[Fact]
+	public void TheShopTabsComeBackInPlaceWhenTheEditorIsLeftAndEnteredAgainAtOnce()
+	{
+		PlayerPrefs.SetString("[LastLoginTimes]", (DateTime.Now.Ticks / TimeSpan.TicksPerSecond).ToString());
+		Player.LoadScene("Main");
+		Player.Wait(1);
+		// Left at once and entered again as soon as the Edit button is back, while the tabs of the first entry
+		// are still sliding in.
+		Player.Tap("Screen_BottomLeft/EditButton");
+		Player.Tap("UI Root/Screen_TopLeft/EditGoback");
+		GameObject edit = Find("PBase").GetComponent<MainScene>().PData.EditButton;
+		while (!edit.activeSelf) Player.Wait(1 / 30f);
+		Player.Tap("Screen_BottomLeft/EditButton");
+		Player.Wait(2);
+		Assert.Equal(MainScene.SceneStage.Editor, UnityEngine.Object.FindObjectOfType<MainPony>().CurSceneStage);
+		for (int i = 1; i <= 4; i++)
+			Assert.Equal(Vector3.zero, Find(Shop + "Type_" + i).transform.localPosition);
+	}
+
 	static BuildingMap Map()
 	{
 		return Find("Art/BuildingMap").GetComponent<BuildingMap>();

@@ -173,6 +173,18 @@ public class MainSceneTests : GameTest
 	}
 
 	[Fact]
+	public void APonyHeldWhileItsTapComesUpCloseNoLongerHoldsTheCamera()
+	{
+		LoadMain();
+		Player.Wait(1);
+		Player.Tap("Art/PonyRoot/1001");
+		// Pressed again and held while the tap's animation ends and brings NearView.
+		Player.Command("tap Art/PonyRoot/1001 1");
+		Assert.Equal(MainScene.SceneStage.NearView, Pony().CurSceneStage);
+		Assert.False(UnityEngine.Object.FindObjectOfType<MainScene_Standard>().IsInvoking("OnLimitPonyInViewPortRegion"));
+	}
+
+	[Fact]
 	public void ATapOnTheIslandWalksThePonyToTheCellUnderTheFinger()
 	{
 		UserData.Instance.SetValue("[BuildingUnits]", "5,7,0,1002;");

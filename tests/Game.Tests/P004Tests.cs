@@ -100,6 +100,20 @@ public class P004Tests : GameTest
 	}
 
 	[Fact]
+	public void WithAHatOnTheWingsStillFollowTheBodyAnimation()
+	{
+		LoadP004();
+		P004Pony pony = Object.FindObjectOfType<P004Pony>();
+		Tap(Chest + "Types/Hat/UnSelected");
+		Tap(Item("Hat", 1));
+		Player.Tap("Art/1001");
+		string body = null;
+		foreach (AnimationState s in pony.animation) if (s.enabled) body = s.name;
+		Entity wings = WJUtils.FindGameObjectByNameInAllChildren(pony.gameObject, "CH_Wing_04").GetComponent<Entity>();
+		Assert.True(wings.IsPlaying(WingsAniMappingTemplate.Dic()[body].WingsAnimation));
+	}
+
+	[Fact]
 	public void ALockedDressOpensTheMiniStoreWhichAnswersUnpaid()
 	{
 		LoadP004();

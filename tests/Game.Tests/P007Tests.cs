@@ -130,6 +130,11 @@ public class P007Tests : GameTest
 	{
 		StartRound(3);
 		Shoot();
+		// The bow's shot plays once: its end is told once, not again while the clip stays stopped.
+		int ends = 0;
+		GameObject.Find("Art/BowPos").GetComponentInChildren<Entity>().OnAnimationCompleted += () => ends++;
+		Player.Wait(1);
+		Assert.Equal(1, ends);
 		// Without it the round is over at 64.4 s.
 		WaitTill(67);
 		Assert.DoesNotContain("sound: P007_012", Lines);

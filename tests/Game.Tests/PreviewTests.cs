@@ -44,6 +44,10 @@ public class PreviewTests : GameTest
 		Player.Tap(Friend);
 		Assert.Equal(Anna, Units());
 		Assert.Equal("Anna", Text(Island + "Owner"));
+		// A tap on the pony plays its tap animation, then the idle again.
+		Player.Tap("Art/PonyRoot/1001");
+		Player.Wait(1.5f);
+		Assert.True(UnityEngine.Object.FindObjectOfType<MainPony>().IsPlaying("idle"));
 		Player.Tap(Friend);
 		Assert.Equal("2,2,0,1025;6,6,0,1022;0,8,0,1021;7,1,0,1002;3,7,0,1019;", Units());
 		Assert.Equal("Bella", Text(Island + "Owner"));

@@ -117,7 +117,7 @@ public class SceneComponentTests : GameTest
 		menu.ButtonMainOpened = "MenuOpened";
 		menu.ButtonHorizontal = new List<string> { "Music", "Parents" };
 		menu.ButtonVertical = new List<string> { "Store" };
-		menu.ButtonHorizontalOutSide = new List<string>();
+		menu.ButtonHorizontalOutSide = new List<string> { "Rate", "Share" };
 		menu.ButtonVerticalOutSide = new List<string>();
 		menu.ButtonMusic = "Music";
 		menu.ButtonMusicMute = "MusicMute";
@@ -142,6 +142,10 @@ public class SceneComponentTests : GameTest
 		Assert.False(menu.IsOpened || Active(Menu + "Music") || Active(Menu + "Store"));
 		Assert.Equal(origin, GameObject.Find(Menu + "Parents").transform.localPosition);
 		Assert.True(Active(Menu + "Menu/Menu"));
+		// An outside button removed, the next one takes its slot.
+		menu.RemoveButton("Rate");
+		Player.Wait(0.3f);
+		Assert.Equal(origin + new Vector3(-step, 0, 0), GameObject.Find(Menu + "HorizontalOutSide/Share").transform.localPosition);
 	}
 
 	// The item of each slot 1..9 a wild pony shows (its clothes and bound models, its face textures); fails unless
