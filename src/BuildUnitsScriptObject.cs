@@ -13,7 +13,7 @@ public class BuildUnitsScriptObject : ScriptableObject
 
     /// <summary>
     /// Loads the next asset numbered 1 to 100, skipping gaps. The index is static, so calls cycle
-    /// through the set. At 100 it goes back to 0; if none exist, the loop ends and null is
+    /// through the set. After 100 it goes back to 1; if none exist, the loop ends and null is
     /// returned.
     /// </summary>
     public static BuildUnitsScriptObject GetNextBuildUnits()
@@ -21,7 +21,7 @@ public class BuildUnitsScriptObject : ScriptableObject
         BuildUnitsScriptObject bus = null;
         for (int i = 0; i < mMaxMapCount; i++)
         {
-            mIndex++;
+            mIndex = mIndex % mMaxMapCount + 1;
             bus = (BuildUnitsScriptObject)Resources.Load<BuildUnitsScriptObject>("ScriptableObjectAsssets/BuildUnitsAsset_" + mIndex);
             if (bus == null)
             {
