@@ -166,16 +166,11 @@ namespace TORVILOR
                     }
 
                 }
-                // The session is removed whether the request failed or succeeded, freeing the API key
-                // for the next post.
-                if (session != null)
-                {
-                    HttpSessions.Remove(netMsg);
-                }
             }
             finally
             {
-                // Should the convertor or a callback throw, the session is still removed and the request released.
+                // The session, while still this post's own, is removed whether the request failed, succeeded or
+                // threw in the convertor or a callback, freeing the API key for the next post; the request is released.
                 if (www != null)
                 {
                     www.Dispose();
