@@ -496,10 +496,10 @@ public class MainScene_Editor : MainSceneStage
 		HOTween.To(unit.RendererRoot.transform, 0.3f, "localRotation", new Vector3(0, 360f, 0), true, EaseType.Linear, 0.3f);
 		// This is the unit's own list, not a copy, so it must not be changed while the fade loop
 		// runs.
-		List<BuildingUnit.GridInfo> gridsListClone = unit.GridsList;
-		for (int i = 0; i < gridsListClone.Count; i++)
+		List<BuildingUnit.GridInfo> gridsList = unit.GridsList;
+		for (int i = 0; i < gridsList.Count; i++)
 		{
-			HOTween.To(gridsListClone[i].GridObject.renderer.material, 0.3f, "color", new Color(0, 1, 0, 0), false, EaseType.Linear, 0);
+			HOTween.To(gridsList[i].GridObject.renderer.material, 0.3f, "color", new Color(0, 1, 0, 0), false, EaseType.Linear, 0);
 		}
 		SellBuilding(unit.Template);
 
