@@ -331,9 +331,9 @@ public class MainScene_Editor : MainSceneStage
 
 		ShowGrids();
 
-        BuildOperateBox.Show(mSelectBuildUnit, (P) =>
+        BuildOperateBox.Show(mSelectBuildUnit, (type) =>
         {
-            switch (P)
+            switch (type)
             {
                 case BuildOperateBox.ButtonType.Remove:
                     RecycleBuildUnit(mSelectBuildUnit);
