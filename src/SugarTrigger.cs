@@ -32,7 +32,7 @@ public class SugarTrigger : GemTrigger
                 }, delegate(int BuildID)
                 {
                     Main.ShakeEditorBtn();
-                }, delegate(int BuildID)
+                }, delegate(int DressID)
                 {
                 });
             }
