@@ -93,10 +93,10 @@ public class MainPony : Pony
             DragObj.NoTouchEffect = true;
             DragObj.TouchIncreaseZorder = 0;
         }
-        NGUIEventDelegate neGo1 = gameObject.AddComponent<NGUIEventDelegate>();
-        neGo1.OnTouchBegin += OnTouchMeBegin;
-        neGo1.OnTouchEnd += OnTouchMeEnd;
-        neGo1.OnMoving += OnMoveMe;
+        NGUIEventDelegate eventDelegate = gameObject.AddComponent<NGUIEventDelegate>();
+        eventDelegate.OnTouchBegin += OnTouchMeBegin;
+        eventDelegate.OnTouchEnd += OnTouchMeEnd;
+        eventDelegate.OnMoving += OnMoveMe;
 
         mStage = new StagePerformer();
         // Stage names are the enum names, so SetStage with any enum value finds its registered
