@@ -66,16 +66,16 @@ public class MainScene_Standard : MainSceneStage
         Main.PData.MoveZoomCamera.ObstacleLayer = 1 << LayerMask.NameToLayer("CHAR");
 
         // 建筑事件侦听
-        List<BuildingUnit> l_List = Main.PData.BuildMap.QueryBuildUnits();
-        for (int i = 0; i < l_List.Count; ++i)
+        List<BuildingUnit> buildUnits = Main.PData.BuildMap.QueryBuildUnits();
+        for (int i = 0; i < buildUnits.Count; ++i)
         {
-            DragObject item = l_List[i].gameObject.GetComponent<DragObject>();
+            DragObject item = buildUnits[i].gameObject.GetComponent<DragObject>();
             item.OnTouchBegin += OnTouchBuildingBegin;
             item.OnMoving += OnBuildingMoving;
             item.OnTouchEnd += OnTouchBuildingEnd;
             item.collider.enabled = true;
 
-            l_List[i].NeedTouchEffect = true;
+            buildUnits[i].NeedTouchEffect = true;
         }
 
         // 地板事件侦听
@@ -123,10 +123,10 @@ public class MainScene_Standard : MainSceneStage
         Main.PData.GridsShower.GetComponent<NGUIEventDelegate>().OnTouchBegin -= OnTouchMapBegin;
 
         // 建筑取消事件侦听
-        List<BuildingUnit> l_List = Main.PData.BuildMap.QueryBuildUnits();
-        for (int i = 0; i < l_List.Count; ++i)
+        List<BuildingUnit> buildUnits = Main.PData.BuildMap.QueryBuildUnits();
+        for (int i = 0; i < buildUnits.Count; ++i)
         {
-            DragObject item = l_List[i].gameObject.GetComponent<DragObject>();
+            DragObject item = buildUnits[i].gameObject.GetComponent<DragObject>();
             item.OnTouchBegin -= OnTouchBuildingBegin;
             item.OnMoving -= OnBuildingMoving;
             item.OnTouchEnd -= OnTouchBuildingEnd;
