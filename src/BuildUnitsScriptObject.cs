@@ -22,7 +22,7 @@ public class BuildUnitsScriptObject : ScriptableObject
         for (int i = 0; i < mMaxMapCount; i++)
         {
             mIndex = mIndex % mMaxMapCount + 1;
-            bus = (BuildUnitsScriptObject)Resources.Load<BuildUnitsScriptObject>("ScriptableObjectAsssets/BuildUnitsAsset_" + mIndex);
+            bus = Resources.Load<BuildUnitsScriptObject>("ScriptableObjectAsssets/BuildUnitsAsset_" + mIndex);
             if (bus == null)
             {
                 if (mIndex >= mMaxMapCount)

@@ -55,7 +55,7 @@ public class MainScene_Standard : MainSceneStage
 
         // 这一步是规避bug的关键, 调用代理的SetParent到基础路径会使代理失效
         Main.PData.MainPony.Agent.enabled = false;
-        WJUtils.AddChild((GameObject)Main.PData.MainPony.transform.parent.gameObject, Main.PData.MainPony.gameObject, false);
+        WJUtils.AddChild(Main.PData.MainPony.transform.parent.gameObject, Main.PData.MainPony.gameObject, false);
         Main.PData.MainPony.Agent.enabled = true;
 
         // 相机控制
