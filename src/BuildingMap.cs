@@ -73,8 +73,7 @@ public class BuildingMap : MonoBehaviour
         //删除底下地面
         if (Application.isPlaying)
         {
-            GameObject cube = GameObject.Find("Art/Terrain/ObsCube");
-            Destroy(cube);
+            Destroy(GameObject.Find("Art/Terrain/ObsCube"));
         }
     }
 
@@ -315,8 +314,7 @@ public class BuildingMap : MonoBehaviour
     public BuildingUnit.BuildingPos CalcTheMapPosOfAroundUnit(string unitKey, BuildingUnit.BuildingPos orginMapPos, UnitDirection dir)
     {
         BuildingUnit.BuildingPos newPos = new BuildingUnit.BuildingPos(orginMapPos.X, orginMapPos.Z);
-        BuildingTemplate template = BuildingTemplate.Tem(unitKey);
-        Vector3 maxBoundSizeOfGridRegion = BuildingTemplateEx.GetGridRegion(template).MaxBound.max;
+        Vector3 maxBoundSizeOfGridRegion = BuildingTemplateEx.GetGridRegion(BuildingTemplate.Tem(unitKey)).MaxBound.max;
         // Steps by the larger side so the neighbour spot fits any rotation.
         maxBoundSizeOfGridRegion.x = Mathf.Max(maxBoundSizeOfGridRegion.x, maxBoundSizeOfGridRegion.z);
         maxBoundSizeOfGridRegion.z = maxBoundSizeOfGridRegion.x;
@@ -348,8 +346,7 @@ public class BuildingMap : MonoBehaviour
     public bool CanPlaceBuildUnitInMaxBounds(string unitKey, BuildingUnit.BuildingPos mapPos)
     {
         int width, heihgt;
-        BuildingTemplate template = BuildingTemplate.Tem(unitKey);
-        Vector3 maxBoundSizeOfGridRegion = BuildingTemplateEx.GetGridRegion(template).MaxBound.max;
+        Vector3 maxBoundSizeOfGridRegion = BuildingTemplateEx.GetGridRegion(BuildingTemplate.Tem(unitKey)).MaxBound.max;
         width = (int)maxBoundSizeOfGridRegion.x;
         heihgt = (int)maxBoundSizeOfGridRegion.z;
         // Checks a square of the larger side, so the test holds for any rotation.

@@ -97,8 +97,7 @@ public class LBCameraMoveZoom : MonoBehaviour
 			{
 				if (IsUiObstacle)
 				{
-					Ray ray = UICamera.mainCamera.ScreenPointToRay(firstPointInScreen);
-					mIsObstacleTouched = Physics.Raycast(ray);
+					mIsObstacleTouched = Physics.Raycast(UICamera.mainCamera.ScreenPointToRay(firstPointInScreen));
 				}
 				if(!mIsObstacleTouched)
 				{
