@@ -582,10 +582,10 @@ public class MainScene_Editor : MainSceneStage
 	protected int  CalcUnitCanPlaceDicection(BuildingUnit unit)
     {
         int _result = 0;
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Up) ? 0x00000001 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Left) ? 0x00000002 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Right) ? 0x00000004 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Down) ? 0x00000008 : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Up) ? (int)BuildingMap.UnitDirection.Up : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Left) ? (int)BuildingMap.UnitDirection.Left : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Right) ? (int)BuildingMap.UnitDirection.Right : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Down) ? (int)BuildingMap.UnitDirection.Down : 0);
         return _result;
     }
     /// <summary>
