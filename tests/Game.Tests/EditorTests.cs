@@ -1,4 +1,4 @@
-// J12-J15: the building editor of the island (Main's Editor stage): the shop, buying, moving, rotating, placing,
+// The building editor of the island (Main's Editor stage): the shop, buying, moving, rotating, placing,
 // removing and copying buildings, the free-gems video; the grid rules and the saved archive.
 using System;
 using UnityEngine;

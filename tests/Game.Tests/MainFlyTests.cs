@@ -1,4 +1,4 @@
-// J16: fly mode on the island (scene Main): the fly button and its cooldown, the flight's end, gems and dark clouds, the spawn rule.
+// Fly mode on the island (scene Main): the fly button and its cooldown, the flight's end, gems and dark clouds, the spawn rule.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J05-J11, J17: the island (scene Main), its stages, the game box, the pony's info, rewards and the daily login.
+// The island (scene Main), its stages, the game box, the pony's info, rewards and the daily login.
 using System;
 using UnityEngine;
 using Xunit;

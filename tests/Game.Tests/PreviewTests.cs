@@ -1,4 +1,4 @@
-// J18: the island preview (Main's Preview stage): the preset islands paged, bought and used.
+// The island preview (Main's Preview stage): the preset islands paged, bought and used.
 using System;
 using System.IO;
 using UnityEngine;
