@@ -331,9 +331,9 @@ public class MainScene_Editor : MainSceneStage
 
 		ShowGrids();
 
-        BuildOperateBox.Show(mSelectBuildUnit, (P) =>
+        BuildOperateBox.Show(mSelectBuildUnit, (type) =>
         {
-            switch (P)
+            switch (type)
             {
                 case BuildOperateBox.ButtonType.Remove:
                     RecycleBuildUnit(mSelectBuildUnit);
@@ -496,10 +496,10 @@ public class MainScene_Editor : MainSceneStage
 		HOTween.To(unit.RendererRoot.transform, 0.3f, "localRotation", new Vector3(0, 360f, 0), true, EaseType.Linear, 0.3f);
 		// This is the unit's own list, not a copy, so it must not be changed while the fade loop
 		// runs.
-		List<BuildingUnit.GridInfo> gridsListClone = unit.GridsList;
-		for (int i = 0; i < gridsListClone.Count; i++)
+		List<BuildingUnit.GridInfo> gridsList = unit.GridsList;
+		for (int i = 0; i < gridsList.Count; i++)
 		{
-			HOTween.To(gridsListClone[i].GridObject.renderer.material, 0.3f, "color", new Color(0, 1, 0, 0), false, EaseType.Linear, 0);
+			HOTween.To(gridsList[i].GridObject.renderer.material, 0.3f, "color", new Color(0, 1, 0, 0), false, EaseType.Linear, 0);
 		}
 		SellBuilding(unit.Template);
 
@@ -582,10 +582,10 @@ public class MainScene_Editor : MainSceneStage
 	protected int  CalcUnitCanPlaceDicection(BuildingUnit unit)
     {
         int _result = 0;
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Up) ? 0x00000001 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Left) ? 0x00000002 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Right) ? 0x00000004 : 0);
-        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Down) ? 0x00000008 : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Up) ? (int)BuildingMap.UnitDirection.Up : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Left) ? (int)BuildingMap.UnitDirection.Left : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Right) ? (int)BuildingMap.UnitDirection.Right : 0);
+        _result |= (Main.PData.BuildMap.CanPlaceBuildUnitInWhere(unit.Key.ToString(), unit.GetPos(), BuildingMap.UnitDirection.Down) ? (int)BuildingMap.UnitDirection.Down : 0);
         return _result;
     }
     /// <summary>
