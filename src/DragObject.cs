@@ -103,7 +103,7 @@ public class DragObject : MonoBehaviour
             //如果没有collider，则加一个mesh collider
             if (gameObject.GetComponent<Collider>() == null) 
             {
-                MeshCollider c = gameObject.AddComponent<MeshCollider>() as MeshCollider;
+                MeshCollider c = gameObject.AddComponent<MeshCollider>();
                 // Trigger so the mesh collider never pushes rigidbodies; NGUI raycasts still hit
                 // it.
                 c.isTrigger = true;

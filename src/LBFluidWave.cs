@@ -185,7 +185,7 @@ public class LBFluidWave : MonoBehaviour {
         mMesh = new Mesh();
         gameObject.AddComponent<MeshFilter>().mesh = mMesh;
 
-        mMeshRender = (MeshRenderer)gameObject.AddComponent<MeshRenderer>();
+        mMeshRender = gameObject.AddComponent<MeshRenderer>();
         mMeshRender.renderer.material = new Material(Shader.Find("LBShader/Fluid Wave"));
         mMeshRender.renderer.material.color = Color;
         mMeshRender.renderer.material.SetFloat("_Smooth", SmoothValue);

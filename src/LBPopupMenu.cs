@@ -294,7 +294,7 @@ public class LBPopupMenu : MonoBehaviour
 	public void OnCloseMenuComplete(TweenEvent e)
 	{
 		// The GameObject comes back as the first OnComplete parameter, passed in _CloseMenu.
-		GameObject go = (GameObject)((object[])e.parms)[0];
+		GameObject go = (GameObject)e.parms[0];
 		go.SetActive(false);
 		// Scale is reset because the click animation may leave it changed.
 		go.transform.localScale = Vector3.one;
