@@ -43,8 +43,8 @@ public class LoginPanel : PopupBoxBase {
         for(int i = 1 ; i <= 7 ; i++) {
             LoginTemplate tem = LoginTemplate.Tem(i.ToString());
             GameObject itemGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject , "Day" + i.ToString());
-            UILabel descripyuion = WJUtils.FindComponent<UILabel>(itemGo , "Description");
-            descripyuion.text = tem.Description;
+            UILabel description = WJUtils.FindComponent<UILabel>(itemGo , "Description");
+            description.text = tem.Description;
             UISprite getSprite = WJUtils.FindComponent<UISprite>(itemGo , "Get");
             UISprite canGetSprite = WJUtils.FindComponent<UISprite>(itemGo , "CanGet");
             UISprite waitGetSprite = WJUtils.FindComponent<UISprite>(itemGo , "WaitGet");
