@@ -27,11 +27,11 @@ public class LoginPanel : PopupBoxBase {
         if(nowTime - preTime > 60 * 60 * 24) {
             GameObject panelPrefab = WJUtils.InstantiatePrefab("UI/Login/Prefabs/LoginPanel" ,
                                                     GameObject.Find("UI Root") , true);
-            LoginPanel ret = panelPrefab.AddComponent<LoginPanel>();
-            ret.Day = preday;
-            ret.NowTime = nowTime;
-            ret.OnGemRewards = callback;
-            ret.Show(null , PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
+            LoginPanel panel = panelPrefab.AddComponent<LoginPanel>();
+            panel.Day = preday;
+            panel.NowTime = nowTime;
+            panel.OnGemRewards = callback;
+            panel.Show(null , PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
         }else {
             callback(0);
         }
