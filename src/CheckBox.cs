@@ -24,12 +24,12 @@ public class CheckBox : DirtyObject
 				{
 					// Selecting one deselects every active CheckBox under the same parent, so at
 					// most one stays selected.
-					var entitys = QueryCheckBoxsInParent();
-					if(entitys != null)
+					var checkBoxes = QueryCheckBoxsInParent();
+					if(checkBoxes != null)
 					{
-						for(int i = 0; i < entitys.Length; i++)
+						for(int i = 0; i < checkBoxes.Length; i++)
 						{
-							if(entitys[i] != this) entitys[i].IsSelected = false;
+							if(checkBoxes[i] != this) checkBoxes[i].IsSelected = false;
 						}
 					}
 				}
