@@ -253,7 +253,7 @@ public class LBPopupMenu : MonoBehaviour
 		}
 	}
 
-	void _OpenMenu(ref List<string> buttonNames, Vector2 mp)
+	void _OpenMenu(ref List<string> buttonNames, Vector2 step)
 	{
 		GameObject go;
 		Transform mainTransform = gameObject.transform;
@@ -261,8 +261,8 @@ public class LBPopupMenu : MonoBehaviour
 		Vector3 init = m_originPosition;
 		for(int i = 0; i < buttonNames.Count; ++i)
 		{
-			init.x += mp.x;
-			init.y += mp.y;
+			init.x += step.x;
+			init.y += step.y;
 			// Find searches only direct children by name; a name listed here but missing as a
 			// child throws.
 			go = mainTransform.Find(buttonNames[i]).gameObject;
