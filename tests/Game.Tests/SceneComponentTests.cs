@@ -1,4 +1,4 @@
-// J28, J30, J33: components a scene holds, added to an object as the scene would hold them (inspector values set
+// Components a scene holds, added to an object as the scene would hold them (inspector values set
 // before they wake): LockObject's unlock rules, LBPopupMenu's buttons and music toggle, WildPony's outfit.
 using System.Collections.Generic;
 using System.IO;
