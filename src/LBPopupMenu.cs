@@ -253,7 +253,7 @@ public class LBPopupMenu : MonoBehaviour
 		}
 	}
 
-	void _OpenMenu(ref List<string> buttonNames, Vector2 mp)
+	void _OpenMenu(ref List<string> buttonNames, Vector2 step)
 	{
 		GameObject go;
 		Transform mainTransform = gameObject.transform;
@@ -261,8 +261,8 @@ public class LBPopupMenu : MonoBehaviour
 		Vector3 init = m_originPosition;
 		for(int i = 0; i < buttonNames.Count; ++i)
 		{
-			init.x += mp.x;
-			init.y += mp.y;
+			init.x += step.x;
+			init.y += step.y;
 			// Find searches only direct children by name; a name listed here but missing as a
 			// child throws.
 			go = mainTransform.Find(buttonNames[i]).gameObject;
@@ -294,7 +294,7 @@ public class LBPopupMenu : MonoBehaviour
 	public void OnCloseMenuComplete(TweenEvent e)
 	{
 		// The GameObject comes back as the first OnComplete parameter, passed in _CloseMenu.
-		GameObject go = (GameObject)((object[])e.parms)[0];
+		GameObject go = (GameObject)e.parms[0];
 		go.SetActive(false);
 		// Scale is reset because the click animation may leave it changed.
 		go.transform.localScale = Vector3.one;

@@ -27,11 +27,11 @@ public class LoginPanel : PopupBoxBase {
         if(nowTime - preTime > 60 * 60 * 24) {
             GameObject panelPrefab = WJUtils.InstantiatePrefab("UI/Login/Prefabs/LoginPanel" ,
                                                     GameObject.Find("UI Root") , true);
-            LoginPanel ret = panelPrefab.AddComponent<LoginPanel>();
-            ret.Day = preday;
-            ret.NowTime = nowTime;
-            ret.OnGemRewards = callback;
-            ret.Show(null , PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
+            LoginPanel panel = panelPrefab.AddComponent<LoginPanel>();
+            panel.Day = preday;
+            panel.NowTime = nowTime;
+            panel.OnGemRewards = callback;
+            panel.Show(null , PopupBoxBase.PopupMode.ScaleOutbackWithAlpha);
         }else {
             callback(0);
         }
@@ -43,8 +43,8 @@ public class LoginPanel : PopupBoxBase {
         for(int i = 1 ; i <= 7 ; i++) {
             LoginTemplate tem = LoginTemplate.Tem(i.ToString());
             GameObject itemGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject , "Day" + i.ToString());
-            UILabel descripyuion = WJUtils.FindComponent<UILabel>(itemGo , "Description");
-            descripyuion.text = tem.Description;
+            UILabel description = WJUtils.FindComponent<UILabel>(itemGo , "Description");
+            description.text = tem.Description;
             UISprite getSprite = WJUtils.FindComponent<UISprite>(itemGo , "Get");
             UISprite canGetSprite = WJUtils.FindComponent<UISprite>(itemGo , "CanGet");
             UISprite waitGetSprite = WJUtils.FindComponent<UISprite>(itemGo , "WaitGet");
