@@ -1,4 +1,4 @@
-// J02-J04 and J27: the pony-select carousel, gem unlocks, the store and the scene's buttons.
+// The pony-select carousel, gem unlocks, the store and the scene's buttons.
 using UnityEngine;
 using Xunit;
 

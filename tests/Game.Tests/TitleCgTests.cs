@@ -1,4 +1,4 @@
-// J01: the intro movie, watched to its end or skipped.
+// The intro movie, watched to its end or skipped.
 using UnityEngine;
 using Xunit;
 
