@@ -9,7 +9,7 @@ public class PonyMsgBox : PopupBoxBase {
         PonyMsgBox pb = WJUtils.InstantiatePrefab("UI/Game/Prefabs/PonyMsgBox", GameObject.Find("UI Root"), true).AddComponent<PonyMsgBox>();
         pb.Description = description;
         pb.PonyKey = ponyKey;
-        pb.Show((ED_Void)null, PopupMode.ScaleOutbackWithAlpha);
+        pb.Show(null, PopupMode.ScaleOutbackWithAlpha);
     }
 
     protected UILabel mLabel;
