@@ -22,11 +22,11 @@ public class RandomTarget : MonoBehaviour
 		{
 			mCandyIndex=0;
 		}
-		// Random.Range with ints excludes the upper bound, so index is 1 to 4 and index1 is 1 or
+		// Random.Range with ints excludes the upper bound, so index is 1 to 4 and variant is 1 or
 		// 2.
 		int index = Random.Range(1,5);
-		int index1 = Random.Range(1,3);
-		switch (index1) 
+		int variant = Random.Range(1,3);
+		switch (variant) 
 		{
 			case 1:
 				mCandy = WJUtils.InstantiatePrefab("Entities/Items/Prefab/PR_CandyTarget_0" + index, CandyStart, true).AddComponent<P007CandyAI>();
