@@ -9,9 +9,9 @@ public class TriggerEvent : MonoBehaviour
 	public delegate void EventTriggerEnter( Collider collider );
 	public delegate void EventTriggerExit( Collider collider );
 	public delegate void EventTriggerStay( Collider collider );
-	public delegate void EventCollisionEnter( Collision collider );
-	public delegate void EventCollisionExit( Collision collider );
-	public delegate void EventCollisionStay( Collision collider );
+	public delegate void EventCollisionEnter( Collision collision );
+	public delegate void EventCollisionExit( Collision collision );
+	public delegate void EventCollisionStay( Collision collision );
 	
 	public event EventTriggerEnter OnEventTriggerEnter;
 	public event EventTriggerStay OnEventTriggerStay;
