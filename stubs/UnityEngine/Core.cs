@@ -199,7 +199,7 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 	}
 
-	// DESIGN.md: art that is not there is a blank placeholder; a ScriptableObject loads from Resources/<path>.json beside the build
+	// art that is not there is a blank placeholder; a ScriptableObject loads from Resources/<path>.json beside the build
 	public sealed class Resources
 	{
 		internal static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();

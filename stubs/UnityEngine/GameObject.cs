@@ -79,7 +79,7 @@ namespace UnityEngine
 			foreach (Component c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		// DESIGN.md: on a placeholder, a missing concrete component is added blank, awake at once; null if that Awake throws
+		// on a placeholder, a missing concrete component is added blank, awake at once; null if that Awake throws
 		internal Component FindOrMakeUp(Type type)
 		{
 			Component c = Find(type);
@@ -148,7 +148,7 @@ namespace UnityEngine
 			return all.ToArray();
 		}
 
-		// Find by name (any active object) or by path; DESIGN.md: a missing one is made as a blank placeholder, parents too
+		// Find by name (any active object) or by path; a missing one is made as a blank placeholder, parents too
 		// (an inactive one is handed back rather than made twice); the player's own lookups make nothing up (null)
 		public static GameObject Find(string name) { return Find(name, true); }
 		internal static GameObject Find(string name, bool makeUp)
@@ -173,7 +173,7 @@ namespace UnityEngine
 				at = at.FindExisting(parts, i, i + 1) ?? Placeholder(parts[i], at).m_Transform;
 			return at.m_GameObject;
 		}
-		// DESIGN.md: a scene's models sit under its "Art" root and its anchors (Screen_*) under "UI Root", so an object
+		// a scene's models sit under its "Art" root and its anchors (Screen_*) under "UI Root", so an object
 		// named alone is made up there (Pony.Replace needs the made-up pony to have a parent, as the scene's has)
 		static Transform SceneRootOf(string name)
 		{

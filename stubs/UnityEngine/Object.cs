@@ -13,7 +13,7 @@ namespace UnityEngine
 		static int s_NextID;
 		internal int m_InstanceID = ++s_NextID;
 		internal bool m_Destroyed;
-		// made up for missing scene content or art (DESIGN.md's placeholder rules)
+		// made up for missing scene content or art
 		internal bool m_Placeholder;
 		string m_Name = "";
 

@@ -97,7 +97,7 @@ namespace UnityEngine
 		public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null, true); }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
-		// DESIGN.md: on a placeholder a missing child is made as a blank placeholder
+		// on a placeholder a missing child is made as a blank placeholder
 		public Transform GetChild(int index)
 		{
 			if (index >= 0 && m_GameObject.m_Placeholder)
