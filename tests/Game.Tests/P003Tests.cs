@@ -1,4 +1,4 @@
-// J21: the cooking game P003: candies dragged onto the board, the pony eating them, the fruit cut by swipes and the cruet poured over the board.
+// The cooking game P003: candies dragged onto the board, the pony eating them, the fruit cut by swipes and the cruet poured over the board.
 using UnityEngine;
 using Xunit;
 

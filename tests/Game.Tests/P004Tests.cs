@@ -1,4 +1,4 @@
-// J22, J29, J31: the P004 dress-up: slot tabs and dress states, wearing and taking off, the locked dress's mini
+// The P004 dress-up: slot tabs and dress states, wearing and taking off, the locked dress's mini
 // store, the colour wheel, the photo, OK, and the outfit on the pony in the other scenes.
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J23: P005, the music crystals (a tune taught part by part) and the magic-circle drawing.
+// P005, the music crystals (a tune taught part by part) and the magic-circle drawing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J24: P006 pony training: jump the hurdles, kick the hay, swipe the arrows; the result, its rewards and the best time.
+// P006 pony training: jump the hurdles, kick the hay, swipe the arrows; the result, its rewards and the best time.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J25: the P007 story cutscene, then candy archery.
+// The P007 story cutscene, then candy archery.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J26: the pony race (scene P008), on the track of Resources/Scenes/P008.json (AI ponies on the lanes beside the
+// The pony race (scene P008), on the track of Resources/Scenes/P008.json (AI ponies on the lanes beside the
 // player's, generators, speed pickups, the end point), or on a track a test lays out in the player's lane instead.
 using System;
 using UnityEngine;
