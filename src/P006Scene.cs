@@ -397,7 +397,7 @@ public class P006Scene : PMiniGame
   {
     mFinger.transform.localPosition = start;
     DOTween.To(() => mFinger.alpha, (a) => mFinger.alpha = a, 1, 0.3f).SetId(mFinger);
-    DOTween.To(() => (Vector3)mFinger.transform.localPosition, (pos) => mFinger.transform.localPosition = pos, end, 1).SetLoops(-1, LoopType.Restart).SetId(mFinger);
+    DOTween.To(() => mFinger.transform.localPosition, (pos) => mFinger.transform.localPosition = pos, end, 1).SetLoops(-1, LoopType.Restart).SetId(mFinger);
   }
   /// <summary>
   /// 关闭小手
@@ -779,7 +779,7 @@ public class P006Scene : PMiniGame
     // On the first ground hit of an unkicked haystack, the haystack is faded over 0.5 s after a
     // 0.5 s delay. It is then destroyed and a new one is thrown. bCollisionedGround blocks kicks
     // until that happens.
-    if (col.collider.name == "Ground" && (bool)!bCollisionedGround)
+    if (col.collider.name == "Ground" && !bCollisionedGround)
     {
       if (bKickSuccess)
       {
@@ -805,7 +805,7 @@ public class P006Scene : PMiniGame
     }
     // A kick counts only when the haystack touches a shoe collider, has not landed, has not
     // already been kicked, and a tap happened within the last 0.5 s.
-    if (col.collider.name.StartsWith("location_shoes_03") && (bool)!bCollisionedGround && (bool)!bKickSuccess && bClicked)
+    if (col.collider.name.StartsWith("location_shoes_03") && !bCollisionedGround && !bKickSuccess && bClicked)
     {
       if (bCollisionedGround)
       {
