@@ -14,9 +14,7 @@ public class P004Pony : Pony
 
 	public static P004Pony Replace(GameObject go)
 	{
-		int selectPonyKey = Singleton<GameManager>.Instance.SelectPonyKey;
-		
-		return Pony.Replace<P004Pony>(selectPonyKey, go);
+		return Pony.Replace<P004Pony>(Singleton<GameManager>.Instance.SelectPonyKey, go);
 	}
 	
 	protected override void SuperAwake()

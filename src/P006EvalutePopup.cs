@@ -27,8 +27,7 @@ public class P006EvalutePopup : PopupBoxBase {
 	public static P006EvalutePopup Generate()
 	{
         GameObject camera = GameObject.Find("UI Root/Screen_Right");
-        P006EvalutePopup obj = WJUtils.InstantiatePrefab("UI/Game/Prefabs/P006/EvaluatePopup", camera, true).AddComponent<P006EvalutePopup>();
-		return obj;
+        return WJUtils.InstantiatePrefab("UI/Game/Prefabs/P006/EvaluatePopup", camera, true).AddComponent<P006EvalutePopup>();
 	}
 
     protected override void SuperAwake()

@@ -29,8 +29,7 @@ public class P007EvalutePopup : PopupBoxBase {
 
 	public static P007EvalutePopup Generate() {
 		string path = "UI/Game/Prefabs/P007/EvaluatePopup";
-		P007EvalutePopup popup = WJUtils.InstantiatePrefab(path, GameObject.Find("UI Root/Screen_Right"), true).AddComponent<P007EvalutePopup>();
-		return popup;
+		return WJUtils.InstantiatePrefab(path, GameObject.Find("UI Root/Screen_Right"), true).AddComponent<P007EvalutePopup>();
 	}
 
 	/// <summary>

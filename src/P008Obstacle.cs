@@ -23,8 +23,7 @@ public class P008Obstacle : MonoBehaviour
         // Setting the name before AddComponent matters, because Awake runs inside AddComponent and
         // parses this name.
         tGo.name = obsKey;
-        T tScript = tGo.AddComponent<T>();
-        return tScript;
+        return tGo.AddComponent<T>();
     }
 
     /// <summary>
