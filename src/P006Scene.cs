@@ -497,7 +497,7 @@ public class P006Scene : PMiniGame
 
       if (JumpPos == 8)
       {
-        GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+        WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
       }
     }
   }
@@ -830,7 +830,7 @@ public class P006Scene : PMiniGame
         HOTween.To(CurrHeap.transform, 0.3f, "position", mGrassheapsPos[mkickTime]);
       });
       HOTween.To(CurrHeap.transform, mThrowTime, tm);
-      GameObject hitPerfect = WJUtils.InstantiatePrefab("Particles/HitPerfect/HitPerfect", CurrHeap, true);
+      WJUtils.InstantiatePrefab("Particles/HitPerfect/HitPerfect", CurrHeap, true);
       bKickSuccess = true;
       Common.PlaySoundEffect("P006:011");
     }
@@ -900,7 +900,7 @@ public class P006Scene : PMiniGame
         OnEventHeapSuccess();
       }
       mP006CountDownPanel.Hide();
-      GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+      WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
     }
     else
     {
@@ -1067,7 +1067,7 @@ public class P006Scene : PMiniGame
     if (mCurrFlyTime == mP006ProgressPanel.sFlyTime - 1)
     {
       Common.PlaySoundEffect("P006:020");
-      GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+      WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
       mP006ArrowPanel.Hide();
       mP006CountDownPanel.Hide();
       mP006ProgressPanel.Hide();
