@@ -330,11 +330,11 @@ public class P006Scene : PMiniGame
   /// </summary>
   protected void InitHaystack()
   {
-    GameObject devGo = WJUtils.FindGameObjectByNameInAllChildren(Art, "HaystackPos");
+    GameObject haystackPosParent = WJUtils.FindGameObjectByNameInAllChildren(Art, "HaystackPos");
 
     for (int i = 1; i <= 4; i++)
     {
-      HaystackPos.Add(WJUtils.FindGameObjectByNameInAllChildren(devGo, "P0" + i));
+      HaystackPos.Add(WJUtils.FindGameObjectByNameInAllChildren(haystackPosParent, "P0" + i));
     }
 
     mDragGrassheap = WJUtils.FindGameObjectByNameInAllChildren(Art, "DragGrassheap").GetComponent<DragObject>();
@@ -729,8 +729,8 @@ public class P006Scene : PMiniGame
   {
     CurrHeap = WJUtils.InstantiatePrefab("Entities/Items/Prefab/PR_Haystack", HaystackPos[mCurrGrassIndex], true);
     GameObject effect = WJUtils.InstantiatePrefab("Particles/KickHint/KickHint", CurrHeap, true);
-    ParticleSystem tex = effect.GetComponent<ParticleSystem>();
-    tex.gameObject.AddComponent<AutoDestructParticleSystem>();
+    ParticleSystem kickHint = effect.GetComponent<ParticleSystem>();
+    kickHint.gameObject.AddComponent<AutoDestructParticleSystem>();
 
     Rigidbody rig = CurrHeap.AddComponent<Rigidbody>();
     CurrHeap.AddComponent<MeshCollider>().convex = true;
@@ -1335,11 +1335,11 @@ public class P006Scene : PMiniGame
   /// <summary>
   /// 设置游戏状态
   /// </summary>
-  /// <param name="mState">M state.</param>
-  protected void SetGameState(GameState mState)
+  /// <param name="state">State.</param>
+  protected void SetGameState(GameState state)
   {
 
-    switch (mState)
+    switch (state)
     {
       case GameState.JumpHurdle:
         mCamAnimator.enabled = true;
@@ -1361,7 +1361,7 @@ public class P006Scene : PMiniGame
         Invoke("WaitForFlyBegin", 1.2f);
         break;
     }
-    mGameState = mState;
+    mGameState = state;
   }
 
   /// <summary>
