@@ -130,9 +130,9 @@ public class P006Pony : Pony {
         gameObject.GetComponent<BoxCollider>().center = new Vector3(0,0.61f,0.15f);
         gameObject.GetComponent<BoxCollider>().size = new Vector3(0.6f,0.5f,0.72f);
 
-        BoxCollider heapHeadCollider = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "location_shoes_03").AddComponent<BoxCollider>();
-        heapHeadCollider.center = new Vector3(0.12f,0.15f,-0.05f);
-        heapHeadCollider.size = new Vector3(0.35f,0.2f,0.31f);
+        BoxCollider hoofCollider = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "location_shoes_03").AddComponent<BoxCollider>();
+        hoofCollider.center = new Vector3(0.12f,0.15f,-0.05f);
+        hoofCollider.size = new Vector3(0.35f,0.2f,0.31f);
 
         PlayAnimation("idle", WrapMode.Loop, 0.3f, 0.9f);
     }
