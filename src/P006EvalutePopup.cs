@@ -26,8 +26,8 @@ public class P006EvalutePopup : PopupBoxBase {
 
 	public static P006EvalutePopup Generate()
 	{
-        GameObject camera = GameObject.Find("UI Root/Screen_Right");
-        return WJUtils.InstantiatePrefab("UI/Game/Prefabs/P006/EvaluatePopup", camera, true).AddComponent<P006EvalutePopup>();
+        GameObject screenRight = GameObject.Find("UI Root/Screen_Right");
+        return WJUtils.InstantiatePrefab("UI/Game/Prefabs/P006/EvaluatePopup", screenRight, true).AddComponent<P006EvalutePopup>();
 	}
 
     protected override void SuperAwake()
