@@ -52,9 +52,9 @@ public class P004Scene : PMiniGame
 		// applied.
 		if (!this.mIsOkBtnShowd)
 		{
-			UIButton t = WJUtils.FindComponent<UIButton>(this.mGameMenu, "Goback");
-			t.normalSprite = "but_ok";
-			Common.ShowParticles("ChangeOkButton", t.gameObject, 2f);
+			UIButton gobackButton = WJUtils.FindComponent<UIButton>(this.mGameMenu, "Goback");
+			gobackButton.normalSprite = "but_ok";
+			Common.ShowParticles("ChangeOkButton", gobackButton.gameObject, 2f);
 			this.mIsOkBtnShowd = true;
 		}
 	}
