@@ -411,9 +411,9 @@ public class P007Scene: PMiniGame
 		{
 			// Scaling the hit point by 1.5 pushes the aim target further out along the ray from
 			// the world origin before the bow turns toward it.
-			Quaternion tag = Quaternion.LookRotation(hit.point * 1.5f - CurrBow.transform.position);
+			Quaternion lookRotation = Quaternion.LookRotation(hit.point * 1.5f - CurrBow.transform.position);
 			HOTween.Kill(CurrBow.transform);
-			HOTween.To(CurrBow.transform, 0.2f, "rotation", tag);
+			HOTween.To(CurrBow.transform, 0.2f, "rotation", lookRotation);
 		}
 
 		// The sight is shown 30 pixels above the finger so the finger does not cover it.
@@ -743,7 +743,7 @@ public class P007Scene: PMiniGame
 
 	protected void ShowSpcTarget03(int index)
 	{
-		GameObject RandomTarget = WJUtils.FindGameObjectByNameInAllChildren(Art, "Spc03CandyTarget");
+		GameObject spc03CandyTarget = WJUtils.FindGameObjectByNameInAllChildren(Art, "Spc03CandyTarget");
 		
 		// GetCandy refreshes the spawner's candy list. If it is empty, this spawner gets no burst
 		// candy.
@@ -755,7 +755,7 @@ public class P007Scene: PMiniGame
 
 		for(int i = 0; i < mRandomTarget[index].candy.Count; i++)
 		{
-			GameObject SpcCandy = WJUtils.InstantiatePrefab("Entities/Items/Prefab/PR_CandyTarget_04", RandomTarget, true);
+			GameObject SpcCandy = WJUtils.InstantiatePrefab("Entities/Items/Prefab/PR_CandyTarget_04", spc03CandyTarget, true);
 			P007CandySpc03AI candySpc03AI = SpcCandy.AddComponent<P007CandySpc03AI>();
 			SpcCandy.transform.localScale = Vector3.one * 0.1f;
 			SpcCandy.name = "PR_CandyTarget_04_";
@@ -862,16 +862,16 @@ public class P007Scene: PMiniGame
 		mP007EvalutePopup.mCoinLable.text = coinCount.ToString();
 		mP007EvalutePopup.ShowRewardCup(mPoint);
 		
-		bool IsHave = false;
+		bool IsNewRecord = false;
 		mP007CountDownPanel.Hide();
 		
 		mP007EvalutePopup.DonePoint = mPoint;
 		mP007EvalutePopup.RecordPoint = (int)Singleton<UserData>.Instance.GetValue(GetPageNum() + "_Record", 0);
 		// The record is only saved on a strict improvement, so a tie keeps the stored value. The
 		// popup keeps the value read before this save for its new-record badge.
-		IsHave = mP007EvalutePopup.DonePoint > mP007EvalutePopup.RecordPoint;
+		IsNewRecord = mP007EvalutePopup.DonePoint > mP007EvalutePopup.RecordPoint;
 
-		if(IsHave)
+		if(IsNewRecord)
 		{
 			Singleton<UserData>.Instance.SetValue(GetPageNum() + "_Record", mP007EvalutePopup.DonePoint);
 		}
