@@ -44,9 +44,9 @@ public class P007GameBox : MonoBehaviour {
 		width = boundsWidth;
 		WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Back").GetComponent<UISprite>().width = boundsWidth;
 		int offset = (boundsWidth - width) / 2;
-		int mWidth = boundsWidth / 2;
+		int halfWidth = boundsWidth / 2;
 		// The clip panel is 274 high and centred horizontally at half the screen width.
-		mScrollViewPanel.SetRect(mWidth, 0, width, 274);
+		mScrollViewPanel.SetRect(halfWidth, 0, width, 274);
 		mScrollViewPanel.clipOffset = Vector2.zero;
 		
 		InitBows(offset);

@@ -29,12 +29,12 @@ public class P007SpcAI : MonoBehaviour {
 
 	private void InitPos( int index)
 	{
-		GameObject mPosRoot = WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "SpcTarget0" + index);
+		GameObject posRoot = WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "SpcTarget0" + index);
 		this.gameObject.GetComponent<BoxCollider>().size = new Vector3(0.6f, 0.6f, 1);
 
 		for(int i = 1; i <= 8; i ++)
 		{
-			Pos.Add( WJUtils.FindGameObjectByNameInAllChildren(mPosRoot, "P0" + i));
+			Pos.Add( WJUtils.FindGameObjectByNameInAllChildren(posRoot, "P0" + i));
 		}
 	}
 
