@@ -499,21 +499,21 @@ public class P005Scene : PMiniGame
 		
 		// This chooses between two sets of guide curves. An offset of 0 selects magic_01..03, and
 		// an offset of 3 selects magic_04..06.
-		int key = Random.Range(1f, 10f) > 5f ? 0 : 3;
+		int pathSetOffset = Random.Range(1f, 10f) > 5f ? 0 : 3;
 		
 		// Circle 3 is drawn as a single stroke, so there is no second path. The others are traced
 		// in two strokes, "_1" then "_2".
 		if(mMagicIndex == 3)
 		{
 			mLineSegmentMaxNum = 1;
-			mBezierPath = mPathParent.FindChild("magic_0" + (mMagicIndex + key)).GetComponent<BezierCurve>();
+			mBezierPath = mPathParent.FindChild("magic_0" + (mMagicIndex + pathSetOffset)).GetComponent<BezierCurve>();
 			mBezierPath2 = null;
 		}
 		else
 		{
 			mLineSegmentMaxNum = 2;
-			mBezierPath = mPathParent.FindChild("magic_0" + (mMagicIndex + key) + "_1").GetComponent<BezierCurve>();
-			mBezierPath2 = mPathParent.FindChild("magic_0" + (mMagicIndex + key) + "_2").GetComponent<BezierCurve>();
+			mBezierPath = mPathParent.FindChild("magic_0" + (mMagicIndex + pathSetOffset) + "_1").GetComponent<BezierCurve>();
+			mBezierPath2 = mPathParent.FindChild("magic_0" + (mMagicIndex + pathSetOffset) + "_2").GetComponent<BezierCurve>();
 		}
 		
 		// A fresh circle effect is created for each round and destroyed once its story animation
@@ -561,18 +561,18 @@ public class P005Scene : PMiniGame
 			ShineLabel(mPerformCrystalLabel[index], (i + 1).ToString());
 			
 			int track = int.Parse(mPerformAudio[i]);
-			string track2 = string.Empty;
+			string keySound = string.Empty;
 			// Sound names are zero-padded to two digits. Audio "7" plays "P005:key07" and audio
 			// "12" plays "P005:key12". The same rule is repeated in OnCrystalKeyTouchBegin.
 			if(track > 9)
 			{
-				track2 = "key" + mPerformAudio[i];
+				keySound = "key" + mPerformAudio[i];
 			}
 			else
 			{
-				track2 = "key0" + mPerformAudio[i];
+				keySound = "key0" + mPerformAudio[i];
 			}
-			Common.PlaySoundEffect("P005:" + track2);
+			Common.PlaySoundEffect("P005:" + keySound);
 			
 			yield return new WaitForSeconds(mDuration);
 			
@@ -1240,16 +1240,16 @@ public class P005Scene : PMiniGame
 		if(sender.name == mPerformKey[mPerformRecordIndex])
 		{
 			int track = int.Parse(mPerformAudio[mPerformRecordIndex]);
-			string track2 = string.Empty;
+			string keySound = string.Empty;
 			if(track > 9)
 			{
-				track2 = "key" + mPerformAudio[mPerformRecordIndex];
+				keySound = "key" + mPerformAudio[mPerformRecordIndex];
 			}
 			else
 			{
-				track2 = "key0" + mPerformAudio[mPerformRecordIndex];
+				keySound = "key0" + mPerformAudio[mPerformRecordIndex];
 			}
-			Common.PlaySoundEffect("P005:" + track2);
+			Common.PlaySoundEffect("P005:" + keySound);
 			
 			mPerformRecordIndex++;
 			
