@@ -305,9 +305,9 @@ public class P005Scene : PMiniGame
 		HOTween.To(target, 0.5f, parm);
 	}
 	
-	protected void PlayMagicEffect(bool isTrue, TweenDelegate.TweenCallback callback = null)
+	protected void PlayMagicEffect(bool play, TweenDelegate.TweenCallback callback = null)
 	{
-		if(isTrue)
+		if(play)
 		{
 			ParticleSystem[] ps = WJUtils.FindGameObjectByNameInAllChildren(mPerformMagic, "PR_Shelf_0" + (mDrawNum > 0 ? 2 : 3)).GetComponentsInChildren<ParticleSystem>();
 			for(int i = 0; i < ps.Length; i++)
@@ -362,7 +362,7 @@ public class P005Scene : PMiniGame
 			TweenParms parm = new TweenParms();
 			parm.Prop("color", new Color(0.5f, 0.5f, 0.5f, 0f));
 			parm.OnComplete(callback);
-			HOTween.To(go.particleSystem.renderer.material, isTrue ? 1 : 0.35f, parm);	
+			HOTween.To(go.particleSystem.renderer.material, play ? 1 : 0.35f, parm);	
 			
 			WJUtils.FindGameObjectByNameInAllChildren(mMagicEffect, "fazhen_2").particleSystem.Stop();
 			WJUtils.FindGameObjectByNameInAllChildren(mMagicEffect, "fazhen_3").particleSystem.Stop();
@@ -447,41 +447,41 @@ public class P005Scene : PMiniGame
 	}
 	
 	// 显示谈话提示
-	protected void ShowTalkTip(bool isTrue, float delay = 0f, string tipString = "", TweenDelegate.TweenCallback callback = null)
+	protected void ShowTalkTip(bool show, float delay = 0f, string tipString = "", TweenDelegate.TweenCallback callback = null)
 	{
 		HOTween.Kill(mTalkContainer.transform);
 		TweenParms parm = new TweenParms();
 		parm.Delay(delay);
 		// The tip slides from 300 units below into view.
-		parm.Prop("localPosition", new Vector3(0, isTrue ? 0 : -300));
+		parm.Prop("localPosition", new Vector3(0, show ? 0 : -300));
 		parm.OnStart(delegate()
 		{
 			// When opening, the text is set as the slide starts. When closing, it is set only
 			// after the slide ends, so the old text stays visible while it moves away.
-			if(isTrue)
+			if(show)
 			{
 				mTalkText.text = tipString;
 			}
 		});
 		parm.OnComplete(delegate()
 		{
-			if(!isTrue)
+			if(!show)
 			{
 				mTalkText.text = tipString;
 			}
 			if(callback != null)	callback();
-			mTalkIsOpened = isTrue;
+			mTalkIsOpened = show;
 		});
 		
 		HOTween.To(mTalkContainer.transform, 0.75f, parm);
 	}
 	
 	// 显示绘画遮罩
-	protected void ShowPaintMask(bool isTrue)
+	protected void ShowPaintMask(bool show)
 	{
 		HOTween.Kill(mCameraMask.renderer.material);
 		TweenParms parm = new TweenParms();
-		parm.Prop("color", new Color(0f, 0f, 0f, isTrue ? 0.2f : 0f));
+		parm.Prop("color", new Color(0f, 0f, 0f, show ? 0.2f : 0f));
 		HOTween.To(mCameraMask.renderer.material, 0.35f, parm);
 	}
 	
@@ -691,19 +691,19 @@ public class P005Scene : PMiniGame
 		HOTween.To(label, 0.075f, parm);
 	}
 	
-	protected void EnableCrystalTouch(bool isTrue)
+	protected void EnableCrystalTouch(bool enable)
 	{
 		Collider[] cols = mPerformCrystal.GetComponentsInChildren<Collider>();
 		for(int i = 0; i < cols.Length; i++)
 		{
-			cols[i].enabled = isTrue;
+			cols[i].enabled = enable;
 		}
 	}
 	
-	protected void ShowPaintBrushTip(bool isTrue)
+	protected void ShowPaintBrushTip(bool show)
 	{
 		mPaintBrushTip.transform.position = UICamera.mainCamera.ScreenToWorldPoint(mPaintCamera.WorldToScreenPoint(mPaintBrush.transform.position));
-		if(isTrue)
+		if(show)
 		{
 			GameObject ps = WJUtils.InstantiatePrefab("Particles/BubblePro_fly/BubblePro_fly", mPaintBrushTip, true);
 			ps.particleSystem.Play();
