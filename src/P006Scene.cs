@@ -330,11 +330,11 @@ public class P006Scene : PMiniGame
   /// </summary>
   protected void InitHaystack()
   {
-    GameObject devGo = WJUtils.FindGameObjectByNameInAllChildren(Art, "HaystackPos");
+    GameObject haystackPosParent = WJUtils.FindGameObjectByNameInAllChildren(Art, "HaystackPos");
 
     for (int i = 1; i <= 4; i++)
     {
-      HaystackPos.Add(WJUtils.FindGameObjectByNameInAllChildren(devGo, "P0" + i));
+      HaystackPos.Add(WJUtils.FindGameObjectByNameInAllChildren(haystackPosParent, "P0" + i));
     }
 
     mDragGrassheap = WJUtils.FindGameObjectByNameInAllChildren(Art, "DragGrassheap").GetComponent<DragObject>();
@@ -397,7 +397,7 @@ public class P006Scene : PMiniGame
   {
     mFinger.transform.localPosition = start;
     DOTween.To(() => mFinger.alpha, (a) => mFinger.alpha = a, 1, 0.3f).SetId(mFinger);
-    DOTween.To(() => (Vector3)mFinger.transform.localPosition, (pos) => mFinger.transform.localPosition = pos, end, 1).SetLoops(-1, LoopType.Restart).SetId(mFinger);
+    DOTween.To(() => mFinger.transform.localPosition, (pos) => mFinger.transform.localPosition = pos, end, 1).SetLoops(-1, LoopType.Restart).SetId(mFinger);
   }
   /// <summary>
   /// 关闭小手
@@ -497,7 +497,7 @@ public class P006Scene : PMiniGame
 
       if (JumpPos == 8)
       {
-        GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+        WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
       }
     }
   }
@@ -729,8 +729,8 @@ public class P006Scene : PMiniGame
   {
     CurrHeap = WJUtils.InstantiatePrefab("Entities/Items/Prefab/PR_Haystack", HaystackPos[mCurrGrassIndex], true);
     GameObject effect = WJUtils.InstantiatePrefab("Particles/KickHint/KickHint", CurrHeap, true);
-    ParticleSystem tex = effect.GetComponent<ParticleSystem>();
-    tex.gameObject.AddComponent<AutoDestructParticleSystem>();
+    ParticleSystem kickHint = effect.GetComponent<ParticleSystem>();
+    kickHint.gameObject.AddComponent<AutoDestructParticleSystem>();
 
     Rigidbody rig = CurrHeap.AddComponent<Rigidbody>();
     CurrHeap.AddComponent<MeshCollider>().convex = true;
@@ -779,7 +779,7 @@ public class P006Scene : PMiniGame
     // On the first ground hit of an unkicked haystack, the haystack is faded over 0.5 s after a
     // 0.5 s delay. It is then destroyed and a new one is thrown. bCollisionedGround blocks kicks
     // until that happens.
-    if (col.collider.name == "Ground" && (bool)!bCollisionedGround)
+    if (col.collider.name == "Ground" && !bCollisionedGround)
     {
       if (bKickSuccess)
       {
@@ -805,7 +805,7 @@ public class P006Scene : PMiniGame
     }
     // A kick counts only when the haystack touches a shoe collider, has not landed, has not
     // already been kicked, and a tap happened within the last 0.5 s.
-    if (col.collider.name.StartsWith("location_shoes_03") && (bool)!bCollisionedGround && (bool)!bKickSuccess && bClicked)
+    if (col.collider.name.StartsWith("location_shoes_03") && !bCollisionedGround && !bKickSuccess && bClicked)
     {
       if (bCollisionedGround)
       {
@@ -830,7 +830,7 @@ public class P006Scene : PMiniGame
         HOTween.To(CurrHeap.transform, 0.3f, "position", mGrassheapsPos[mkickTime]);
       });
       HOTween.To(CurrHeap.transform, mThrowTime, tm);
-      GameObject hitPerfect = WJUtils.InstantiatePrefab("Particles/HitPerfect/HitPerfect", CurrHeap, true);
+      WJUtils.InstantiatePrefab("Particles/HitPerfect/HitPerfect", CurrHeap, true);
       bKickSuccess = true;
       Common.PlaySoundEffect("P006:011");
     }
@@ -900,7 +900,7 @@ public class P006Scene : PMiniGame
         OnEventHeapSuccess();
       }
       mP006CountDownPanel.Hide();
-      GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+      WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
     }
     else
     {
@@ -1067,7 +1067,7 @@ public class P006Scene : PMiniGame
     if (mCurrFlyTime == mP006ProgressPanel.sFlyTime - 1)
     {
       Common.PlaySoundEffect("P006:020");
-      GameObject tex = WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
+      WJUtils.InstantiatePrefab("Particles/TrainFinish/TrainFinish", UIRoot, true);
       mP006ArrowPanel.Hide();
       mP006CountDownPanel.Hide();
       mP006ProgressPanel.Hide();
@@ -1335,11 +1335,11 @@ public class P006Scene : PMiniGame
   /// <summary>
   /// 设置游戏状态
   /// </summary>
-  /// <param name="mState">M state.</param>
-  protected void SetGameState(GameState mState)
+  /// <param name="state">State.</param>
+  protected void SetGameState(GameState state)
   {
 
-    switch (mState)
+    switch (state)
     {
       case GameState.JumpHurdle:
         mCamAnimator.enabled = true;
@@ -1361,7 +1361,7 @@ public class P006Scene : PMiniGame
         Invoke("WaitForFlyBegin", 1.2f);
         break;
     }
-    mGameState = mState;
+    mGameState = state;
   }
 
   /// <summary>
