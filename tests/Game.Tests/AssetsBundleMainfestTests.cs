@@ -1,4 +1,4 @@
-// Issue 14: the asset bundle manifest turns into JSON (LitJson) and back.
+// The asset bundle manifest turns into JSON (LitJson) and back.
 using Xunit;
 
 public class AssetsBundleMainfestTests

@@ -1,4 +1,4 @@
-// Issue 14: TORVILOR.HttpManager.POST against a listener of the test's own on 127.0.0.1.
+// TORVILOR.HttpManager.POST against a listener of the test's own on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
